@@ -39,6 +39,7 @@ namespace Irisium
             Buttons.Add(new ButtonStatus(ButtonType.Left));
             Buttons.Add(new ButtonStatus(ButtonType.Right));
             Buttons.Add(new ButtonStatus(ButtonType.Select));
+            Buttons.Add(new ButtonStatus(ButtonType.Start));
             Buttons.Add(new ButtonStatus(ButtonType.Escape));
             Buttons.Add(new ButtonStatus(ButtonType.Home));
             Buttons.Add(new ButtonStatus(ButtonType.Back));
@@ -112,6 +113,14 @@ namespace Irisium
             }else
             {
                 Get(ButtonType.Select).UpdateStatus(false);
+            }
+
+            if ((data.Buttons & GamePadButtons.Start) != 0)
+            {
+                Get(ButtonType.Start).UpdateStatus(true);
+            }else
+            {
+                Get(ButtonType.Start).UpdateStatus(false);
             }
 
             // Circle, Cross, Triangle and Square map to Button1 through Button4 in that order.

@@ -183,6 +183,23 @@ public class Image : ICollisionObject , IIrisiumControlObject
 			this.screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add , BlendFuncFactor.SrcAlpha , BlendFuncFactor.One);
 			this.screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add , BlendFuncFactor.Zero , BlendFuncFactor.One);
 			break;
+		case BlendMode.Sub:
+			this.screen.Graphics.SetBlendFuncRgb(BlendFuncMode.ReverseSubtract , BlendFuncFactor.SrcAlpha , BlendFuncFactor.One);
+			this.screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add , BlendFuncFactor.Zero , BlendFuncFactor.One);
+			break;
+		case BlendMode.Multiple:
+			this.screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add , BlendFuncFactor.DstColor , BlendFuncFactor.Zero);
+			this.screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add , BlendFuncFactor.Zero , BlendFuncFactor.One);
+			break;
+		case BlendMode.Screen:
+			this.screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add , BlendFuncFactor.One , BlendFuncFactor.OneMinusSrcColor);
+			this.screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add , BlendFuncFactor.Zero , BlendFuncFactor.One);
+			break;
+		// Color: the source colour added as light, faded by its alpha (as Add; EnemyBarrier's spark).
+		case BlendMode.Color:
+			this.screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add , BlendFuncFactor.SrcAlpha , BlendFuncFactor.One);
+			this.screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add , BlendFuncFactor.Zero , BlendFuncFactor.One);
+			break;
 		}
 		
 		// Top-left origin with y growing downward, sized to the current render target rather than

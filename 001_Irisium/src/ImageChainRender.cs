@@ -80,6 +80,7 @@ namespace Irisium
 		public void Unload ()
 		{
 			vertexBuffer.Dispose();
+			this.screen.RemoveObject(this);
 		}
 		
 		public void Clear()
@@ -119,6 +120,39 @@ namespace Irisium
 			// Additive colour weighted by source alpha; destination alpha is left unchanged (Zero,
 			// One).
 			case BlendMode.Add:
+				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add
+				                               , BlendFuncFactor.SrcAlpha
+				                               , BlendFuncFactor.One);
+				screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add
+				                               , BlendFuncFactor.Zero
+				                               , BlendFuncFactor.One);
+				break;
+			case BlendMode.Sub:
+				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.ReverseSubtract
+				                               , BlendFuncFactor.SrcAlpha
+				                               , BlendFuncFactor.One);
+				screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add
+				                               , BlendFuncFactor.Zero
+				                               , BlendFuncFactor.One);
+				break;
+			case BlendMode.Multiple:
+				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add
+				                               , BlendFuncFactor.DstColor
+				                               , BlendFuncFactor.Zero);
+				screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add
+				                               , BlendFuncFactor.Zero
+				                               , BlendFuncFactor.One);
+				break;
+			case BlendMode.Screen:
+				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add
+				                               , BlendFuncFactor.One
+				                               , BlendFuncFactor.OneMinusSrcColor);
+				screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add
+				                               , BlendFuncFactor.Zero
+				                               , BlendFuncFactor.One);
+				break;
+			// Color: the source colour added as light, faded by its alpha (as Add; EnemyBarrier's spark).
+			case BlendMode.Color:
 				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add
 				                               , BlendFuncFactor.SrcAlpha
 				                               , BlendFuncFactor.One);
@@ -195,24 +229,24 @@ namespace Irisium
 			
 			
 			// 0      0
-			this.positions[this.chainIndex * 12 +  0] = (float)(image.DrawArea.X + Math.Cos(image.Rotate + t1) * l1);
-			this.positions[this.chainIndex * 12 +  1] = (float)(image.DrawArea.Y + Math.Sin(image.Rotate + t1) * l1);
+			this.positions[this.chainIndex * 12 +  0] = (float)(image.DrawArea.X + System.Math.Cos(image.Rotate + t1) * l1);
+			this.positions[this.chainIndex * 12 +  1] = (float)(image.DrawArea.Y + System.Math.Sin(image.Rotate + t1) * l1);
 			// 1      z
 			this.positions[this.chainIndex * 12 +  2] = 0.0f;
 
 			// 3      0
-			this.positions[this.chainIndex * 12 +  3] = (float)(image.DrawArea.X + Math.Cos(image.Rotate + t2) * l2);
-			this.positions[this.chainIndex * 12 +  4] = (float)(image.DrawArea.Y + Math.Sin(image.Rotate + t2) * l2);
+			this.positions[this.chainIndex * 12 +  3] = (float)(image.DrawArea.X + System.Math.Cos(image.Rotate + t2) * l2);
+			this.positions[this.chainIndex * 12 +  4] = (float)(image.DrawArea.Y + System.Math.Sin(image.Rotate + t2) * l2);
 			this.positions[this.chainIndex * 12 +  5] = 0.0f;
 
 			// 6      0
-			this.positions[this.chainIndex * 12 +  6] = (float)(image.DrawArea.X + Math.Cos(image.Rotate + t3) * l3);
-			this.positions[this.chainIndex * 12 +  7] = (float)(image.DrawArea.Y + Math.Sin(image.Rotate + t3) * l3);
+			this.positions[this.chainIndex * 12 +  6] = (float)(image.DrawArea.X + System.Math.Cos(image.Rotate + t3) * l3);
+			this.positions[this.chainIndex * 12 +  7] = (float)(image.DrawArea.Y + System.Math.Sin(image.Rotate + t3) * l3);
 			this.positions[this.chainIndex * 12 +  8] = 0.0f;
 
 			// 9      0
-			this.positions[this.chainIndex * 12 +  9] = (float)(image.DrawArea.X + Math.Cos(image.Rotate + t4) * l4);
-			this.positions[this.chainIndex * 12 + 10] = (float)(image.DrawArea.Y + Math.Sin(image.Rotate + t4) * l4);
+			this.positions[this.chainIndex * 12 +  9] = (float)(image.DrawArea.X + System.Math.Cos(image.Rotate + t4) * l4);
+			this.positions[this.chainIndex * 12 + 10] = (float)(image.DrawArea.Y + System.Math.Sin(image.Rotate + t4) * l4);
 			// 10     z
 			this.positions[this.chainIndex * 12 + 11] = 0.0f;
 			

@@ -16,7 +16,7 @@ namespace Irisium
     {
         private IScreen screen;
 
-        private Image imageData;
+        private Sce.PlayStation.Core.Imaging.Image imageData;
         private Texture2D texture;
         private float textureWidth;
         private float textureHeight;
@@ -57,7 +57,7 @@ namespace Irisium
 
             try
             {
-                imageData = new Image(filename);
+                imageData = new Sce.PlayStation.Core.Imaging.Image(filename);
                 imageData.Decode();
             }
             catch (Exception e)

@@ -19,6 +19,7 @@ namespace Irisium
 		,ButtonR1
 		,ButtonL2
 		,ButtonR2
+		,Start
 	}
 	
 	public enum ButtonControlStatus
@@ -48,6 +49,10 @@ namespace Irisium
 		Normal = 0
 		,Add
 		,AlphaBlend
+		,Sub
+		,Multiple
+		,Screen
+		,Color
 	}
 	
 	public enum LogLevel

@@ -118,7 +118,7 @@ namespace Irisium
 	
 	public interface SoundResource
 	{
-		Sound Sound { get; }
+		Sce.PlayStation.Core.Audio.Sound Sound { get; }
 	}
 	
 	public interface ILogListener

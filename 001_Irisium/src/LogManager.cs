@@ -56,7 +56,7 @@ namespace Irisium
             }
 
             // Example: level Error, sender "Loader", message "x" gives "ERROR    Loader: x".
-            listener.Output(levelText + senderText + " " + message);
+            listener.CatchLogMessage(levelText + senderText + " " + message, level, System.DateTime.Now.ToString(), sender, message);
         }
 
         public void Debug(string sender, string message)

@@ -27,10 +27,12 @@ namespace Irisium
 
         public void AddObject(IIrisiumControlObject controlObject)
         {
+            items.Add(controlObject);
         }
 
         public void RemoveObject(IIrisiumControlObject controlObject)
         {
+            items.Remove(controlObject);
         }
     }
 }

@@ -87,8 +87,9 @@ public class Screen : IScreen , IRenderTargetObject , ILogListener
 			// wait.
 			this.fpsManager.Sleep();
 			
-			// Touch state is read before Update so the listener sees this frame's touches.
+			// Touch and pad state are read before Update so the listener sees this frame's input.
 			this.TouchPanel.Update(this);
+			this.Buttons.Update();
 			
 			// The listener receives the frame number before the increment, so the first call gets
 			// 0.

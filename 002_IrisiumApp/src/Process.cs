@@ -2,13 +2,10 @@ using System;
 using IrisiumApp.Container;
 using IrisiumApp.Scene;
 using Irisium;
-using Irisium.Draw;
-using Irisium.Draw.Animation;
 using System.Diagnostics;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.Core.Input;
 using Sce.PlayStation.Core;
-using IrisiumApp.Area;
 using IrisiumApp.TitleObject;
 using Sce.PlayStation.Core.Environment;
 

@@ -45,7 +45,7 @@ namespace IrisiumApp
             image.Color.Red = 100;
             image.Color.Green = 150;
             image.Color.Blue = 255;
-            image.BlendMode = BlendMode.Add2;
+            image.BlendMode = BlendMode.Add;
             image.Scale.X = 1f;
             image.Scale.Y = 1f;
 
@@ -148,8 +148,8 @@ namespace IrisiumApp
             if (cursorY > container.WindowHeight) cursorY = container.WindowHeight;
 
             //射撃中、半径100以内に敵がいたらカーソルを吸着
-            Irisium.ButtonStatus msButtonL = container.Screen.Buttons.Get(Irisium.ButtonType.L1);
-            Irisium.ButtonStatus msButtonR = container.Screen.Buttons.Get(Irisium.ButtonType.R1);
+            Irisium.ButtonStatus msButtonL = container.Screen.Buttons.Get(Irisium.ButtonType.ButtonL1);
+            Irisium.ButtonStatus msButtonR = container.Screen.Buttons.Get(Irisium.ButtonType.ButtonR1);
             bool isShotCheck = false;
             // Snapping only happens while the stick is nearly still (under 3 px per frame, a
             // deflection of about 0.2). Otherwise it would fight the player's aiming.
@@ -263,7 +263,7 @@ namespace IrisiumApp
             imageBack.DrawArea.X = gx;
             imageBack.Scale.X = 1f;
             imageBack.DrawArea.Y = 440;
-            imageBack.BlendMode = BlendMode.Add2;
+            imageBack.BlendMode = BlendMode.Add;
 
             imageValue = new Image(this.container.Screen, this.container.Resouce.LoadProgressBar);
             imageValue.Frame.Width = 512;
@@ -275,7 +275,7 @@ namespace IrisiumApp
             imageValue.DrawArea.X = gx;
             imageValue.DrawArea.Y = 440;
             imageValue.Scale.X = 1f;
-            imageValue.BlendMode = BlendMode.Add2;
+            imageValue.BlendMode = BlendMode.Add;
 
             loadedRatio = 0f;
             status = Status.Disable;

@@ -1,8 +1,5 @@
 using System.IO;
 using Irisium;
-using Irisium.Draw;
-using Irisium.Draw.Animation;
-using Irisium.Input;
 using IrisiumApp.Container;
 
 namespace IrisiumApp.Container

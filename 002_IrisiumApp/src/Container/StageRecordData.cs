@@ -4,7 +4,6 @@ using Irisium;
 
 using IrisiumApp.Container;
 using IrisiumApp.Effect;
-using IrisiumApp.Object;
 using IrisiumApp.Stage;
 
 namespace IrisiumApp.Container

@@ -31,7 +31,7 @@ namespace IrisiumApp.Effect
 			// and the beam extends outward from x, y.
 			this.image.Hotspot.X = 0;
 			this.image.Hotspot.Y = 32;
-            this.image.BlendMode = Irisium.BlendMode.ADD;
+            this.image.BlendMode = Irisium.BlendMode.Add;
 			this.image.DrawArea.X = x;
 			this.image.DrawArea.Y = y;
 			this.image.Rotate = angle;

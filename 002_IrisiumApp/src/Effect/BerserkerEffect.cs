@@ -23,7 +23,7 @@ namespace IrisiumApp.Effect
             this.container = container;
 			this.image = new Image (this.container.Screen, this.container.Resouce.EffectBerserker, this.GetType ().Name + "_image");
 			this.image.Hotspot.Center ();
-			this.image.BlendMode = Irisium.BlendMode.ADD;
+			this.image.BlendMode = Irisium.BlendMode.Add;
 			this.image.DrawArea.X = x;
 			this.image.DrawArea.Y = y;
 			// Random angle from 0 to about 2π radians, in hundredths: PI * 200 is about 628,

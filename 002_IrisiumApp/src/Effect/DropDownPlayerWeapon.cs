@@ -2,7 +2,6 @@
 
 using IrisiumApp.Container;
 using System;
-using IrisiumApp.Object;
 using IrisiumApp.Stage;
 using Irisium;
 using Sce.PlayStation.Core;

@@ -2,7 +2,6 @@ using System;
 using Irisium;
 using IrisiumApp.Container;
 using IrisiumApp.Stage;
-using IrisiumApp.Level;
 
 
 namespace IrisiumApp.Effect

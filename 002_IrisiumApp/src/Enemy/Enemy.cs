@@ -439,7 +439,7 @@ namespace IrisiumApp.Enemy
 			// A flying or lost rocket hits within radius 30 and turns into an explosion. A rocket
 			// already exploding damages within radius 100 and sets the target burning for 30
 			// frames.
-			if (bullet.Mode == RocketBullet.RocketBulletMode.Live
+			if (bullet.Mode == RocketBullet.RocketBulletMode.Fire
 					|| bullet.Mode == RocketBullet.RocketBulletMode.Lost)
 			{
 				if (CollisionCheckRocket(bullet))

@@ -115,14 +115,14 @@ namespace IrisiumApp.Enemy
 			: base(container, listener, player)
 		{
 			IsReverseX = isReverseX;
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss1);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss1);
 			image.Frame.Width = 128;
 			image.Frame.Height = 32;
 			image.Frame.Index = 0;
 			image.Hotspot.X = 64f;
 			image.Hotspot.Y = 16f;
 			image.IsReverseX = IsReverseX;
-			imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss1Damage);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss1Damage);
 			imageDamage.Frame.Width = 128;
 			imageDamage.Frame.Height = 32;
 			imageDamage.Hotspot.X = 64f;
@@ -134,7 +134,7 @@ namespace IrisiumApp.Enemy
 			this.baseEnemy = baseEnemy;
 			// Setting hp and hpMax together keeps hpRatio at 1 when the turret appears.
 			heavyWaitForShock = 0.95f;
-			if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+			if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
 			{
 				hp = (hpMax = 130f);
 			}
@@ -151,7 +151,7 @@ namespace IrisiumApp.Enemy
 			childEnemys.Add(ammor);
 			// The muzzle sits 50 units ahead of the hotspot on whichever side the sprite faces, so
 			// a mirrored turret fires from the opposite end.
-			gun = ((!IsReverseX) ? new VulcanGun(iz, this, -50f, 0f, listener, player) : new VulcanGun(iz, this, 50f, 0f, listener, player));
+			gun = ((!IsReverseX) ? new VulcanGun(gameContainer, this, -50f, 0f, listener, player) : new VulcanGun(gameContainer, this, 50f, 0f, listener, player));
 			// The offset from the base is stored as polar range and angle so it can be re-rotated
 			// with the base; offset (30, 40) gives range 50 and angle atan2(40, 30), about 0.93
 			// rad.
@@ -185,7 +185,7 @@ namespace IrisiumApp.Enemy
 		{
 			// Random.Get(0, 2) == 0 lets only part of the fire calls shoot, so turrets sharing one
 			// base do not all fire together.
-			if (IsAlive && iz.Random.Get(0, 2) == 0)
+			if (IsAlive && gameContainer.Random.Get(0, 2) == 0)
 			{
 				gun.Fire();
 			}
@@ -206,18 +206,18 @@ namespace IrisiumApp.Enemy
 				if (!dropCounter.IsFinish)
 				{
 					dropCounter.Update();
-					if (iz.Random.Get(0, 30) == 0)
+					if (gameContainer.Random.Get(0, 30) == 0)
 					{
-						jb.Start(30);
-						ja.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10, (float)iz.Random.Get(300, 1000) / 100f));
-						iz.Resouce.SoundExplosion.Play();
+						burnCounter.Start(30);
+						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, (float)gameContainer.Random.Get(300, 1000) / 100f));
+						gameContainer.Resouce.SoundExplosion.Play();
 					}
 					// This is checked right after Update, so the final explosion and IsFinish
 					// happen on the same frame the 90-frame drop ends.
 					if (dropCounter.IsFinish)
 					{
-						ja.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10, (float)iz.Random.Get(300, 1000) / 100f));
-						iz.Resouce.SoundExplosion.Play();
+						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, (float)gameContainer.Random.Get(300, 1000) / 100f));
+						gameContainer.Resouce.SoundExplosion.Play();
 						IsFinish = true;
 					}
 				}
@@ -229,9 +229,9 @@ namespace IrisiumApp.Enemy
 			// Adding PI/2 turns the turret sprite tangent to its mounting radius.
 			Rotate = baseEnemy.Rotate + baseAngle + (float)Math.PI / 2f;
 			gun.Update(frame);
-			if (!IsAlive && jb.IsFinish && iz.Random.Get(0, 30) == 0)
+			if (!IsAlive && burnCounter.IsFinish && gameContainer.Random.Get(0, 30) == 0)
 			{
-				jb.Start(iz.Random.Get(5, 10));
+				burnCounter.Start(gameContainer.Random.Get(5, 10));
 			}
 		}
 
@@ -273,8 +273,8 @@ namespace IrisiumApp.Enemy
 					ammor.BreakForBodyBroken();
 					for (int i = 0; i < 3; i++)
 					{
-						ja.CreateEffect(new BreakExplodeEffect(iz, X + (float)iz.Random.Get(-50, 50), Y + (float)iz.Random.Get(-20, 20), 10, (float)iz.Random.Get(300, 1000) / 100f, iz.Random.Get(0, 7)));
-						iz.Resouce.SoundExplosion.Play();
+						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X + (float)gameContainer.Random.Get(-50, 50), Y + (float)gameContainer.Random.Get(-20, 20), 10, (float)gameContainer.Random.Get(300, 1000) / 100f, gameContainer.Random.Get(0, 7)));
+						gameContainer.Resouce.SoundExplosion.Play();
 					}
 				}
 			}
@@ -284,9 +284,9 @@ namespace IrisiumApp.Enemy
 		{
 			dropCounter.Start(90);
 			// Horizontal drift of -3.0..3.0 per frame and spin of -0.1..0.1 rad per frame.
-			dropMoveX = (float)iz.Random.Get(-30, 30) / 10f;
-			dropMoveY = iz.Random.Get(-2, 0);
-			dropMoveRotate = (float)iz.Random.Get(-10, 10) / 100f;
+			dropMoveX = (float)gameContainer.Random.Get(-30, 30) / 10f;
+			dropMoveY = gameContainer.Random.Get(-2, 0);
+			dropMoveRotate = (float)gameContainer.Random.Get(-10, 10) / 100f;
 			isDrop = true;
 		}
 	}

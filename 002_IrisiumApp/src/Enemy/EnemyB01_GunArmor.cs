@@ -79,7 +79,7 @@ namespace IrisiumApp.Enemy
 		public EnemyB01_GunArmor(GameContainer container, float x, float y, IStageListener listener, EnemyB01_Gun body, Player.Player player)
 			: base(container, listener, player)
 		{
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss1);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss1);
 			image.Frame.Width = 128;
 			image.Frame.Height = 32;
 			image.Frame.Index = 4;
@@ -90,7 +90,7 @@ namespace IrisiumApp.Enemy
 			X = x;
 			Y = y;
 			// Compared with the literal 1, whereas the turret uses OptionManager.GameLevel_Hard.
-			if (iz.Option.Data.GameLevel == 1)
+			if (gameContainer.Option.Data.GameLevel == 1)
 			{
 				hp = (hpMax = 350f);
 			}
@@ -141,10 +141,10 @@ namespace IrisiumApp.Enemy
 		{
 			// Setting hp directly bypasses Damage, so no score or normal damage handling runs.
 			hp = 0f;
-			ja.CreateEffect(new BreakExplodeEffect(iz, X, Y, 0, 0f));
+			stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 0, 0f));
 			for (int i = 0; i < 30; i++)
 			{
-				CreatePartsBreakEffect(1, X + (float)iz.Random.Get(-50, 50), Y + (float)iz.Random.Get(-20, 20));
+				CreatePartsBreakEffect(1, X + (float)gameContainer.Random.Get(-50, 50), Y + (float)gameContainer.Random.Get(-20, 20));
 			}
 		}
 	}

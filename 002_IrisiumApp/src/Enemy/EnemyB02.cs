@@ -115,7 +115,7 @@ namespace IrisiumApp.Enemy
 			: base(container, stage, player)
 		{
 			this.stage = stage;
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss2);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss2);
 			image.Frame.Width = 128;
 			image.Frame.Height = 128;
 			image.Frame.Index = 1;
@@ -123,7 +123,7 @@ namespace IrisiumApp.Enemy
 			image.Hotspot.Y = 64f;
 			image.Scale.X = 1.5f;
 			image.Scale.Y = 1.5f;
-			imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss2Damage);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss2Damage);
 			imageDamage.Frame.Width = 128;
 			imageDamage.Frame.Height = 128;
 			imageDamage.Frame.Index = 1;
@@ -142,7 +142,7 @@ namespace IrisiumApp.Enemy
 			status = Status.In;
 			statusCounter = new LimitCounter();
 			statusCounter.Start();
-			energyGun = new EnergyGun(iz, this, -30f, 0f, stage, player);
+			energyGun = new EnergyGun(gameContainer, this, -30f, 0f, stage, player);
 		}
 
 		/// <summary>
@@ -151,9 +151,9 @@ namespace IrisiumApp.Enemy
 		/// </summary>
 		public void Initalize()
 		{
-			wingTop = new EnemyB02_Wing(iz, stage, player, EnemyB02_Wing.Type.Top);
+			wingTop = new EnemyB02_Wing(gameContainer, stage, player, EnemyB02_Wing.Type.Top);
 			stage.CreateEnemy(wingTop);
-			wingBottom = new EnemyB02_Wing(iz, stage, player, EnemyB02_Wing.Type.Bottom);
+			wingBottom = new EnemyB02_Wing(gameContainer, stage, player, EnemyB02_Wing.Type.Bottom);
 			stage.CreateEnemy(wingBottom);
 		}
 
@@ -186,15 +186,15 @@ namespace IrisiumApp.Enemy
 			// otherwise it stays at the right edge, at x 700..750.
 			if (status == Status.FireGun)
 			{
-				moveTargetX = iz.Random.Get(450, 550);
-				moveTargetY = iz.Random.Get(50, 450);
-				moveCounter.Start(iz.Random.Get(10, 60));
+				moveTargetX = gameContainer.Random.Get(450, 550);
+				moveTargetY = gameContainer.Random.Get(50, 450);
+				moveCounter.Start(gameContainer.Random.Get(10, 60));
 			}
 			else
 			{
-				moveTargetX = iz.Random.Get(700, 750);
-				moveTargetY = iz.Random.Get(80, 400);
-				moveCounter.Start(iz.Random.Get(30, 90));
+				moveTargetX = gameContainer.Random.Get(700, 750);
+				moveTargetY = gameContainer.Random.Get(80, 400);
+				moveCounter.Start(gameContainer.Random.Get(30, 90));
 			}
 		}
 
@@ -236,9 +236,9 @@ namespace IrisiumApp.Enemy
 						break;
 					}
 					status = Status.Move;
-					moveTargetX = iz.Random.Get(500, 700);
-					moveTargetY = iz.Random.Get(100, 300);
-					statusCounter.Start(iz.Random.Get(20, 50));
+					moveTargetX = gameContainer.Random.Get(500, 700);
+					moveTargetY = gameContainer.Random.Get(100, 300);
+					statusCounter.Start(gameContainer.Random.Get(20, 50));
 					break;
 				case Status.FireMissile:
 					statusCounter.Update();
@@ -248,7 +248,7 @@ namespace IrisiumApp.Enemy
 						break;
 					}
 					status = Status.Move;
-					statusCounter.Start(iz.Random.Get(10, 60));
+					statusCounter.Start(gameContainer.Random.Get(10, 60));
 					break;
 				case Status.ThrowNapalm:
 					statusCounter.Update();
@@ -258,7 +258,7 @@ namespace IrisiumApp.Enemy
 						break;
 					}
 					status = Status.Move;
-					statusCounter.Start(iz.Random.Get(10, 60));
+					statusCounter.Start(gameContainer.Random.Get(10, 60));
 					break;
 				case Status.FireGun:
 					statusCounter.Update();
@@ -268,7 +268,7 @@ namespace IrisiumApp.Enemy
 						break;
 					}
 					status = Status.Move;
-					statusCounter.Start(iz.Random.Get(60, 90));
+					statusCounter.Start(gameContainer.Random.Get(60, 90));
 					break;
 				case Status.Move:
 					statusCounter.Update();
@@ -280,7 +280,7 @@ namespace IrisiumApp.Enemy
 					// Cases 0 and 1 need a living wing; if none is left they break out with status
 					// still Move and statusCounter finished, so the choice repeats on the next
 					// frame.
-					switch (iz.Random.Get(0, 3))
+					switch (gameContainer.Random.Get(0, 3))
 					{
 					case 0:
 						if (!wingBottom.IsAlive && !wingTop.IsAlive)
@@ -288,7 +288,7 @@ namespace IrisiumApp.Enemy
 							break;
 						}
 						status = Status.FireMissile;
-						statusCounter.Start(iz.Random.Get(15, 60));
+						statusCounter.Start(gameContainer.Random.Get(15, 60));
 						break;
 					case 1:
 						if (!wingBottom.IsAlive && !wingTop.IsAlive)
@@ -296,15 +296,15 @@ namespace IrisiumApp.Enemy
 							break;
 						}
 						status = Status.ThrowNapalm;
-						statusCounter.Start(iz.Random.Get(15, 40));
+						statusCounter.Start(gameContainer.Random.Get(15, 40));
 						break;
 					case 2:
 						status = Status.FireGun;
-						statusCounter.Start(iz.Random.Get(20, 40));
+						statusCounter.Start(gameContainer.Random.Get(20, 40));
 						break;
 					default:
 						status = Status.Move;
-						statusCounter.Start(iz.Random.Get(30, 60));
+						statusCounter.Start(gameContainer.Random.Get(30, 60));
 						break;
 					}
 					// Any state change picks a new move target suited to the new state.

@@ -78,7 +78,7 @@ namespace IrisiumApp.Enemy
 		public EnemyB02_Armor(GameContainer container, float x, float y, IStageListener listener, EnemyB02 body, Player.Player player)
 			: base(container, listener, player)
 		{
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss2);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss2);
 			image.Frame.Width = 64;
 			image.Frame.Height = 64;
 			image.Frame.Index = 0;
@@ -134,10 +134,10 @@ namespace IrisiumApp.Enemy
 		public void BreakForBodyBroken()
 		{
 			hp = 0f;
-			ja.CreateEffect(new BreakExplodeEffect(iz, X, Y, 0, 0f));
+			stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 0, 0f));
 			for (int i = 0; i < 30; i++)
 			{
-				CreatePartsBreakEffect(1, X + (float)iz.Random.Get(-50, 50), Y + (float)iz.Random.Get(-20, 20));
+				CreatePartsBreakEffect(1, X + (float)gameContainer.Random.Get(-50, 50), Y + (float)gameContainer.Random.Get(-20, 20));
 			}
 		}
 	}

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 
 using Irisium;
-using Irisium.Input;
 using IrisiumApp.Container;
 using IrisiumApp.Effect;
-using IrisiumApp.Effect.Title;
 using IrisiumApp.Enemy.Weapon;
-using IrisiumApp.Item;
 using IrisiumApp.Player;
 using IrisiumApp.Player.Bullet;
 using IrisiumApp.Stage;
@@ -120,12 +117,12 @@ namespace IrisiumApp.Enemy
         public EnemyB02_Wing(GameContainer container, IStageListener listener, Player.Player player, Type type)
             : base(container,listener,player)
         {
-            image = new Irisium.ImageChain(iz.Screen, container.ChainRender.EnemySetBoss2);
+            image = new Irisium.ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss2);
             image.Frame.Width = 128; image.Frame.Height = 128;
             image.Frame.Index = 5;
             image.Scale.X = image.Scale.Y = 1.5f;
 
-            imageDamage = new Irisium.ImageChain(iz.Screen, container.ChainRender.EnemySetBoss2Damage);
+            imageDamage = new Irisium.ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss2Damage);
             imageDamage.Frame.Width = 128; imageDamage.Frame.Height = 128;
             imageDamage.Frame.Index = 5;
             imageDamage.Scale.X = imageDamage.Scale.Y = 1.5f;
@@ -153,15 +150,15 @@ namespace IrisiumApp.Enemy
 
             this.type = type;
             if (this.type == Type.Top)
-                gun = new VulcanGun(iz, this, 0, 35, ja,player);
+                gun = new VulcanGun(gameContainer, this, 0, 35, stageListener,player);
             else
-                gun = new VulcanGun(iz, this, 0, -35, ja,player);
+                gun = new VulcanGun(gameContainer, this, 0, -35, stageListener,player);
 
             // heavyWaitForShock is set to 0.95 for this wing.
             this.heavyWaitForShock = 0.95f;
 
             // HP is doubled on hard level, to 600 instead of 300.
-            if (iz.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
+            if (gameContainer.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
                 hpMax = hp = 600f;
             else
                 hpMax = hp = 300f;
@@ -179,8 +176,8 @@ namespace IrisiumApp.Enemy
             // missiles in its whole life.
             for (int i = 0; i < MissileMax; i++)
             {
-                EnemyMissile missile = new EnemyMissile(iz, 0, 0, this.Rotate - (float)Irisium.Math.PI / 2, ja,player,false);
-                ja.CreateEnemy(missile);
+                EnemyMissile missile = new EnemyMissile(gameContainer, 0, 0, this.Rotate - (float)Irisium.Math.PI / 2, stageListener,player,false);
+                stageListener.CreateEnemy(missile);
                 missiles.Add(missile);
             }
 
@@ -354,19 +351,19 @@ namespace IrisiumApp.Enemy
                     // Random bursts go off with about a 1 in 30 or 31 chance per frame while
                     // falling. One more burst always fires on the frame the drop finishes, and
                     // that frame sets IsFinish.
-                    if (iz.Random.Get(0, 30) == 0)
+                    if (gameContainer.Random.Get(0, 30) == 0)
                     {
-                        jb.Start(30);//画面が揺れる
-                        ja.CreateEffect(new BreakExplodeEffect(iz, X, Y,
-                            10, iz.Random.Get(300, 1000) / 100f));
-                        iz.Resouce.SoundExplosion.Play();
+                        burnCounter.Start(30);//画面が揺れる
+                        stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y,
+                            10, gameContainer.Random.Get(300, 1000) / 100f));
+                        gameContainer.Resouce.SoundExplosion.Play();
 
                     }
                     if (this.dropCounter.IsFinish)
                     {
-                        ja.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10,
-                            iz.Random.Get(300, 1000) / 100f));
-                        iz.Resouce.SoundExplosion.Play();
+                        stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10,
+                            gameContainer.Random.Get(300, 1000) / 100f));
+                        gameContainer.Resouce.SoundExplosion.Play();
 
                         IsFinish = true;
 
@@ -452,7 +449,7 @@ namespace IrisiumApp.Enemy
                 switch (this.rootStatus)
                 {
                     case EnemyB02.Status.FireMissile:
-                        if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+                        if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
                         {
                             // Missiles and napalm are released only while the wing is fully open.
                             // On hard level a missile goes every 15 frames instead of every 30.
@@ -466,7 +463,7 @@ namespace IrisiumApp.Enemy
                         }
                         break;
                     case EnemyB02.Status.ThrowNapalm:
-                        if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+                        if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
                         {
                             // Napalm is thrown every 10 frames on hard level and every 20
                             // otherwise.
@@ -486,7 +483,7 @@ namespace IrisiumApp.Enemy
                         {
                             // On hard level the period drops to 6 frames, with the bottom wing
                             // still offset by 4 frames from the top one.
-                            if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+                            if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
                             {
                                 if (this.type == Type.Top && frame % 6 == 0)
                                     gun.Fire();
@@ -551,21 +548,21 @@ namespace IrisiumApp.Enemy
             }
 
             // While dead, the screen shakes again at random whenever the previous shake has ended.
-            if (!IsAlive && jb.IsFinish && iz.Random.Get(0, 30) == 0)
-                jb.Start(iz.Random.Get(5, 10));
+            if (!IsAlive && burnCounter.IsFinish && gameContainer.Random.Get(0, 30) == 0)
+                burnCounter.Start(gameContainer.Random.Get(5, 10));
 
             this.explodeCounter.Update();
-            if (!this.explodeCounter.IsFinish && iz.Random.Get(0, 10) == 0)
+            if (!this.explodeCounter.IsFinish && gameContainer.Random.Get(0, 10) == 0)
             {
-                iz.Resouce.SoundExplosion.Play();
+                gameContainer.Resouce.SoundExplosion.Play();
 
                 // Explosions are scattered from 0 to 20 right of the wing and from 0 to 100 above
                 // it.
-                float explodeX = iz.Random.Get(0, 20) + X;
-                float explodeY = iz.Random.Get(-100, 0) + Y;
-                for (int i = 0; i < iz.Random.Get(3, 6); i++)
-                    ja.CreateEffect(new BreakMiniExplodeEffect(iz, explodeX
-                        , explodeY, iz.Random.Get(300, 1000) / 100f));
+                float explodeX = gameContainer.Random.Get(0, 20) + X;
+                float explodeY = gameContainer.Random.Get(-100, 0) + Y;
+                for (int i = 0; i < gameContainer.Random.Get(3, 6); i++)
+                    stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, explodeX
+                        , explodeY, gameContainer.Random.Get(300, 1000) / 100f));
             }
         }
 
@@ -618,7 +615,7 @@ namespace IrisiumApp.Enemy
             float y = this.Y + (float)Irisium.Math.Sin(rad + this.Rotate) * distance;
 
 
-            ja.CreateEnemy(new EnemyNapalmFly(iz, x, y, ja,player));
+            stageListener.CreateEnemy(new EnemyNapalmFly(gameContainer, x, y, stageListener,player));
         }
 
         #region 敵キャラクタの影響を受けるもの
@@ -674,10 +671,10 @@ namespace IrisiumApp.Enemy
             this.dropCounter.Start(90);
             // dropMoveX ranges from -8.0 to 5.0 per frame, dropMoveY from -10.0 to -5.0, and the
             // spin from -0.1 to 0.1 rad per frame. The exact bounds depend on Random.Get.
-            this.dropMoveX = iz.Random.Get(-80, 50) / 10f;
-            this.dropMoveY = iz.Random.Get(-100, -50) / 10f;
+            this.dropMoveX = gameContainer.Random.Get(-80, 50) / 10f;
+            this.dropMoveY = gameContainer.Random.Get(-100, -50) / 10f;
 
-            this.dropMoveRotate = iz.Random.Get(-10, 10) / 100f;
+            this.dropMoveRotate = gameContainer.Random.Get(-10, 10) / 100f;
             isDrop = true;
         }
 

@@ -125,21 +125,21 @@ namespace IrisiumApp.Enemy
 		{
 			for (int i = 0; i < 3; i++)
 			{
-				EnemyB03_Tire tire = new EnemyB03_Tire(gameContainer, stageA, player);
+				EnemyB03_Tire tire = new EnemyB03_Tire(gameContainer, stageListener, player);
 				tires.Add(tire);
-				stageA.CreateEnemy(tire);
+				stageListener.CreateEnemy(tire);
 			}
 			for (int i = 0; i < 3; i++)
 			{
-				EnemyB03_MissileLuncher luncher = new EnemyB03_MissileLuncher(gameContainer, stageA, player, -1.3f + 0.3f * i);
+				EnemyB03_MissileLuncher luncher = new EnemyB03_MissileLuncher(gameContainer, stageListener, player, -1.3f + 0.3f * i);
 				missileLuncher.Add(luncher);
-				stageA.CreateEnemy(luncher);
+				stageListener.CreateEnemy(luncher);
 			}
 			for (int i = 0; i < 2; i++)
 			{
-				EnemyB03_Gun gun = new EnemyB03_Gun(gameContainer, stageA, player);
+				EnemyB03_Gun gun = new EnemyB03_Gun(gameContainer, stageListener, player);
 				guns.Add(gun);
-				stageA.CreateEnemy(gun);
+				stageListener.CreateEnemy(gun);
 			}
 			
 			// Bars 0 and 1 form the arm for guns[0], bars 2 and 3 the arm for guns[1]; the first
@@ -150,11 +150,11 @@ namespace IrisiumApp.Enemy
 			bars.Add(new EnemyB03_Bar(gameContainer, -1));
 			bars.Add(new EnemyB03_Bar(gameContainer, -2.5f));
 			
-			lazer = new EnemyB03_Lazer(gameContainer, stageA, player);
-			stageA.CreateEnemy(lazer);
+			lazer = new EnemyB03_Lazer(gameContainer, stageListener, player);
+			stageListener.CreateEnemy(lazer);
 			
-			tripleCanon = new EnemyB03_TripleCanon(gameContainer, stageA, player);
-			stageA.CreateEnemy(tripleCanon);
+			tripleCanon = new EnemyB03_TripleCanon(gameContainer, stageListener, player);
+			stageListener.CreateEnemy(tripleCanon);
 		}
 		
 		override public void Draw(int frame, StageEnvironment environment)
@@ -179,7 +179,7 @@ namespace IrisiumApp.Enemy
 				if (bar != null) bar.Draw(frame, environment, IsAlive);
 			}
 			
-			// Tires, launchers, guns, laser and cannon go through stageA.CreateEnemy, so they are
+			// Tires, launchers, guns, laser and cannon go through stageListener.CreateEnemy, so they are
 			// drawn only if they appear in childEnemys.
 			foreach (Enemy e in childEnemys)
 			{

@@ -146,7 +146,7 @@ namespace IrisiumApp.Enemy
 		{
 			// Starts a 5..40 frame burst; Update calls vulcan.Fire every frame until the counter
 			// finishes.
-			if (IsAlive && fireWaitCounter.IsFinish)
+			if (IsAlive && burnCounter.IsFinish)
 			{
 				fireingCounter.Start(gameContainer.Random.Get(5, 40));
 			}
@@ -160,7 +160,7 @@ namespace IrisiumApp.Enemy
 			float canonPointX = X + (float)Irisium.Math.Cos(ang + Rotate) * len;
 			float canonPointY = Y + (float)Irisium.Math.Sin(ang + Rotate) * len;
 			
-			stageA.CreateEnemyBullet(new EnemyBulletCanon(gameContainer, stageA, canonPointX, canonPointY, rotate));
+			stageListener.CreateEnemyBullet(new EnemyBulletCanon(gameContainer, stageListener, canonPointX, canonPointY, rotate));
 		}
 		
 		override public void Update(int frame, StageEnvironment environment)
@@ -192,14 +192,14 @@ namespace IrisiumApp.Enemy
 					dropCounter.Update();
 					if (gameContainer.Random.Get(0, 30) == 0)
 					{
-						fireWaitCounter.Start(30);
-						stageA.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100f));
+						burnCounter.Start(30);
+						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100f));
 						gameContainer.Resouce.SoundExplosion.Play();
 					}
 					
 					if (dropCounter.IsFinish)
 					{
-						stageA.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100f));
+						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100f));
 						gameContainer.Resouce.SoundExplosion.Play();
 						IsFinish = true;
 					}
@@ -218,11 +218,11 @@ namespace IrisiumApp.Enemy
 			
 			if (!IsAlive)
 			{
-				if (fireWaitCounter.IsFinish)
+				if (burnCounter.IsFinish)
 				{
 					if (gameContainer.Random.Get(0, 30) == 0)
 					{
-						fireWaitCounter.Start(gameContainer.Random.Get(5, 10));
+						burnCounter.Start(gameContainer.Random.Get(5, 10));
 					}
 				}
 			}
@@ -250,7 +250,7 @@ namespace IrisiumApp.Enemy
 				float effectY = gameContainer.Random.Get(-30, 30) + Y;
 				for (int i = 0; i < gameContainer.Random.Get(3, 6); i++)
 				{
-					stageA.CreateEffect(new BreakMiniExplodeEffect(gameContainer, effectX, effectY, gameContainer.Random.Get(300, 1000) / 100f));
+					stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, effectX, effectY, gameContainer.Random.Get(300, 1000) / 100f));
 				}
 			}
 			

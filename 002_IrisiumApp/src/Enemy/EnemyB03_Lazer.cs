@@ -75,7 +75,7 @@ namespace IrisiumApp.Enemy
         public EnemyB03_Lazer(GameContainer container, IStageListener listener, Player.Player player)
             : base(container, listener, player)
         {
-            image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss34);
+            image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34);
             image.SourceArea.Left = 0.0f;
             image.SourceArea.Top = 192.0f;
             image.SourceArea.Width = 256.0f;
@@ -85,7 +85,7 @@ namespace IrisiumApp.Enemy
             image.Hotspot.X = 160.0f;
             image.Hotspot.Y = 64.0f;
 
-            imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss34Damage);
+            imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34Damage);
             imageDamage.SourceArea.Left = 0.0f;
             imageDamage.SourceArea.Top = 192.0f;
             imageDamage.SourceArea.Width = 256.0f;
@@ -111,7 +111,7 @@ namespace IrisiumApp.Enemy
 
             shockX = 0.0f;
 
-            energyRifle = new EnergyRifle(iz, this, 0.0f, 0.0f, boss, this.player);
+            energyRifle = new EnergyRifle(gameContainer, this, 0.0f, 0.0f, stageListener, this.player);
         }
 
 
@@ -174,7 +174,7 @@ namespace IrisiumApp.Enemy
             float fireX = X + (float)Math.Cos(atan + Rotate) * len;
             float fireY = Y + (float)Math.Sin(atan + Rotate) * len;
             
-            boss.CreateEnemyBullet(new EnemyBulletCanon(iz, boss, fireX, fireY, rotate));
+            stageListener.CreateEnemyBullet(new EnemyBulletCanon(gameContainer, stageListener, fireX, fireY, rotate));
         }
 
         public override void Update(int frame, StageEnvironment environment)
@@ -204,19 +204,19 @@ namespace IrisiumApp.Enemy
 
                     // About one frame in 31 while falling, a blast restarts destroyedCounter for
                     // 30 frames and plays an explosion.
-                    if (iz.Random.Get(0, 30) == 0)
+                    if (gameContainer.Random.Get(0, 30) == 0)
                     {
                         destroyedCounter.Start(30);
-                        boss.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10, iz.Random.Get(300, 1000) / 100.0f));
-                        iz.Resouce.SoundExplosion.Play();
+                        stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100.0f));
+                        gameContainer.Resouce.SoundExplosion.Play();
                     }
 
                     // The final blast and IsFinish happen once, on the frame the 90-frame drop
                     // counter runs out.
                     if (dropCounter.IsFinish)
                     {
-                        boss.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10, iz.Random.Get(300, 1000) / 100.0f));
-                        iz.Resouce.SoundExplosion.Play();
+                        stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100.0f));
+                        gameContainer.Resouce.SoundExplosion.Play();
                         IsFinish = true;
                     }
                 }
@@ -236,7 +236,7 @@ namespace IrisiumApp.Enemy
             // destroyedCounter restarts for 5 to 10 frames.
             if (!IsAlive && destroyedCounter.IsFinish)
             {
-                if (iz.Random.Get(0, 30) == 0) destroyedCounter.Start(iz.Random.Get(5, 10));
+                if (gameContainer.Random.Get(0, 30) == 0) destroyedCounter.Start(gameContainer.Random.Get(5, 10));
             }
 
             // The shock push from hits is added every frame, dropping or not.
@@ -255,18 +255,18 @@ namespace IrisiumApp.Enemy
             // After Destroyed, for 100 frames, about one frame in 11 plays a sound and spawns a
             // small burst of mini explosions around a random point.
             explodeCounter.Update();
-            if (!explodeCounter.IsFinish && iz.Random.Get(0, 10) == 0)
+            if (!explodeCounter.IsFinish && gameContainer.Random.Get(0, 10) == 0)
             {
-                iz.Resouce.SoundExplosion.Play();
+                gameContainer.Resouce.SoundExplosion.Play();
 
                 // The spread runs left of the turret center, matching the hotspot at 160 of the
                 // 256-wide image.
-                float x = iz.Random.Get(-100, 0) + X;
-                float y = iz.Random.Get(-30, 30) + Y;
+                float x = gameContainer.Random.Get(-100, 0) + X;
+                float y = gameContainer.Random.Get(-30, 30) + Y;
 
-                for (int i = 0; i < iz.Random.Get(3, 6); i++)
+                for (int i = 0; i < gameContainer.Random.Get(3, 6); i++)
                 {
-                    boss.CreateEffect(new BreakMiniExplodeEffect(iz, x, y, iz.Random.Get(300, 1000) / 100.0f));
+                    stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, x, y, gameContainer.Random.Get(300, 1000) / 100.0f));
                 }
             }
         }
@@ -299,9 +299,9 @@ namespace IrisiumApp.Enemy
         {
             
             dropCounter.Start(90);
-            dropMoveX = iz.Random.Get(-80, 50) / 10.0f;
-            dropMoveY = iz.Random.Get(-100, -50) / 10.0f;
-            dropMoveRotate = iz.Random.Get(-10, 10) / 100.0f;
+            dropMoveX = gameContainer.Random.Get(-80, 50) / 10.0f;
+            dropMoveY = gameContainer.Random.Get(-100, -50) / 10.0f;
+            dropMoveRotate = gameContainer.Random.Get(-10, 10) / 100.0f;
 
             isDrop = true;
         }
@@ -411,14 +411,14 @@ namespace IrisiumApp.Enemy
         public EnemyB03_MissileLuncher(GameContainer container, IStageListener listener, Player.Player player, float angle)
             : base(container, listener,player)
         {
-            image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss34);
+            image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34);
             image.Frame.Width = 128;
             image.Frame.Height = 32;
             image.Frame.Index = 6;
             image.Hotspot.X = 24.0f;
             image.Hotspot.Y = 17.0f;
 
-            imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss34Damage);
+            imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34Damage);
             imageDamage.Frame.Width = 128;
             imageDamage.Frame.Height = 32;
             imageDamage.Frame.Index = 6;
@@ -448,8 +448,8 @@ namespace IrisiumApp.Enemy
             for (int i = 0; i < MissileMax; i++)
             {
                 // Missiles start at the origin; Update moves them to their slots.
-                EnemyMissile m = new EnemyMissile(iz, 0.0f, 0.0f, Rotate - (float)Math.PI / 2.0f, boss, this.player, false);
-                boss.CreateEnemy(m);
+                EnemyMissile m = new EnemyMissile(gameContainer, 0.0f, 0.0f, Rotate - (float)Math.PI / 2.0f, stageListener, this.player, false);
+                stageListener.CreateEnemy(m);
                 missiles.Add(m);
             }
         }
@@ -499,17 +499,17 @@ namespace IrisiumApp.Enemy
                 {
                     dropCounter.Update();
 
-                    if (iz.Random.Get(0, 30) == 0)
+                    if (gameContainer.Random.Get(0, 30) == 0)
                     {
                         destroyedCounter.Start(30);
-                        boss.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10, iz.Random.Get(300, 1000) / 100.0f));
-                        iz.Resouce.SoundExplosion.Play();
+                        stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100.0f));
+                        gameContainer.Resouce.SoundExplosion.Play();
                     }
 
                     if (dropCounter.IsFinish)
                     {
-                        boss.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10, iz.Random.Get(300, 1000) / 100.0f));
-                        iz.Resouce.SoundExplosion.Play();
+                        stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100.0f));
+                        gameContainer.Resouce.SoundExplosion.Play();
                         IsFinish = true;
 
                         // When the fall ends, missiles not yet fired are destroyed too, so none is
@@ -551,21 +551,21 @@ namespace IrisiumApp.Enemy
 
             if (!IsAlive && destroyedCounter.IsFinish )
             {
-                if (iz.Random.Get(0, 30) == 0) destroyedCounter.Start(iz.Random.Get(5, 10));
+                if (gameContainer.Random.Get(0, 30) == 0) destroyedCounter.Start(gameContainer.Random.Get(5, 10));
             }
 
             explodeCounter.Update();
-            if (!explodeCounter.IsFinish && iz.Random.Get(0, 10) == 0)
+            if (!explodeCounter.IsFinish && gameContainer.Random.Get(0, 10) == 0)
             {
-                iz.Resouce.SoundExplosion.Play();
+                gameContainer.Resouce.SoundExplosion.Play();
 
                 // For the launcher the spread runs upward from its position instead.
-                float x = iz.Random.Get(0, 20) + X;
-                float y = iz.Random.Get(-100, 0) + Y;
+                float x = gameContainer.Random.Get(0, 20) + X;
+                float y = gameContainer.Random.Get(-100, 0) + Y;
 
-                for (int i = 0; i < iz.Random.Get(3, 6); i++)
+                for (int i = 0; i < gameContainer.Random.Get(3, 6); i++)
                 {
-                    boss.CreateEffect(new BreakMiniExplodeEffect(iz, x, y, iz.Random.Get(300, 1000) / 100.0f));
+                    stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, x, y, gameContainer.Random.Get(300, 1000) / 100.0f));
                 }
             }
         }
@@ -619,9 +619,9 @@ namespace IrisiumApp.Enemy
         public void Drop()
         {
             dropCounter.Start(90);
-            dropMoveX = iz.Random.Get(-80, 50) / 10.0f;
-            dropMoveY = iz.Random.Get(-100, -50) / 10.0f;
-            dropMoveRotate = iz.Random.Get(-10, 10) / 100.0f;
+            dropMoveX = gameContainer.Random.Get(-80, 50) / 10.0f;
+            dropMoveY = gameContainer.Random.Get(-100, -50) / 10.0f;
+            dropMoveRotate = gameContainer.Random.Get(-10, 10) / 100.0f;
 
             isDrop = true;
         }
@@ -719,7 +719,7 @@ namespace IrisiumApp.Enemy
         public EnemyB03_Tire(GameContainer container, IStageListener listener, Player.Player player)
             : base(container, listener, player)
         {
-            image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss34);
+            image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34);
             image.SourceArea.Left = 192.0f;
             image.SourceArea.Top = 320.0f;
             image.SourceArea.Width = 64.0f;
@@ -779,17 +779,17 @@ namespace IrisiumApp.Enemy
                 {
                     dropCounter.Update();
 
-                    if (iz.Random.Get(0, 30) == 0)
+                    if (gameContainer.Random.Get(0, 30) == 0)
                     {
                         destroyedCounter.Start(30);
-                        boss.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10, iz.Random.Get(300, 1000) / 100.0f));
-                        iz.Resouce.SoundExplosion.Play();
+                        stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100.0f));
+                        gameContainer.Resouce.SoundExplosion.Play();
                     }
 
                     if (dropCounter.IsFinish)
                     {
-                        boss.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10, iz.Random.Get(300, 1000) / 100.0f));
-                        iz.Resouce.SoundExplosion.Play();
+                        stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100.0f));
+                        gameContainer.Resouce.SoundExplosion.Play();
                         IsFinish = true;
                     }
                 }
@@ -811,7 +811,7 @@ namespace IrisiumApp.Enemy
 
             if (!IsAlive && destroyedCounter.IsFinish)
             {
-                if (iz.Random.Get(0, 30) == 0) destroyedCounter.Start(iz.Random.Get(5, 10));
+                if (gameContainer.Random.Get(0, 30) == 0) destroyedCounter.Start(gameContainer.Random.Get(5, 10));
             }
         }
 
@@ -834,20 +834,20 @@ namespace IrisiumApp.Enemy
         /// </summary>
         public override void Destroyed()
         {
-            iz.Resouce.SoundExplosion.Play();
+            gameContainer.Resouce.SoundExplosion.Play();
 
-            for (int i = 0; i < iz.Random.Get(4, 6); i++)
+            for (int i = 0; i < gameContainer.Random.Get(4, 6); i++)
             {
-                boss.CreateEffect(new BreakMiniExplodeEffect(iz, X, Y, iz.Random.Get(300, 1000) / 100.0f));
+                stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, X, Y, gameContainer.Random.Get(300, 1000) / 100.0f));
             }
         }
 
         public void Drop()
         {
             dropCounter.Start(90);
-            dropMoveX = iz.Random.Get(-80, 50) / 10.0f;
-            dropMoveY = iz.Random.Get(-100, -50) / 10.0f;
-            dropMoveRotate = iz.Random.Get(-10, 10) / 100.0f;
+            dropMoveX = gameContainer.Random.Get(-80, 50) / 10.0f;
+            dropMoveY = gameContainer.Random.Get(-100, -50) / 10.0f;
+            dropMoveRotate = gameContainer.Random.Get(-10, 10) / 100.0f;
 
             isDrop = true;
         }

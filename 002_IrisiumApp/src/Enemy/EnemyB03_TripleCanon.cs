@@ -110,21 +110,21 @@ namespace IrisiumApp.Enemy
             : base(container, listener, player)
         {
             // 画像の初期化処理
-            image = new ImageChain(screen.Screen, container.ChainRender.EnemySetBoss34);
+            image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34);
             image.Frame.Width = 128;
             image.Frame.Height = 64;
             image.Frame.Index = 1;
             image.Hotspot.X = 95;
             image.Hotspot.Y = 32;
 
-            imageDamage = new ImageChain(screen.Screen, container.ChainRender.EnemySetBoss34Damage);
+            imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34Damage);
             imageDamage.Frame.Width = 128;
             imageDamage.Frame.Height = 64;
             imageDamage.Frame.Index = 1;
             imageDamage.Hotspot.X = 95;
             imageDamage.Hotspot.Y = 32;
 
-            imageChargeLight = new ImageChain(screen.Screen, container.ChainRender.EnemySetBoss34);
+            imageChargeLight = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34);
             imageChargeLight.Frame.Width = 128;
             imageChargeLight.Frame.Height = 64;
             imageChargeLight.Hotspot.X = 95;
@@ -152,9 +152,9 @@ namespace IrisiumApp.Enemy
 
             guns = new CanonGun[GunsCount];
             {
-                guns[0] = new CanonGun(screen, this, -100, -15, stage, this.player);
-                guns[1] = new CanonGun(screen, this, -100, 0, stage, this.player);
-                guns[2] = new CanonGun(screen, this, -100, 15, stage, this.player);
+                guns[0] = new CanonGun(gameContainer, this, -100, -15, stageListener, this.player);
+                guns[1] = new CanonGun(gameContainer, this, -100, 0, stageListener, this.player);
+                guns[2] = new CanonGun(gameContainer, this, -100, 15, stageListener, this.player);
             }
 
             // フラグ管理変数の初期化処理
@@ -187,18 +187,18 @@ namespace IrisiumApp.Enemy
                     float vibrationX = 0, vibrationY = 0;
                     // The charge shake is skipped on frames where the roll comes out 0, so the
                     // shaking flickers instead of running steadily.
-                    if (screen.Random.Get(0, 3) != 0)
+                    if (gameContainer.Random.Get(0, 3) != 0)
                     {
                         // Dividing by 10 keeps the shake within about plus or minus 3 pixels.
-                        vibrationX = screen.Random.Get(-30, 30) / 10.0f;
-                        vibrationY = screen.Random.Get(-30, 30) / 10.0f;
+                        vibrationX = gameContainer.Random.Get(-30, 30) / 10.0f;
+                        vibrationY = gameContainer.Random.Get(-30, 30) / 10.0f;
                     }
 
                     image.Frame.Index = 3;
                     image.Draw(X + shockX + vibrationX, Y + vibrationY);
 
                     // The random alpha each frame makes the charge glow flicker.
-                    imageChargeLight.Color.Alpha = screen.Random.Get(100, 255);
+                    imageChargeLight.Color.Alpha = gameContainer.Random.Get(100, 255);
                     imageChargeLight.Draw(X + shockX + vibrationX, Y + vibrationY);
                     break;
 
@@ -246,7 +246,7 @@ namespace IrisiumApp.Enemy
             status = Status.Charge;
             // The charge lasts a random 60 to 90 updates, then Update moves on to a 15-update
             // Delay, and only the end of Delay fires the guns.
-            statusCounter.Start(screen.Random.Get(60, 90));
+            statusCounter.Start(gameContainer.Random.Get(60, 90));
 
             // A kick to shockX on starting the charge, which Update then shrinks by 0.8 each
             // frame.
@@ -271,7 +271,7 @@ namespace IrisiumApp.Enemy
             float fireX = X + (float)Math.Cos(x + Rotate) * r;
             float fireY = Y + (float)Math.Sin(x + Rotate) * r;
 
-            stage.CreateEnemyBullet(new EnemyBulletCanon(screen, stage, fireX, fireY, rotate));
+            stageListener.CreateEnemyBullet(new EnemyBulletCanon(gameContainer, stageListener, fireX, fireY, rotate));
         }
 
         /// <summary>
@@ -305,19 +305,19 @@ namespace IrisiumApp.Enemy
                     dropCounter.Update();
 
                     // Random mid-fall explosions happen on roughly one update in 30 rolls.
-                    if (screen.Random.Get(0, 30) == 0)
+                    if (gameContainer.Random.Get(0, 30) == 0)
                     {
-                        breaker.Start(30);
-                        stage.CreateEffect(new BreakExplodeEffect(screen, X, Y, 10, screen.Random.Get(300, 1000) / 100.0f));
-                        screen.Resouce.SoundExplosion.Play();
+                        burnCounter.Start(30);
+                        stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100.0f));
+                        gameContainer.Resouce.SoundExplosion.Play();
                     }
 
                     // The final blast and IsFinish are raised in the same update that dropCounter
                     // finishes, so they happen exactly once.
                     if (dropCounter.IsFinish)
                     {
-                        stage.CreateEffect(new BreakExplodeEffect(screen, X, Y, 10, screen.Random.Get(300, 1000) / 100.0f));
-                        screen.Resouce.SoundExplosion.Play();
+                        stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100.0f));
+                        gameContainer.Resouce.SoundExplosion.Play();
 
                         IsFinish = true;
                     }
@@ -377,10 +377,10 @@ namespace IrisiumApp.Enemy
             }
 
             // ついでに手に持っている武装が爆発する演出！
-            if (!IsAlive && breaker.IsFinish)
+            if (!IsAlive && burnCounter.IsFinish)
             {
-                if (screen.Random.Get(0, 30) == 0)
-                    breaker.Start(screen.Random.Get(5, 10));
+                if (gameContainer.Random.Get(0, 30) == 0)
+                    burnCounter.Start(gameContainer.Random.Get(5, 10));
             }
 
             // Knockback is applied before aiming, so the angle to the player uses the pushed
@@ -401,13 +401,13 @@ namespace IrisiumApp.Enemy
             explodeCounter.Update();
             // The small explosions run only while explodeCounter, started by Destroyed for 100
             // updates, is still counting.
-            if (!explodeCounter.IsFinish && screen.Random.Get(0, 10) == 0)
+            if (!explodeCounter.IsFinish && gameContainer.Random.Get(0, 10) == 0)
             {
-                screen.Resouce.SoundExplosion.Play();
-                float fromX = screen.Random.Get(-100, 0) + X;
-                float fromY = screen.Random.Get(-30, 30) + Y;
-                for (int i = 0; i < screen.Random.Get(3, 6); i++)
-                    stage.CreateEffect(new BreakMiniExplodeEffect(screen, fromX, fromY, screen.Random.Get(300, 1000) / 100.0f));
+                gameContainer.Resouce.SoundExplosion.Play();
+                float fromX = gameContainer.Random.Get(-100, 0) + X;
+                float fromY = gameContainer.Random.Get(-30, 30) + Y;
+                for (int i = 0; i < gameContainer.Random.Get(3, 6); i++)
+                    stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, fromX, fromY, gameContainer.Random.Get(300, 1000) / 100.0f));
             }
         }
 
@@ -460,9 +460,9 @@ namespace IrisiumApp.Enemy
             dropCounter.Start(90);
             // Horizontal speed ranges from -8 to 5, upward speed from -10 to -5, and spin from
             // -0.1 to 0.1 per update.
-            dropMoveX = screen.Random.Get(-80, 50) / 10.0f;
-            dropMoveY = screen.Random.Get(-100, -50) / 10.0f;
-            dropMoveRotate = screen.Random.Get(-10, 10) / 100.0f;
+            dropMoveX = gameContainer.Random.Get(-80, 50) / 10.0f;
+            dropMoveY = gameContainer.Random.Get(-100, -50) / 10.0f;
+            dropMoveRotate = gameContainer.Random.Get(-10, 10) / 100.0f;
             isDrop = true;
         }
     }

@@ -465,15 +465,15 @@ namespace IrisiumApp.Enemy
 				if( !dropCounter.IsFinish ) {
 					dropCounter.Update();
 					
-					if( container.Random.Get( 0, 30 ) == 0 ) {
-						twitchCounter.Start( 30 );
-						stageReffer.CreateEffect(  new BreakExplodeEffect( container, X, Y, 10, container.Random.Get( 300, 1000 )/100.0f ) );
-						container.Resouce.SoundExplosion.Play();
+					if( gameContainer.Random.Get( 0, 30 ) == 0 ) {
+						burnCounter.Start( 30 );
+						stageListener.CreateEffect(  new BreakExplodeEffect( gameContainer, X, Y, 10, gameContainer.Random.Get( 300, 1000 )/100.0f ) );
+						gameContainer.Resouce.SoundExplosion.Play();
 					}
 					
 					if( dropCounter.IsFinish ) {
-						stageReffer.CreateEffect( new BreakExplodeEffect( container, X, Y, 10, container.Random.Get( 300, 1000 )/100.0f ) );
-						container.Resouce.SoundExplosion.Play();
+						stageListener.CreateEffect( new BreakExplodeEffect( gameContainer, X, Y, 10, gameContainer.Random.Get( 300, 1000 )/100.0f ) );
+						gameContainer.Resouce.SoundExplosion.Play();
 						IsFinish = true;
 					}
 				}
@@ -503,10 +503,10 @@ namespace IrisiumApp.Enemy
 			
 			// While the arm shakes, the hammer randomly flashes its damage overlay, about 1 frame
 			// in 11.
-			if( IsAlive && bar.ShockWaitCounter > 0 &&container.Random.Get( 0, 10 ) == 0 ) damageLimitCount.Start();
+			if( IsAlive && bar.ShockWaitCounter > 0 &&gameContainer.Random.Get( 0, 10 ) == 0 ) damageLimitCount.Start();
 			
-			if( !IsAlive && twitchCounter.IsFinish ) {
-				if( container.Random.Get( 0, 30 ) == 0 ) twitchCounter.Start( container.Random.Get( 5, 10 ) );
+			if( !IsAlive && burnCounter.IsFinish ) {
+				if( gameContainer.Random.Get( 0, 30 ) == 0 ) burnCounter.Start( gameContainer.Random.Get( 5, 10 ) );
 			}
 	
 			// 爆風の移動
@@ -520,12 +520,12 @@ namespace IrisiumApp.Enemy
 			
 			//　部分爆破
 			explodeCounter.Update();
-			if( !explodeCounter.IsFinish && container.Random.Get( 0, 10 ) == 0  ) {
-				container.Resouce.SoundExplosion.Play();
-				float ex = container.Random.Get( -100, 0 ) + X;
-				float ey = container.Random.Get( -30, 30 ) + Y;
-				for( int count = 0; count < container.Random.Get( 3, 6 ); count++ ) {
-					stageReffer.CreateEffect( new BreakMiniExplodeEffect( container, ex, ey, container.Random.Get( 300, 1000 )/100.0f ) );	
+			if( !explodeCounter.IsFinish && gameContainer.Random.Get( 0, 10 ) == 0  ) {
+				gameContainer.Resouce.SoundExplosion.Play();
+				float ex = gameContainer.Random.Get( -100, 0 ) + X;
+				float ey = gameContainer.Random.Get( -30, 30 ) + Y;
+				for( int count = 0; count < gameContainer.Random.Get( 3, 6 ); count++ ) {
+					stageListener.CreateEffect( new BreakMiniExplodeEffect( gameContainer, ex, ey, gameContainer.Random.Get( 300, 1000 )/100.0f ) );	
 				}
 			}
 		}
@@ -551,9 +551,9 @@ namespace IrisiumApp.Enemy
 		
 		public void Drop( ) {
 			dropCounter.Start( 90 );
-			dropMoveX = container.Random.Get( -80, 50 ) / 10f;
-			dropMoveY = container.Random.Get( -100, -50 )/ 10f;
-			dropMoveRotate = container.Random.Get( -10, 10 )/ 100f;
+			dropMoveX = gameContainer.Random.Get( -80, 50 ) / 10f;
+			dropMoveY = gameContainer.Random.Get( -100, -50 )/ 10f;
+			dropMoveRotate = gameContainer.Random.Get( -10, 10 )/ 100f;
 			isDrop = true;
 		}
 		

@@ -98,7 +98,7 @@ namespace IrisiumApp.Enemy
             X = x;
             Y = y;
 
-            image = new ImageChain(screen.Screen, container.ChainRender.EnemySetBoss34);
+            image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34);
             image.SourceArea.Left = 0;
             image.SourceArea.Top = 384;
             image.SourceArea.Width = 256;
@@ -112,7 +112,7 @@ namespace IrisiumApp.Enemy
             image.Scale.X = 1.0f;
             image.Scale.Y = 1.0f;
 
-            imageDamage = new ImageChain(screen.Screen, container.ChainRender.EnemySetBoss34Damage);
+            imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34Damage);
             imageDamage.SourceArea.Left = 0;
             imageDamage.SourceArea.Top = 384;
             imageDamage.SourceArea.Width = 256;
@@ -142,10 +142,10 @@ namespace IrisiumApp.Enemy
             bars = new List<EnemyB04_Bar>();
             // There are four bars, and the list index is the hammer index that Initalize and
             // Update pair with each bar.
-            bars.Add(new EnemyB04_Bar(screen, stage, this.player, 200));
-            bars.Add(new EnemyB04_Bar(screen, stage, this.player, 270));
-            bars.Add(new EnemyB04_Bar(screen, stage, this.player, 340));
-            bars.Add(new EnemyB04_Bar(screen, stage, this.player, 410));
+            bars.Add(new EnemyB04_Bar(gameContainer, stageListener, this.player, 200));
+            bars.Add(new EnemyB04_Bar(gameContainer, stageListener, this.player, 270));
+            bars.Add(new EnemyB04_Bar(gameContainer, stageListener, this.player, 340));
+            bars.Add(new EnemyB04_Bar(gameContainer, stageListener, this.player, 410));
             
             hummers = new List<EnemyB04_Hummer>();
 
@@ -161,15 +161,15 @@ namespace IrisiumApp.Enemy
             // read hammers[0..3] and antiMissileBall, which only exist from here on.
             for (int i = 0; i < 4; i++)
             {
-                EnemyB04_Hummer temp = new EnemyB04_Hummer(screen, stage, player, bars[i]);
+                EnemyB04_Hummer temp = new EnemyB04_Hummer(gameContainer, stageListener, player, bars[i]);
                 hummers.Add(temp);
                 // Hammers and the ball are registered with the stage as separate enemies, so they
                 // can be hit and destroyed on their own.
-                stage.CreateEnemy(temp);
+                stageListener.CreateEnemy(temp);
             }
 
-            antiMissileBall = new EnemyB04_AntiMissileBall(screen, stage, player, missiles);
-            stage.CreateEnemy(antiMissileBall);
+            antiMissileBall = new EnemyB04_AntiMissileBall(gameContainer, stageListener, player, missiles);
+            stageListener.CreateEnemy(antiMissileBall);
         }
 
         /// <summary>
@@ -230,11 +230,11 @@ namespace IrisiumApp.Enemy
                 // The wreck sinks slowly, at 0.1 per update, while the destruction counter runs.
                 Y += 0.1f;
 
-                if (screen.Random.Get(0, 8) == 0)
+                if (gameContainer.Random.Get(0, 8) == 0)
                 {
-                    stage.CreateEffect(new BreakExplodeEffect(screen, X + screen.Random.Get(-200, 200), Y + screen.Random.Get(-200, 0), 10, screen.Random.Get(300, 1000) / 100.0f));
+                    stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X + gameContainer.Random.Get(-200, 200), Y + gameContainer.Random.Get(-200, 0), 10, gameContainer.Random.Get(300, 1000) / 100.0f));
                     
-                    screen.Resouce.SoundExplosion.Play();
+                    gameContainer.Resouce.SoundExplosion.Play();
                 }
             }
 
@@ -251,7 +251,7 @@ namespace IrisiumApp.Enemy
                     {
                         // Two of the three outcomes just wait another 60 updates. The third raises
                         // every hammer and holds GrandBombFire for 60 to 90 updates.
-                        switch (screen.Random.Get(0, 3))
+                        switch (gameContainer.Random.Get(0, 3))
                         {
                             case 0:
                             case 1:
@@ -260,7 +260,7 @@ namespace IrisiumApp.Enemy
 
                             case 2:
                                 status = Status.GrandBombFire;
-                                statusCounter.Start(screen.Random.Get(60, 90));
+                                statusCounter.Start(gameContainer.Random.Get(60, 90));
 
                                 foreach (EnemyB04_Bar temp in bars)
                                     temp.HummmerUp();
@@ -273,7 +273,7 @@ namespace IrisiumApp.Enemy
                     if (statusCounter.IsFinish)
                     {
                         status = Status.Wait;
-                        statusCounter.Start(screen.Random.Get(60, 90));
+                        statusCounter.Start(gameContainer.Random.Get(60, 90));
                     }
                     break;
             }

@@ -112,7 +112,7 @@ namespace IrisiumApp.Enemy
 			
 			fireingCounter = new LimitCounter();
 			
-			antiMissileUnit =  new AntiMissileUnit( container, this, stageReffer, missiles );
+			antiMissileUnit =  new AntiMissileUnit( container, this, stageListener, missiles );
 			rotateCounter = new LimitCounter();
 			couse = RotateCourse.ToPlus;
 			
@@ -154,7 +154,7 @@ namespace IrisiumApp.Enemy
 		
 		public void Fire( ) {
 			// A dead ball never starts a new firing burst.
-			if( IsAlive ) fireingCounter.Start( container.Random.Get( 10, 30 ) );
+			if( IsAlive ) fireingCounter.Start( gameContainer.Random.Get( 10, 30 ) );
 		}
 		
 		// 回転用の分類
@@ -182,15 +182,15 @@ namespace IrisiumApp.Enemy
 				if( !dropCounter.IsFinish ) {
 					dropCounter.Update();
 					
-					if( container.Random.Get( 0, 30 ) == 0 ) {
-						twitchCounter.Start( 30 );
-						stageReffer.CreateEffect(  new BreakExplodeEffect( container, X, Y, 10, container.Random.Get( 300, 1000 )/100.0f ) );
-						container.Resouce.SoundExplosion.Play();
+					if( gameContainer.Random.Get( 0, 30 ) == 0 ) {
+						burnCounter.Start( 30 );
+						stageListener.CreateEffect(  new BreakExplodeEffect( gameContainer, X, Y, 10, gameContainer.Random.Get( 300, 1000 )/100.0f ) );
+						gameContainer.Resouce.SoundExplosion.Play();
 					}
 					
 					if( dropCounter.IsFinish ) {
-						stageReffer.CreateEffect( new BreakExplodeEffect( container, X, Y, 10, container.Random.Get( 300, 1000 )/100.0f ) );
-						container.Resouce.SoundExplosion.Play();
+						stageListener.CreateEffect( new BreakExplodeEffect( gameContainer, X, Y, 10, gameContainer.Random.Get( 300, 1000 )/100.0f ) );
+						gameContainer.Resouce.SoundExplosion.Play();
 						IsFinish = true;
 					}
 				}
@@ -222,12 +222,12 @@ namespace IrisiumApp.Enemy
 						// 60 frames starts, so the turret wobbles unpredictably.
 						if( couse == RotateCourse.ToPlus ) couse = RotateCourse.ToMinus;
 						else if( couse == RotateCourse.ToMinus ) couse = RotateCourse.ToPlus;
-						rotateCounter.Start( container.Random.Get( 5, 60 ) );
+						rotateCounter.Start( gameContainer.Random.Get( 5, 60 ) );
 					}
 					
 					// The unit is asked to fire about one frame in four, assuming the random range
 					// includes both ends.
-					if( container.Random.Get( 0, 3 ) == 0 ) antiMissileUnit.Fire();
+					if( gameContainer.Random.Get( 0, 3 ) == 0 ) antiMissileUnit.Fire();
 					
 				}
 				
@@ -235,8 +235,8 @@ namespace IrisiumApp.Enemy
 			
 			
 			
-			if( !IsAlive && twitchCounter.IsFinish ) {
-				if( container.Random.Get( 0, 30 ) == 0 ) twitchCounter.Start( container.Random.Get( 5, 10 ) );
+			if( !IsAlive && burnCounter.IsFinish ) {
+				if( gameContainer.Random.Get( 0, 30 ) == 0 ) burnCounter.Start( gameContainer.Random.Get( 5, 10 ) );
 			}
 	
 			// 爆風の移動
@@ -249,12 +249,12 @@ namespace IrisiumApp.Enemy
 			// While explodeCounter runs, roughly one frame in eleven spawns a burst of 3 to 6
 			// small blasts up to 100 pixels left of the centre. The loop bound is re-rolled on
 			// every pass, so the real count varies.
-			if( !explodeCounter.IsFinish && container.Random.Get( 0, 10 ) == 0  ) {
-				container.Resouce.SoundExplosion.Play();
-				float ex = container.Random.Get( -100, 0 ) + X;
-				float ey = container.Random.Get( -30, 30 ) + Y;
-				for( int count = 0; count < container.Random.Get( 3, 6 ); count++ ) {
-					stageReffer.CreateEffect( new BreakMiniExplodeEffect( container, ex, ey, container.Random.Get( 300, 1000 )/100.0f ) );	
+			if( !explodeCounter.IsFinish && gameContainer.Random.Get( 0, 10 ) == 0  ) {
+				gameContainer.Resouce.SoundExplosion.Play();
+				float ex = gameContainer.Random.Get( -100, 0 ) + X;
+				float ey = gameContainer.Random.Get( -30, 30 ) + Y;
+				for( int count = 0; count < gameContainer.Random.Get( 3, 6 ); count++ ) {
+					stageListener.CreateEffect( new BreakMiniExplodeEffect( gameContainer, ex, ey, gameContainer.Random.Get( 300, 1000 )/100.0f ) );	
 				}
 			}
 			
@@ -281,9 +281,9 @@ namespace IrisiumApp.Enemy
 			dropCounter.Start( 90 );
 			// A falling ball gets a mostly leftward push and an upward kick of 5 to 10 pixels per
 			// frame, and gravity adds 0.8 per frame.
-			dropMoveX = container.Random.Get( -80, 50 ) / 10f;
-			dropMoveY = container.Random.Get( -100, -50 )/ 10f;
-			dropMoveRotate = container.Random.Get( -10, 10 )/ 100f;
+			dropMoveX = gameContainer.Random.Get( -80, 50 ) / 10f;
+			dropMoveY = gameContainer.Random.Get( -100, -50 )/ 10f;
+			dropMoveRotate = gameContainer.Random.Get( -10, 10 )/ 100f;
 			isDrop = true;
 		}
 	}

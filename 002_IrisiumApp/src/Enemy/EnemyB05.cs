@@ -7,13 +7,8 @@ using Sce.PlayStation.Core.Input;
 using Sce.PlayStation.Core.Environment;
 
 using Irisium;
-using Irisium.Renderer;
-using Irisium.Audio;
-using Irisium.Effect;
-using Irisium.Collision;
 using IrisiumApp.Container;
 using IrisiumApp.Stage;
-using IrisiumApp.Special;
 
 namespace IrisiumApp.Enemy
 {
@@ -111,7 +106,7 @@ namespace IrisiumApp.Enemy
 			Y = y;
 
 			//画像作成
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss5Body);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss5Body);
 			image.Frame.Width = 64;
 			image.Frame.Height = 64;
 			image.Hotspot.X = 32.0f;
@@ -119,7 +114,7 @@ namespace IrisiumApp.Enemy
 			image.Scale.X = 3.0f;
 			image.Scale.Y = 3.0f;
 
-			imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss5Body);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss5Body);
 			imageDamage.Frame.Width = 64;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Hotspot.X = 32.0f;
@@ -158,8 +153,8 @@ namespace IrisiumApp.Enemy
 		{
 			for (var i = 0; i < LazerCount; i++)
 			{
-				lazers[i] = new EnemyB05_Lazer(iz, ja, player, (float)(Irisium.Math.PI * 2) / LazerCount * i);
-				ja.CreateEnemy(lazers[i]);
+				lazers[i] = new EnemyB05_Lazer(gameContainer, stageListener, player, (float)(Irisium.Math.PI * 2) / LazerCount * i);
+				stageListener.CreateEnemy(lazers[i]);
 			}
 		}
 		#endregion
@@ -200,11 +195,11 @@ namespace IrisiumApp.Enemy
 			moveCounter.Update();
 			if (moveCounter.IsFinish)
 			{
-				moveTargetX = iz.Random.Get(400, 700);
-				moveTargetY = iz.Random.Get(100, 400);
+				moveTargetX = gameContainer.Random.Get(400, 700);
+				moveTargetY = gameContainer.Random.Get(100, 400);
 				// A new target is picked every 60 to 150 frames, within x 400 to 700 and y 100 to
 				// 400.
-				moveCounter.Start(iz.Random.Get(60, 150));
+				moveCounter.Start(gameContainer.Random.Get(60, 150));
 			}
 
 			//座標を更新
@@ -212,12 +207,12 @@ namespace IrisiumApp.Enemy
 			Y -= (Y - moveTargetY) / 100;
 
 			//ローテーションを動的に変更
-			rotateCounter += iz.Random.Get(0, 30);
+			rotateCounter += gameContainer.Random.Get(0, 30);
 			// rotatePower decays by 2% per frame but never drops below a floor set by difficulty.
 			// Damage raises it, up to a cap of 0.1, so hits make the body swing harder.
 			Rotate += (float)Irisium.Math.Sin(rotateCounter / 1000f) * rotatePower;
 			rotatePower *= 0.98f;
-			if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+			if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
 			{
 				if (rotatePower < 0.01f)
 					rotatePower = 0.01f;
@@ -232,8 +227,8 @@ namespace IrisiumApp.Enemy
 			if (IsAlive)
 			{
 				differenceLevelY = 0;
-				if (iz.Random.Get(0, 5) == 0)
-					differenceLevelY = iz.Random.Get(-3, 3);
+				if (gameContainer.Random.Get(0, 5) == 0)
+					differenceLevelY = gameContainer.Random.Get(-3, 3);
 			}
 
 			//死んだときにぐるぐるする動作
@@ -266,17 +261,17 @@ namespace IrisiumApp.Enemy
 					{
 						// The roll covers cases 0 to 2. Case 0 stays in Wait and rolls again after
 						// a short pause.
-						switch (iz.Random.Get(0, 3))
+						switch (gameContainer.Random.Get(0, 3))
 						{
 							case 0:
-								if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+								if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
 									statusCounter.Start(20);
 								else
 									statusCounter.Start(60);
 								break;
 							case 1:
 								status = Status.AttakMissile;
-								statusCounter.Start(iz.Random.Get(60, 90));
+								statusCounter.Start(gameContainer.Random.Get(60, 90));
 								break;
 							case 2:
 								status = Status.AttakLazer;
@@ -290,7 +285,7 @@ namespace IrisiumApp.Enemy
 				{
 					//ギミックを起動する頻度
 					var second = 15;
-					if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+					if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
 						second = 7;
 					else
 						second = 15;
@@ -303,7 +298,7 @@ namespace IrisiumApp.Enemy
 						// missile.
 						for (var i = 0; i < 10; i++)
 						{
-							var lazer = lazers[iz.Random.Get(0, LazerCount)];
+							var lazer = lazers[gameContainer.Random.Get(0, LazerCount)];
 							if (!lazer.IsAlive)
 								continue;
 
@@ -318,7 +313,7 @@ namespace IrisiumApp.Enemy
 					if (statusCounter.IsFinish)
 					{
 						status = Status.Wait;
-						statusCounter.Start(iz.Random.Get(10, 30));
+						statusCounter.Start(gameContainer.Random.Get(10, 30));
 					}
 					break;
 				}
@@ -330,7 +325,7 @@ namespace IrisiumApp.Enemy
 					//レーザー攻撃
 					for (var i = 0; i < 10 && count > 0; i++)
 					{
-						var lazer = lazers[iz.Random.Get(0, LazerCount)];
+						var lazer = lazers[gameContainer.Random.Get(0, LazerCount)];
 						if (!lazer.IsAlive)
 							continue;
 
@@ -344,10 +339,10 @@ namespace IrisiumApp.Enemy
 						}
 					}
 					status = Status.Wait;
-					if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
-						statusCounter.Start(iz.Random.Get(10, 30));
+					if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+						statusCounter.Start(gameContainer.Random.Get(10, 30));
 					else
-						statusCounter.Start(iz.Random.Get(100, 180));
+						statusCounter.Start(gameContainer.Random.Get(100, 180));
 					break;
 				}
 			}

@@ -8,14 +8,9 @@ using Sce.PlayStation.Core.Input;
 using Sce.PlayStation.Core.Environment;
 
 using Irisium;
-using Irisium.Renderer;
-using Irisium.Audio;
-using Irisium.Effect;
-using Irisium.Collision;
 using IrisiumApp.Container;
 using IrisiumApp.Effect;
 using IrisiumApp.Stage;
-using IrisiumApp.Special;
 
 namespace IrisiumApp.Enemy
 {
@@ -105,13 +100,13 @@ namespace IrisiumApp.Enemy
 			: base(container, listener, player)
 		{
 			//画像作成
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss5Lazer);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss5Lazer);
 			image.Frame.Width = 128;
 			image.Frame.Height = 64;
 			image.Hotspot.X = 90.0f;
 			image.Hotspot.Y = 32.0f;
 			
-			imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss5Lazer);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss5Lazer);
 			imageDamage.Frame.Width = 128;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Frame.Index = 1;
@@ -140,12 +135,12 @@ namespace IrisiumApp.Enemy
 			{
 				// The missiles are registered with the stage as separate enemies. This arm moves
 				// them into place each frame until they are fired or removed.
-				var missile = new EnemyMissileCarrier(iz, Rotate, ja, this.player);
-				ja.CreateEnemy(missile);
+				var missile = new EnemyMissileCarrier(gameContainer, Rotate, stageListener, this.player);
+				stageListener.CreateEnemy(missile);
 				missiles.Add(missile);
 			}
 
-			energyRifle = new IrisiumApp.Enemy.Weapon.EnergyRifle(iz, this, -20.0f, 0.0f, listener, player);
+			energyRifle = new IrisiumApp.Enemy.Weapon.EnergyRifle(gameContainer, this, -20.0f, 0.0f, listener, player);
 		}
 		#endregion
 
@@ -210,17 +205,17 @@ namespace IrisiumApp.Enemy
 				{
 					dropCounter.Update();
 
-					if (iz.Random.Get(0, 30) == 0)
+					if (gameContainer.Random.Get(0, 30) == 0)
 					{
-						jb.Start(30);
-						ja.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10, iz.Random.Get(300, 1000) / 100f));
-						iz.Resouce.SoundExplosion.Play();
+						burnCounter.Start(30);
+						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100f));
+						gameContainer.Resouce.SoundExplosion.Play();
 					}
 
 					if (dropCounter.IsFinish)
 					{
-						ja.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10, iz.Random.Get(300, 1000) / 100f));
-						iz.Resouce.SoundExplosion.Play();
+						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100f));
+						gameContainer.Resouce.SoundExplosion.Play();
 
 						// The arm is removed when its fall ends. Missiles still attached are
 						// destroyed along with it.
@@ -280,26 +275,26 @@ namespace IrisiumApp.Enemy
 
 			if (IsAlive == false)
 			{
-				if (jb.IsFinish)
+				if (burnCounter.IsFinish)
 				{
-					if (iz.Random.Get(0, 30) == 0)
-						jb.Start(iz.Random.Get(5, 10));
+					if (gameContainer.Random.Get(0, 30) == 0)
+						burnCounter.Start(gameContainer.Random.Get(5, 10));
 				}
 			}
 
 			explodeCounter.Update();
 			// For 100 frames after destruction, there is a 1 in 10 chance each frame of a burst of
 			// small explosions near the arm.
-			if (!explodeCounter.IsFinish && iz.Random.Get(0, 10) == 0)
+			if (!explodeCounter.IsFinish && gameContainer.Random.Get(0, 10) == 0)
 			{
-				iz.Resouce.SoundExplosion.Play();
+				gameContainer.Resouce.SoundExplosion.Play();
 
-				var x = iz.Random.Get(0, 20) + X;
-				var y = iz.Random.Get(-100, 0) + Y;
+				var x = gameContainer.Random.Get(0, 20) + X;
+				var y = gameContainer.Random.Get(-100, 0) + Y;
 
-				for (var i = 0; i < iz.Random.Get(3, 6); i++)
+				for (var i = 0; i < gameContainer.Random.Get(3, 6); i++)
 				{
-					ja.CreateEffect(new BreakMiniExplodeEffect(iz, x, y, iz.Random.Get(300, 1000) / 100f));
+					stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, x, y, gameContainer.Random.Get(300, 1000) / 100f));
 				}
 			}
 		}
@@ -390,9 +385,9 @@ namespace IrisiumApp.Enemy
 		public void Drop()
 		{
 			dropCounter.Start(90);
-			dropMoveX = iz.Random.Get(-80, 50) / 10.0f;
-			dropMoveY = iz.Random.Get(-100, -50) / 10.0f;
-			dropMoveRotate = iz.Random.Get(-10, 10) / 100.0f;
+			dropMoveX = gameContainer.Random.Get(-80, 50) / 10.0f;
+			dropMoveY = gameContainer.Random.Get(-100, -50) / 10.0f;
+			dropMoveRotate = gameContainer.Random.Get(-10, 10) / 100.0f;
 			isDrop = true;
 		}
 		#endregion

@@ -164,7 +164,7 @@ namespace IrisiumApp.Enemy
         public EnemyB06( GameContainer container, EnemyStation station, float positionX, float positionY, IStageListener listener, Player.Player player, IArea6Listener area6 )
 			: base( container, listener, player )
 		{			
-			this.iz = container;
+			this.gameContainer = container;
             this.station = station;
             this.area6 = area6;
 
@@ -176,7 +176,7 @@ namespace IrisiumApp.Enemy
             mode = Mode.Round1;
 
 			image = new ImageChain(
-                iz.Screen,
+                gameContainer.Screen,
                 container.ChainRender.EnemySetBoss6Body );
             image.Frame.Width = 128;
             image.Frame.Height = 128;
@@ -186,7 +186,7 @@ namespace IrisiumApp.Enemy
             image.Scale.Y = 1;
 
             imageDamage = new ImageChain(
-                iz.Screen,
+                gameContainer.Screen,
                 container.ChainRender.EnemySetBoss6Body);
             imageDamage.Frame.Width = 128;
             imageDamage.Frame.Height = 128;
@@ -197,7 +197,7 @@ namespace IrisiumApp.Enemy
             imageDamage.Frame.Index = 1;
 
             imageCore = new ImageChain(
-                iz.Screen,
+                gameContainer.Screen,
                 container.ChainRender.EnemySetBoss6Core);
             imageCore.Frame.Width = 32;
             imageCore.Frame.Height = 32;
@@ -208,7 +208,7 @@ namespace IrisiumApp.Enemy
             imageCore.Frame.Index = 0;
 
             imageCoreLight = new ImageChain(
-                iz.Screen,
+                gameContainer.Screen,
                 container.ChainRender.EnemySetBoss6CoreLight);
             imageCoreLight.Hotspot.X = 32;
             imageCoreLight.Hotspot.Y = 32;
@@ -216,22 +216,22 @@ namespace IrisiumApp.Enemy
             imageCoreLight.Scale.Y = 1.7f;
 
             imageFlareBomb = new ImageChain(
-                iz.Screen,
+                gameContainer.Screen,
                 container.ChainRender.EnemySetBoss6LazerBomb);
             imageFlareBomb.Hotspot.X = 64;
             imageFlareBomb.Hotspot.Y = 16;
 
             imageHole = new Image(
-                iz.Screen,
-                iz.Resouce.EnemyB06Hole,
+                gameContainer.Screen,
+                gameContainer.Resouce.EnemyB06Hole,
                 GetType().Name + "_imageHole");
             imageHole.Hotspot.Center();
             imageHole.Scale.X = 3;
             imageHole.Scale.Y = 3;
 
             imageCutter = new Image(
-                iz.Screen,
-                iz.Resouce.EnemyB06Cutter,
+                gameContainer.Screen,
+                gameContainer.Resouce.EnemyB06Cutter,
                 GetType().Name + "_imageCutter");
             imageCutter.Hotspot.Center();
             imageCutter.Scale.X = 3;
@@ -259,15 +259,15 @@ namespace IrisiumApp.Enemy
             for (int i = 0; i < PartCount; i++)
             {
                 parts[i] = new EnemyB06_Part(
-                    iz, enemys, this.player, this, i);
-                enemys.CreateEnemy(parts[i]);
+                    gameContainer, stageListener, this.player, this, i);
+                stageListener.CreateEnemy(parts[i]);
             }
 
             blinks = new EnemyB06_Blink[BlinkCount];
             for (int i = 0; i < BlinkCount; i++)
             {
                 blinks[i] = new EnemyB06_Blink(
-                    iz);
+                    gameContainer);
             }
 
             isActive = true;
@@ -296,24 +296,24 @@ namespace IrisiumApp.Enemy
                     ((float)(Math.PI * 2) / 4);
 
                 energyGuns[i] = new EnergyGun(
-                    iz,
+                    gameContainer,
                     this,
                     (float)Math.Cos(radian) * 60,
                     (float)Math.Sin(radian) * 60,
-                    enemys,
+                    stageListener,
                     this.player
                     );
             }
 
-            energyRifle = new EnergyRifle(iz,
+            energyRifle = new EnergyRifle(gameContainer,
                 this, -20, 0, listener , player );
 
             dummys = new EnemyB06_dummy[DummysCount];
             for (int i = 0; i < DummysCount; i++)
             {
                 dummys[i] = new EnemyB06_dummy(
-                    iz, enemys, this.player, this );
-                enemys.CreateEnemy(dummys[i]);
+                    gameContainer, stageListener, this.player, this );
+                stageListener.CreateEnemy(dummys[i]);
             }
 
             destroyedCounter = new LimitCounter();
@@ -332,12 +332,12 @@ namespace IrisiumApp.Enemy
             {
                 float penetration = (float)Math.Sin( statusCounter.Ratio * Math.PI );
 
-                float scale = iz.Random.Get(20, 35) / 10.0f;
+                float scale = gameContainer.Random.Get(20, 35) / 10.0f;
                 imageHole.Scale.X = scale;
                 imageHole.Scale.Y = scale;
                 imageHole.Rotate += 0.3f;
 
-                imageHole.Color.Alpha = (int)(200 * penetration) + iz.Random.Get(0,50);
+                imageHole.Color.Alpha = (int)(200 * penetration) + gameContainer.Random.Get(0,50);
                 
                 imageHole.Draw(X, Y);
             }
@@ -430,7 +430,7 @@ namespace IrisiumApp.Enemy
                 case Status.Open:
                     this.ImageIndex = 0;
                     isActive = false;
-                    if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard) statusCounter.Start( 20 );
+                    if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard) statusCounter.Start( 20 );
                     else statusCounter.Start( 60 );
                     breakDamage = 0;
                     break;
@@ -438,7 +438,7 @@ namespace IrisiumApp.Enemy
                 case Status.Close:
                     this.ImageIndex = 0;
                     isActive = false;
-                    if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard) statusCounter.Start( 20 );
+                    if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard) statusCounter.Start( 20 );
                     else statusCounter.Start( 60 );
                     breakDamage = 0;
                     break;
@@ -458,7 +458,7 @@ namespace IrisiumApp.Enemy
                 case Status.RotateEnergyShoot:
                     this.ImageIndex = 0;
                     isActive = true;
-                    statusCounter.Start( iz.Random.Get( 60 , 150 ) );
+                    statusCounter.Start( gameContainer.Random.Get( 60 , 150 ) );
                     break;
 
                 case Status.Cutter:
@@ -470,7 +470,7 @@ namespace IrisiumApp.Enemy
                 case Status.BlinkOut:
                     breakDamage = 0;
                     isActive = false;
-                    statusCounter.Start( iz.Random.Get( 15, 30 ) );
+                    statusCounter.Start( gameContainer.Random.Get( 15, 30 ) );
                     for (int i = 0; i < BlinkCount; i++)
                     {
                         // Offsets run from -3 to 2 for six blinks, centred on the boss.
@@ -480,8 +480,8 @@ namespace IrisiumApp.Enemy
 
                 case Status.BlinkIn:
                     this.ImageIndex = 0;
-                    moveTargetX = X = iz.Random.Get(400, 700);
-                    moveTargetY = Y = iz.Random.Get(100, 400);
+                    moveTargetX = X = gameContainer.Random.Get(400, 700);
+                    moveTargetY = Y = gameContainer.Random.Get(100, 400);
                     isActive = false;
                     statusCounter.Start(15);
 
@@ -522,8 +522,8 @@ namespace IrisiumApp.Enemy
                 case Status.EventRotateAttack:
                     this.ImageIndex = 0;
                     isActive = true;
-                    moveTargetX = X = iz.Random.Get(600, 700);
-                    moveTargetY = Y = iz.Random.Get(100, 400);
+                    moveTargetX = X = gameContainer.Random.Get(600, 700);
+                    moveTargetY = Y = gameContainer.Random.Get(100, 400);
                     rotatePower = 0;
                     statusCounter.Start(150);
                     break;
@@ -543,8 +543,8 @@ namespace IrisiumApp.Enemy
                     isActive = false;
                     statusCounter.Start(15);
 
-                    moveTargetX = X = iz.Random.Get(400, 700);
-                    moveTargetY = Y = iz.Random.Get(100, 400);
+                    moveTargetX = X = gameContainer.Random.Get(400, 700);
+                    moveTargetY = Y = gameContainer.Random.Get(100, 400);
 
                     RotateToPlayer();
 
@@ -557,7 +557,7 @@ namespace IrisiumApp.Enemy
                         for (int k = 0; k < 30; k++)
                         {
                             bool isFit = true;
-                            d.SetPosition(iz.Random.Get(300, 800), iz.Random.Get(0, 480));
+                            d.SetPosition(gameContainer.Random.Get(300, 800), gameContainer.Random.Get(0, 480));
                             // Overlapping the boss retries without touching isFit, so the next try
                             // still starts as a fit.
                             if (CollisionCheck.ObjectOnObject(this.Collision, d.Collision))
@@ -609,7 +609,7 @@ namespace IrisiumApp.Enemy
 
         private void RotateRandom()
         {
-            rotateCounter += iz.Random.Get(0, 30);
+            rotateCounter += gameContainer.Random.Get(0, 30);
             // rotatePower decays by 2% a frame but never below 0.01, so the idle sway never fully
             // stops.
             Rotate += (float)Math.Sin(rotateCounter / 1000.0f) * rotatePower;
@@ -642,8 +642,8 @@ namespace IrisiumApp.Enemy
 
             if (isActive == true)
             {
-                imageCoreLight.Scale.X = iz.Random.Get(200, 350) / 100.0f;
-                imageCoreLight.Scale.Y = iz.Random.Get(200, 350) / 100.0f;
+                imageCoreLight.Scale.X = gameContainer.Random.Get(200, 350) / 100.0f;
+                imageCoreLight.Scale.Y = gameContainer.Random.Get(200, 350) / 100.0f;
             }
 
             for (int i = 0; i < EnergyGunCount; i++)
@@ -660,16 +660,16 @@ namespace IrisiumApp.Enemy
 
             if (IsAlive == false)
             {
-                if (iz.Random.Get(0, 5) == 0)
+                if (gameContainer.Random.Get(0, 5) == 0)
                 {
-                    enemys.CreateEffect(new LastFlush(iz, X, Y));
+                    stageListener.CreateEffect(new LastFlush(gameContainer, X, Y));
                 }
-                if (iz.Random.Get(0, 7) == 0)
+                if (gameContainer.Random.Get(0, 7) == 0)
                 {
-                    enemys.CreateEffect(
-                        new BreakExplodeEffect( iz, X + iz.Random.Get( -100 , 100 )
-                            , Y + iz.Random.Get( -100, 100 ) , 10, iz.Random.Get( 300, 1000 ) / 100.0f ) );
-                    iz.Resouce.SoundExplosion.Play();
+                    stageListener.CreateEffect(
+                        new BreakExplodeEffect( gameContainer, X + gameContainer.Random.Get( -100 , 100 )
+                            , Y + gameContainer.Random.Get( -100, 100 ) , 10, gameContainer.Random.Get( 300, 1000 ) / 100.0f ) );
+                    gameContainer.Resouce.SoundExplosion.Play();
                 }
             }
             else
@@ -703,9 +703,9 @@ namespace IrisiumApp.Enemy
 
                         if (moveCounter.IsFinish)
                         {
-                            moveTargetX = iz.Random.Get(400, 700);
-                            moveTargetY = iz.Random.Get(100, 400);
-                            moveCounter.Start(iz.Random.Get(60, 150));
+                            moveTargetX = gameContainer.Random.Get(400, 700);
+                            moveTargetY = gameContainer.Random.Get(100, 400);
+                            moveCounter.Start(gameContainer.Random.Get(60, 150));
                         }
                         X -= (X - moveTargetX) / 100.0f;
                         Y -= (Y - moveTargetY) / 100.0f;
@@ -720,7 +720,7 @@ namespace IrisiumApp.Enemy
 
                         if (statusCounter.IsFinish)
                         {
-                            int status = iz.Random.Get(0, 3);
+                            int status = gameContainer.Random.Get(0, 3);
 
                             // Forcing case 2 sends the boss to BlinkOut, whose update then starts
                             // EventRotateAttack; Round1 triggers at hp < 5000, and Damage holds hp
@@ -747,7 +747,7 @@ namespace IrisiumApp.Enemy
                     case Status.Open:
                         if (statusCounter.IsFinish)
                         {
-                            int status = iz.Random.Get(0, 2);
+                            int status = gameContainer.Random.Get(0, 2);
 
 
                             switch (status)
@@ -761,7 +761,7 @@ namespace IrisiumApp.Enemy
                     case Status.SplushAttack:
                         if (statusCounter.IsFinish)
                         {
-                            int status = iz.Random.Get(0, 1);
+                            int status = gameContainer.Random.Get(0, 1);
                             switch (status)
                             {
                                 case 0: SetStatus(Status.Close); break;
@@ -772,11 +772,11 @@ namespace IrisiumApp.Enemy
                     case Status.RotateEnergyShoot:
                         if (moveCounter.IsFinish)
                         {
-                            moveTargetX = iz.Random.Get(300, 800);
-                            moveTargetY = iz.Random.Get(0, 480);
-                            moveCounter.Start(iz.Random.Get(10, 20));
+                            moveTargetX = gameContainer.Random.Get(300, 800);
+                            moveTargetY = gameContainer.Random.Get(0, 480);
+                            moveCounter.Start(gameContainer.Random.Get(10, 20));
                         }
-                        if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+                        if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
                         {
                             X -= (X - moveTargetX) / 10.0f;
                             Y -= (Y - moveTargetY) / 10.0f;
@@ -793,14 +793,14 @@ namespace IrisiumApp.Enemy
                         // otherwise.
                         if (frame % 2 == 0)
                         {
-                            int EnergyGunIndex = iz.Random.Get(0, EnergyGunCount);
-                            if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard) this.energyGuns[EnergyGunIndex].ChargeStart(10);
+                            int EnergyGunIndex = gameContainer.Random.Get(0, EnergyGunCount);
+                            if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard) this.energyGuns[EnergyGunIndex].ChargeStart(10);
                             else this.energyGuns[EnergyGunIndex].ChargeStart(30);
                         }
 
                         if (statusCounter.IsFinish)
                         {
-                            int status = iz.Random.Get(0, 1);
+                            int status = gameContainer.Random.Get(0, 1);
                             switch (status)
                             {
                                 case 0: SetStatus(Status.Wait); break;
@@ -814,7 +814,7 @@ namespace IrisiumApp.Enemy
                         
                         int frameDot = 0;
 
-                        if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard) frameDot = 4;
+                        if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard) frameDot = 4;
                         else frameDot = 7;
 
                         // Dark balls spawn only in the middle 40% of the charge, every 4th frame
@@ -827,14 +827,14 @@ namespace IrisiumApp.Enemy
 
                                 // Angle is PI plus up to ±1 rad, so balls spawn on the left side
                                 // of the core within 50 pixels.
-                                float range = (float)Math.PI * -1 + iz.Random.Get(-100, 100) / 100.0f;
-                                float renge = iz.Random.Get(0, 50 );
+                                float range = (float)Math.PI * -1 + gameContainer.Random.Get(-100, 100) / 100.0f;
+                                float renge = gameContainer.Random.Get(0, 50 );
 
                                 float x = (float)Math.Cos(range) * renge + X;
                                 float y = (float)Math.Sin(range) * renge + Y;
 
-                                EnemyDarkBall db = new EnemyDarkBall(iz, x, y, enemys, player);
-                                enemys.CreateEnemy(db);
+                                EnemyDarkBall db = new EnemyDarkBall(gameContainer, x, y, stageListener, player);
+                                stageListener.CreateEnemy(db);
                             }
                         } 
 
@@ -842,7 +842,7 @@ namespace IrisiumApp.Enemy
 
                         if (statusCounter.IsFinish)
                         {
-                            int status = iz.Random.Get(0, 1);
+                            int status = gameContainer.Random.Get(0, 1);
                             switch (status)
                             {
                                 case 0: SetStatus(Status.SplushAttack); break;
@@ -872,7 +872,7 @@ namespace IrisiumApp.Enemy
                         }
                         else if (statusCounter.IsFinish)
                         {
-                            int status = iz.Random.Get(0, 3);
+                            int status = gameContainer.Random.Get(0, 3);
 
                             switch (status)
                             {
@@ -886,7 +886,7 @@ namespace IrisiumApp.Enemy
                     case Status.BlinkIn:
                         if (statusCounter.IsFinish)
                         {
-                            int status = iz.Random.Get(0, 1);
+                            int status = gameContainer.Random.Get(0, 1);
                             switch (status)
                             {
                                 case 0: SetStatus(Status.Wait); break;
@@ -912,15 +912,15 @@ namespace IrisiumApp.Enemy
                         // for 10 damage each hit.
                         if (statusCounter.Ratio < 0.7f )
                         {
-                            if (iz.Random.Get(0, 2) == 0)
+                            if (gameContainer.Random.Get(0, 2) == 0)
                             {
-                                enemys.CreateEffect(
+                                stageListener.CreateEffect(
                                     new BreakMiniExplodeEffect(
-                                        iz,
-                                        player.X + iz.Random.Get(-30, 30),
-                                        player.Y + iz.Random.Get(-50, 50),
+                                        gameContainer,
+                                        player.X + gameContainer.Random.Get(-30, 30),
+                                        player.Y + gameContainer.Random.Get(-50, 50),
                                         0));
-                                iz.Resouce.SoundExplosion.Play();
+                                gameContainer.Resouce.SoundExplosion.Play();
                                 
                                 if( player.IsAlive == true ) player.Damage( 10 );
                             }
@@ -978,21 +978,21 @@ namespace IrisiumApp.Enemy
                             // take the boss to zero.
                             if (mode == Mode.Round2) mode = Mode.RoundFinal;
 
-                            if (iz.Random.Get(0, 3) == 0 )
+                            if (gameContainer.Random.Get(0, 3) == 0 )
                             {
-                                iz.Resouce.SoundExplosion.Play();
-                                for (int i = 0; i < iz.Random.Get( 2 , 3 ); i++)
+                                gameContainer.Resouce.SoundExplosion.Play();
+                                for (int i = 0; i < gameContainer.Random.Get( 2 , 3 ); i++)
                                 {
-                                    enemys.CreateEffect(
+                                    stageListener.CreateEffect(
                                     new BreakMiniExplodeEffect(
-                                        iz,
+                                        gameContainer,
                                         X - (X - player.X) / 2,
                                         Y - (Y - player.Y) / 2,
-                                        iz.Random.Get( 300 , 1000 ) / 100.0f ) );
+                                        gameContainer.Random.Get( 300 , 1000 ) / 100.0f ) );
                                 }
                                 // Only rounds after Round1 deal real damage here; Round1 contact
                                 // calls Damage(0) and ends in PlayerBlownAway instead.
-                                if (mode != Mode.Round1) player.Damage( iz.Random.Get( 1 , 3 ) );
+                                if (mode != Mode.Round1) player.Damage( gameContainer.Random.Get( 1 , 3 ) );
                             }
 
                             // The statusCounter finish is only checked while in contact range, so
@@ -1004,16 +1004,16 @@ namespace IrisiumApp.Enemy
                                 {
                                     area6.PlayerBlownAway();
 
-                                    enemys.CreateEffect(
+                                    stageListener.CreateEffect(
                                         new Effect.WhiteBreakExplodeEffect(
-                                            iz,
+                                            gameContainer,
                                             X - (X - player.X) / 2,
                                             Y - (Y - player.Y) / 2));
                                     for (int i = 0; i < 15; i++)
                                     {
-                                        enemys.CreateEffect(
+                                        stageListener.CreateEffect(
                                         new Effect.BreakPartsBarrierEffect(
-                                            iz,
+                                            gameContainer,
                                             X,
                                             Y));
                                     }
@@ -1090,7 +1090,7 @@ namespace IrisiumApp.Enemy
 
         public override void Destroyed()
         {
-            enemys.CreateEffect(new LastFlushBall(iz, X, Y));
+            stageListener.CreateEffect(new LastFlushBall(gameContainer, X, Y));
             destroyedCounter.Start(150);
 
             foreach (EnemyB06_Part part in parts)

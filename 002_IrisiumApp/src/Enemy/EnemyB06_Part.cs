@@ -1,7 +1,6 @@
 using System;
 using Irisium;
 using IrisiumApp.Container;
-using IrisiumApp.Score;
 using IrisiumApp.Effect;
 using IrisiumApp.Player;
 using IrisiumApp.Stage;
@@ -62,7 +61,7 @@ namespace IrisiumApp.Enemy
 			// is -PI/2, index 2 is 0.
 			baseRotate = (float)Irisium.Math.PI * 2.0f / 4.0f * index - (float)Irisium.Math.PI;
 
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss6Body);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss6Body);
 			image.Frame.Width = 64;
 			image.Frame.Height = 64;
 			image.Hotspot.X = 32.0f;
@@ -70,7 +69,7 @@ namespace IrisiumApp.Enemy
 			image.Scale.X = 1.0f;
 			image.Scale.Y = 1.0f;
 
-			imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss6Body);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss6Body);
 			imageDamage.Frame.Width = 64;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Hotspot.X = 32.0f;
@@ -92,7 +91,7 @@ namespace IrisiumApp.Enemy
 			moveTargetX = 500.0f;
 			moveTargetY = 250.0f;
 
-			valcan = new VulcanGun(iz,this,0.0f,0.0f,ja,this.player);
+			valcan = new VulcanGun(gameContainer,this,0.0f,0.0f,stageListener,this.player);
 			isActive = false;
 		}
 
@@ -193,9 +192,9 @@ namespace IrisiumApp.Enemy
 					{
 						// On each retarget the plate picks a random point on the right side of the
 						// screen, holds it 5–30 frames and fires once.
-						moveTargetX = iz.Random.Get(400, 800);
-						moveTargetY = iz.Random.Get(0, 480);
-						moveCounter.Start(iz.Random.Get(5, 30));
+						moveTargetX = gameContainer.Random.Get(400, 800);
+						moveTargetY = gameContainer.Random.Get(0, 480);
+						moveCounter.Start(gameContainer.Random.Get(5, 30));
 						valcan.Fire();
 					}
 					// Easing: each frame closes 10% of the remaining gap, so it never overshoots.
@@ -208,7 +207,7 @@ namespace IrisiumApp.Enemy
 
 					break;
 				case EnemyB06.Status.Close:
-					if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+					if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
 					{
 						// The Close spread shrinks faster on Hard: 250 becomes 150 after one
 						// frame, against 200 on other levels.

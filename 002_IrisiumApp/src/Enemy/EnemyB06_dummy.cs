@@ -1,7 +1,6 @@
 using System;
 using Irisium;
 using IrisiumApp.Container;
-using IrisiumApp.Score;
 using IrisiumApp.Effect;
 using IrisiumApp.Player;
 using IrisiumApp.Player.Bullet;
@@ -49,7 +48,7 @@ namespace IrisiumApp.Enemy
 			: base(container, listener, player)
 		{
 
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss6Body);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss6Body);
 			image.Frame.Width = 128;
 			image.Frame.Height = 128;
 			image.Hotspot.X = 64.0f;
@@ -57,7 +56,7 @@ namespace IrisiumApp.Enemy
 			image.Scale.X = 1.0f;
 			image.Scale.Y = 1.0f;
 
-			imageCore = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss6Core);
+			imageCore = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss6Core);
 			imageCore.Frame.Width = 32;
 			imageCore.Frame.Height = 32;
 			imageCore.Hotspot.X = 16.0f;
@@ -66,7 +65,7 @@ namespace IrisiumApp.Enemy
 			imageCore.Scale.Y = 1.0f;
 			imageCore.Frame.Index = 0;
 
-			imageCoreLight = new ImageChain(iz.Screen, container.ChainRender.EnemySetBoss6CoreLight);
+			imageCoreLight = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss6CoreLight);
 			imageCoreLight.Hotspot.X = 32.0f;
 			imageCoreLight.Hotspot.Y = 32.0f;
 			imageCoreLight.Scale.X = 1.7f;
@@ -75,12 +74,12 @@ namespace IrisiumApp.Enemy
 			blinks = new EnemyB06_Blink[EnemyB06.BlinkCount];
 			for (int i = 0; i < EnemyB06.BlinkCount; i++)
 			{
-				blinks[i] = new EnemyB06_Blink(iz);
+				blinks[i] = new EnemyB06_Blink(gameContainer);
 			}
 
 			statusCounter = new LimitCounter();
 			ImageIndex = 6;
-			energyRifle = new EnergyRifle(iz, this, -20.0f, 0.0f, listener, player, true);
+			energyRifle = new EnergyRifle(gameContainer, this, -20.0f, 0.0f, listener, player, true);
 			shockPower = 0.0f;
 
 		}
@@ -180,7 +179,7 @@ namespace IrisiumApp.Enemy
 				image.Frame.Index = ImageIndex;
 				// Alpha drops linearly with shock: at the 30 cap, 255-150=105.
 				image.Color.Alpha = 255-(int)((shockPower / ShockPowerMax)*150.0f);
-				image.Draw(X + iz.Random.Get((int)(shockPower * -0.1f),(int)(shockPower * 0.1f)), Y + iz.Random.Get((int)(shockPower * -0.1f), (int)(shockPower * 0.1f)));
+				image.Draw(X + gameContainer.Random.Get((int)(shockPower * -0.1f),(int)(shockPower * 0.1f)), Y + gameContainer.Random.Get((int)(shockPower * -0.1f), (int)(shockPower * 0.1f)));
 				
 			}
 			energyRifle.Draw(frame);

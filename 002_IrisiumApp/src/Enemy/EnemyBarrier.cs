@@ -1,7 +1,6 @@
 using System;
 using Irisium;
 using IrisiumApp.Container;
-using IrisiumApp.Score;
 using IrisiumApp.Effect;
 using IrisiumApp.Player;
 using IrisiumApp.Player.Bullet;
@@ -61,15 +60,15 @@ namespace IrisiumApp.Enemy
 		public EnemyBarrier(GameContainer container, IStageListener listener, Player.Player player, Enemy equipmentEnemy)
 			:base(container,listener,player)
 		{
-			image = new Image(iz.Screen, container.Resouce.EnemyBarrier, this.GetType().Name + "_image");
+			image = new Image(gameContainer.Screen, container.Resouce.EnemyBarrier, this.GetType().Name + "_image");
 			image.Hotspot.Center();
 			image.BlendMode = BlendMode.Color;
 
-			imageThunder1 = new Image(iz.Screen, container.Resouce.EnemyBarrierThunder1, this.GetType().Name + "_imageThunder1");
+			imageThunder1 = new Image(gameContainer.Screen, container.Resouce.EnemyBarrierThunder1, this.GetType().Name + "_imageThunder1");
 			imageThunder1.Hotspot.Center();
 			imageThunder1.BlendMode = BlendMode.Color;
 
-			imageThunder2 = new Image(iz.Screen, container.Resouce.EnemyBarrierThunder2, this.GetType().Name + "_imageThunder2");
+			imageThunder2 = new Image(gameContainer.Screen, container.Resouce.EnemyBarrierThunder2, this.GetType().Name + "_imageThunder2");
 			imageThunder2.Hotspot.Center();
 			imageThunder2.BlendMode = BlendMode.Color;
 
@@ -93,30 +92,30 @@ namespace IrisiumApp.Enemy
 			if (!thunderCounter.IsFinish)
 			{
 				// Scale jitters randomly between 1.2 and 1.29 each frame while the spark lasts.
-				float v = 1.2f + (float)iz.Random.Get(0, 10)/100.0f;
+				float v = 1.2f + (float)gameContainer.Random.Get(0, 10)/100.0f;
 				image.Rotate = Rotate;
 				image.Scale.X = v;
 				image.Scale.Y = v;
-				image.Color.Alpha = (int)(220.0f * thunderCounter.Ratio) + iz.Random.Get(0, 30);
+				image.Color.Alpha = (int)(220.0f * thunderCounter.Ratio) + gameContainer.Random.Get(0, 30);
 				image.Draw(equipmentEnemy.X, equipmentEnemy.Y);
 
-				v = 1.0f + (float)iz.Random.Get(0, 10) / 100.0f;
+				v = 1.0f + (float)gameContainer.Random.Get(0, 10) / 100.0f;
 				// 0–628 divided by 100 gives a random angle over roughly one full turn in radians.
-				imageThunder1.Rotate = iz.Random.Get(0, 628) / 100.0f;
+				imageThunder1.Rotate = gameContainer.Random.Get(0, 628) / 100.0f;
 				imageThunder1.Scale.X = v;
 				imageThunder1.Scale.Y = v;
-				imageThunder1.Color.Alpha = (int)(200.0f * thunderCounter.Ratio) + iz.Random.Get(0, 50);
+				imageThunder1.Color.Alpha = (int)(200.0f * thunderCounter.Ratio) + gameContainer.Random.Get(0, 50);
 				imageThunder1.Draw(equipmentEnemy.X, equipmentEnemy.Y);
 
-				v = 1.0f + (float)iz.Random.Get(0, 10) / 100.0f;
-				imageThunder2.Rotate = iz.Random.Get(0, 628) / 100.0f;
+				v = 1.0f + (float)gameContainer.Random.Get(0, 10) / 100.0f;
+				imageThunder2.Rotate = gameContainer.Random.Get(0, 628) / 100.0f;
 				imageThunder2.Scale.X = v;
 				imageThunder2.Scale.Y = v;
-				imageThunder2.Color.Alpha = (int)(200.0f * thunderCounter.Ratio) + iz.Random.Get(0, 50);
+				imageThunder2.Color.Alpha = (int)(200.0f * thunderCounter.Ratio) + gameContainer.Random.Get(0, 50);
 				imageThunder2.Draw(equipmentEnemy.X, equipmentEnemy.Y);
 
 				// Child enemies are drawn only while the spark is showing.
-				foreach (Container.Container i in childEnemys)
+				foreach (Enemy i in childEnemys)
 				{
 					i.Draw(frame, environment);
 				}
@@ -145,9 +144,9 @@ namespace IrisiumApp.Enemy
 		{
 			for (int i = 0; i < 10; i++)
 			{
-				ja.CreateEffect(new BreakPartsBarrierEffect(iz, X, Y));
+				stageListener.CreateEffect(new BreakPartsBarrierEffect(gameContainer, X, Y));
 			}
-			iz.Resouce.SoundEnegyLazerBreak.Play();
+			gameContainer.Resouce.SoundEnegyLazerBreak.Play();
 
 			
 			base.Destroyed();
@@ -183,7 +182,7 @@ namespace IrisiumApp.Enemy
 			// hit.
 			Rotate = (float)Irisium.Math.Atan2(dy, dx);
 
-			iz.Resouce.SoundShild.Play();
+			gameContainer.Resouce.SoundShild.Play();
 
 		}
 

@@ -1,6 +1,5 @@
 using System;
 using IrisiumApp.Container;
-using IrisiumApp.Score;
 using IrisiumApp.Effect;
 using IrisiumApp.Stage;
 namespace IrisiumApp.Enemy
@@ -18,11 +17,11 @@ namespace IrisiumApp.Enemy
 		public override void Destroyed()
 		{
 			// The explosion gets a random strength from 3.00 to 10.00.
-			ja.CreateEffect(new BreakExplodeEffect(iz, X, Y, 10, iz.Random.Get(300, 1000) / 100.0f));
+			stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100.0f));
 			// Base.Destroyed is not called, so only this explosion, the finish flag and the sound
 			// happen.
 			IsFinish = true;
-			iz.Resouce.SoundExplosion.Play();
+			gameContainer.Resouce.SoundExplosion.Play();
 		}
 		public override void Update(int frame, StageEnvironment environment)
 		{

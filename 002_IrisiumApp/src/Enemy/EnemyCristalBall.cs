@@ -2,7 +2,6 @@ using System;
 using Irisium;
 using IrisiumApp.Container;
 using IrisiumApp.Stage;
-using IrisiumApp.Common;
 using IrisiumApp.Effect;
 using IrisiumApp.Player.Bullet;
 using IrisiumApp.Player;
@@ -67,16 +66,16 @@ namespace IrisiumApp.Enemy
 		{
 			// The normal frame is picked at random, and the damage frame below is derived from it,
 			// so it must be set first.
-			image = new ImageChain(iz.Screen, (IImageChainRenderOperation)container.ChainRender.EnemyCrystalBall);
+			image = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemyCrystalBall);
 			image.Frame.Width = 128;
 			image.Frame.Height = 128;
-			image.Frame.Index = iz.Random.Get(0, 2);
+			image.Frame.Index = gameContainer.Random.Get(0, 2);
 			image.Hotspot.X = 64;
 			image.Hotspot.Y = 64;
 			image.Scale.X = 1f;
 			image.Scale.Y = 1f;
 
-			imageDamage = new ImageChain(iz.Screen, (IImageChainRenderOperation)container.ChainRender.EnemyCrystalBall);
+			imageDamage = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemyCrystalBall);
 			imageDamage.Frame.Width = 128;
 			imageDamage.Frame.Height = 128;
 			// The damage frame sits two frames after the normal one, so the flash keeps the colour
@@ -87,7 +86,7 @@ namespace IrisiumApp.Enemy
 			imageDamage.Scale.X = 1f;
 			imageDamage.Scale.Y = 1f;
 
-			imageLight = new ImageChain(iz.Screen, (IImageChainRenderOperation)container.ChainRender.EnemyCrystalBallLight);
+			imageLight = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemyCrystalBallLight);
 			imageLight.Hotspot.Center();
 			imageLight.Scale.X = 3f;
 			imageLight.Scale.Y = 3f;
@@ -108,10 +107,10 @@ namespace IrisiumApp.Enemy
 
 			// The spin is -0.2 to 0.2 per frame and loses 1% each update. For example, 0.2 falls
 			// to about 0.073 after 100 frames (0.99^100 ≈ 0.37).
-			rotateSpeed = iz.Random.Get(-20, 20) / 100f;
+			rotateSpeed = gameContainer.Random.Get(-20, 20) / 100f;
 			// The ball drifts left by 0.5 to 2.5 and falls by 1.5 to 2.5 per frame.
-			moveX = iz.Random.Get(50, 250) / 100f;
-			moveY = iz.Random.Get(150, 250) / 100f;
+			moveX = gameContainer.Random.Get(50, 250) / 100f;
+			moveY = gameContainer.Random.Get(150, 250) / 100f;
 
 		}
 
@@ -126,7 +125,7 @@ namespace IrisiumApp.Enemy
 			image.Draw(X, Y);
 
 			// 光源
-			if (iz.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High) imageLight.Draw(X, Y);
+			if (gameContainer.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High) imageLight.Draw(X, Y);
 
 			// 子敵の描画
 			foreach (Enemy e in childEnemys)
@@ -195,7 +194,7 @@ namespace IrisiumApp.Enemy
 			if (status != Status.In)
 			{
 				// 画面外
-				if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+				if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
 				{
 					// Leaving the screen finishes the ball and also tells the carrier.
 					IsFinish = true;
@@ -243,9 +242,9 @@ namespace IrisiumApp.Enemy
 		{
 			for (int i = 0; i < 10; ++i)
 			{
-				listener.CreateEffect(new BreakPartsCristalEffect(iz, X, Y));
+				stageListener.CreateEffect(new BreakPartsCristalEffect(gameContainer, X, Y));
 			}
-			listener.CreateEffect(new WhiteBreakExplodeEffect(iz, X, Y));
+			stageListener.CreateEffect(new WhiteBreakExplodeEffect(gameContainer, X, Y));
 		}
 
 		public override bool CollisionCheckMachingun(MachinegunBullet bullet)

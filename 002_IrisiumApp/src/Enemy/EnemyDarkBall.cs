@@ -72,12 +72,12 @@ namespace IrisiumApp.Enemy
 			: base(container, listener, player)
 		{
 
-			image = new Image(iz.Screen, (ImageResource)iz.Resouce.EnemyBulletEnergyLight, GetType().Name + "_image");
+			image = new Image(gameContainer.Screen, (ImageResource)gameContainer.Resouce.EnemyBulletEnergyLight, GetType().Name + "_image");
 			image.Hotspot.Center();
 			image.BlendMode = BlendMode.Add;
 
 
-			imageHole = new Image(iz.Screen, (ImageResource)container.Resouce.EnemyDarkBall, GetType().Name + "_imageHole");
+			imageHole = new Image(gameContainer.Screen, (ImageResource)container.Resouce.EnemyDarkBall, GetType().Name + "_imageHole");
 			imageHole.Hotspot.Center();
 
 			heavyWaitForShock = 0.95f;
@@ -94,13 +94,13 @@ namespace IrisiumApp.Enemy
 			// moveX is subtracted from X, so a start of -10 to -2 first pushes the ball right.
 			// Each update adds 0.3 up to 15, which turns it left. For example, -10 reaches 0 after
 			// about 34 frames.
-			moveX = iz.Random.Get(-10, -2);
-			moveY = iz.Random.Get(-10, 10);
+			moveX = gameContainer.Random.Get(-10, -2);
+			moveY = gameContainer.Random.Get(-10, 10);
 
-			fadeinCounter = new LimitCounter(iz.Random.Get(30, 50));
+			fadeinCounter = new LimitCounter(gameContainer.Random.Get(30, 50));
 			fadeinCounter.Start();
 
-			rotateSpeed = iz.Random.Get(-100, 100) / 100f;
+			rotateSpeed = gameContainer.Random.Get(-100, 100) / 100f;
 
 		}
 
@@ -158,7 +158,7 @@ namespace IrisiumApp.Enemy
 			Rotate += rotateSpeed;
 			// The glow alpha is re-rolled between 150 and 200 every update, which makes it
 			// flicker.
-			image.Color.Alpha = iz.Random.Get(150, 200);
+			image.Color.Alpha = gameContainer.Random.Get(150, 200);
 			X -= moveX;
 			Y += moveY;
 
@@ -181,7 +181,7 @@ namespace IrisiumApp.Enemy
 			}
 
 			// 画面外
-			if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+			if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
 			{
 				IsFinish = true;
 			}

@@ -86,13 +86,13 @@ namespace IrisiumApp.Enemy
 			: base(container, listener, player)
 		{
 
-			image = new ImageChain(iz.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetLittle);
+			image = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetLittle);
 			image.Frame.Width = 64;
 			image.Frame.Height = 64;
 			image.Hotspot.X = 32;
 			image.Hotspot.Y = 32;
 
-			imageDamage = new ImageChain(iz.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetLittleDamage);
+			imageDamage = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetLittleDamage);
 			imageDamage.Frame.Width = 64;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Hotspot.X = 32;
@@ -108,25 +108,25 @@ namespace IrisiumApp.Enemy
 			status = startStatus;
 
 			// On Hard the ball moves left at 4 per frame instead of 2.
-			if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard) moveX = -4.0f;
+			if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard) moveX = -4.0f;
 			else moveX = -2.0f;
 
 			switch (status)
 			{
 				case Status.Down:
-					turnPointY = iz.Random.Get(240, 340);
+					turnPointY = gameContainer.Random.Get(240, 340);
 					break;
 				case Status.Up:
-					turnPointY = iz.Random.Get(40, 240);
+					turnPointY = gameContainer.Random.Get(40, 240);
 					break;
 				case Status.ForwardDown:
-					turnPointY = iz.Random.Get(140, 340);
+					turnPointY = gameContainer.Random.Get(140, 340);
 					// The forward variants replace the level speed with -0.5 to -2.0 per frame.
-					moveX = iz.Random.Get(5, 20) / -10.0f;
+					moveX = gameContainer.Random.Get(5, 20) / -10.0f;
 					break;
 				case Status.ForwardUp:
-					turnPointY = iz.Random.Get(40, 240);
-					moveX = iz.Random.Get(5, 20) / -10.0f;
+					turnPointY = gameContainer.Random.Get(40, 240);
+					moveX = gameContainer.Random.Get(5, 20) / -10.0f;
 					break;
 				default:
 					// Every other start state uses the middle value of 240, which In and Forward
@@ -139,7 +139,7 @@ namespace IrisiumApp.Enemy
 			statusCounter = new LimitCounter();
 			statusCounter.Start();
 
-			energyGun = new EnergyGun(iz, this, -20.0f, 0.0f, listener, player);
+			energyGun = new EnergyGun(gameContainer, this, -20.0f, 0.0f, listener, player);
 		}
 
 
@@ -188,12 +188,12 @@ namespace IrisiumApp.Enemy
 				case Status.In:
 					// X eases toward 700 by 10% of the remaining gap each frame. For example, from
 					// 900 it goes to 880. On Hard, moveX is added on top.
-					if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard) X = (700 - X) * 0.1f + X + moveX;
+					if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard) X = (700 - X) * 0.1f + X + moveX;
 					else X = (700 - X) * 0.1f + X;
 
 					Y += environment.SpeedY;
 
-					if (Y < 0 || Y > iz.WindowHeight) IsFinish = true;
+					if (Y < 0 || Y > gameContainer.WindowHeight) IsFinish = true;
 					// Easing alone never reaches 700 exactly, so the switch happens below 705.
 					if (X < 705) status = Status.Forward;
 					break;
@@ -202,15 +202,15 @@ namespace IrisiumApp.Enemy
 					X += moveX;
 					Y += environment.SpeedY;
 
-					if (Y < 0 || Y > iz.WindowHeight) IsFinish = true;
+					if (Y < 0 || Y > gameContainer.WindowHeight) IsFinish = true;
 					// The turn line is re-rolled every frame between 250 and 350.
-					if (X < 350 - iz.Random.Get(0, 100))
+					if (X < 350 - gameContainer.Random.Get(0, 100))
 					{
 						status = Status.Back;
 						// Vertical speed is 0.5 to 2.0 in a random direction, and it decays by 2%
 						// per frame in Back.
-						moveY = iz.Random.Get(50, 200) / 100f;
-						if (iz.Random.Get(0, 2) == 0) moveY *= -1;
+						moveY = gameContainer.Random.Get(50, 200) / 100f;
+						if (gameContainer.Random.Get(0, 2) == 0) moveY *= -1;
 					}
 
 					break;
@@ -223,12 +223,12 @@ namespace IrisiumApp.Enemy
 					moveY *= 0.98f;
 					break;
 				case Status.Up:
-					if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard) Y -= 4.0f;
+					if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard) Y -= 4.0f;
 					else Y -= 2.0f;
 					if (Y < turnPointY) status = Status.Back;
 					break;
 				case Status.Down:
-					if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard) Y += 4.0f;
+					if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard) Y += 4.0f;
 					else Y += 3.0f;
 					if (Y > turnPointY) status = Status.Back;
 					break;
@@ -252,8 +252,8 @@ namespace IrisiumApp.Enemy
 
 
 			int chargeValue = 0;
-			if (iz.Option.Data.GameLevel == 1) chargeValue = iz.Random.Get(20, 50);
-			else chargeValue = iz.Random.Get(50, 100);
+			if (gameContainer.Option.Data.GameLevel == 1) chargeValue = gameContainer.Random.Get(20, 50);
+			else chargeValue = gameContainer.Random.Get(50, 100);
 			// The gun only charges in Back, on frames divisible by a random interval that is
 			// rolled each update.
 			if (frame % chargeValue == 0 && status == Status.Back)
@@ -265,7 +265,7 @@ namespace IrisiumApp.Enemy
 			if (status != Status.In && status != Status.Down && status != Status.Up)
 			{
 				// 画面外
-				if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+				if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
 				{
 					IsFinish = true;
 				}

@@ -81,14 +81,14 @@ namespace IrisiumApp.Enemy
 		public EnemyE01_Grand(GameContainer container, float x, float y, IStageListener listener, Player.Player player, Status startStatus)
 			: base(container, listener, player)
 		{
-			image = new ImageChain(iz.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetLittle);
+			image = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetLittle);
 			image.Frame.Width = 64;
 			image.Frame.Height = 64;
 			image.Frame.Index = 1;
 			image.Hotspot.X = 32;
 			image.Hotspot.Y = 32;
 
-			imageDamage = new ImageChain(iz.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetLittleDamage);
+			imageDamage = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetLittleDamage);
 			imageDamage.Frame.Width = 64;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Hotspot.X = 32;
@@ -110,7 +110,7 @@ namespace IrisiumApp.Enemy
 					jumpPointX = 400;
 					break;
 				case Status.Accele_RandomJump:
-					jumpPointX = iz.Random.Get(400, 700);
+					jumpPointX = gameContainer.Random.Get(400, 700);
 					break;
 				default:
 					jumpPointX = 400;
@@ -123,7 +123,7 @@ namespace IrisiumApp.Enemy
 
 			moveX = 0;
 
-			energyGun = new EnergyGun(iz, this, -20.0f, -20.0f, listener, player);
+			energyGun = new EnergyGun(gameContainer, this, -20.0f, -20.0f, listener, player);
 		}
 
 
@@ -170,7 +170,7 @@ namespace IrisiumApp.Enemy
 				case Status.Accele_RandomJump:
 					moveX = 0;
 					moveY = 0;
-					jumpPointX = iz.Random.Get(400, 700);
+					jumpPointX = gameContainer.Random.Get(400, 700);
 					break;
 				case Status.JumpReady:
 					energyGun.ChargeStart();
@@ -217,7 +217,7 @@ namespace IrisiumApp.Enemy
 						// The enemy is pinned 32 above the ground, which is half its 64-pixel
 						// frame, so it runs on the surface.
 						Y = environment.GrandY - 32;
-						if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard) moveX -= 0.2f;
+						if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard) moveX -= 0.2f;
 						else moveX -= 0.1f;
 						X += moveX;
 
@@ -231,14 +231,14 @@ namespace IrisiumApp.Enemy
 						break;
 					case Status.Accele_RandomJump:
 						Y = environment.GrandY - 32;
-						if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard) moveX -= 0.2f;
+						if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard) moveX -= 0.2f;
 						else moveX -= 0.1f;
 						X += moveX;
 
 						if (X < jumpPointX)
 						{
 							// The random jump launches at 10 to 20 upward.
-							moveY = iz.Random.Get(10, 20) * -1.0f;
+							moveY = gameContainer.Random.Get(10, 20) * -1.0f;
 							SetStatus(Status.JumpReady);
 						}
 						break;
@@ -288,7 +288,7 @@ namespace IrisiumApp.Enemy
 			if (status != Status.Accele && status != Status.Accele_RandomJump)
 			{
 				// 画面外
-				if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+				if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
 				{
 					IsFinish = true;
 				}

@@ -12,7 +12,6 @@ using IrisiumApp.Player;
 using IrisiumApp.Player.Bullet;
 using IrisiumApp.Effect;
 using IrisiumApp.Stage;
-using IrisiumApp.Stage.Event;
 using IrisiumApp.Enemy.Weapon;
 
 namespace IrisiumApp.Enemy
@@ -103,7 +102,7 @@ namespace IrisiumApp.Enemy
 
             // Frame 2 of the 64x64 little-enemy sheet, with the hotspot at the centre so rotation
             // turns about the middle.
-            image = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittle);
+            image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
             image.Frame.Width = 64;
             image.Frame.Height = 64;
             image.Hotspot.X = 32;
@@ -111,7 +110,7 @@ namespace IrisiumApp.Enemy
             image.Frame.Index = 2;
 
 
-            imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittleDamage);
+            imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittleDamage);
             imageDamage.Hotspot.X = 32;
             imageDamage.Hotspot.Y = 32;
             imageDamage.Frame.Width = 64;
@@ -133,7 +132,7 @@ namespace IrisiumApp.Enemy
             // Negative means leftward. Back adds 0.05 per frame until it reaches 1, reversing
             // direction after about 50 frames.
             moveX = -1.5f;
-            energyGun = new EnergyGun(iz, this, -30, 0, listener, player);
+            energyGun = new EnergyGun(gameContainer, this, -30, 0, listener, player);
 
             dropCounter = new LimitCounter();
 
@@ -202,7 +201,7 @@ namespace IrisiumApp.Enemy
                 case Status.Forward:
                     X += moveX;
                     //半分の位置
-                    if (X < 350 - iz.Random.Get(0, 100))
+                    if (X < 350 - gameContainer.Random.Get(0, 100))
                     {
                         status = Status.Back;
                     }
@@ -242,7 +241,7 @@ namespace IrisiumApp.Enemy
             // outside it.
             if (status != Status.Up)
             {
-                if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+                if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
                     IsFinish = true;
             }
         }
@@ -298,8 +297,8 @@ namespace IrisiumApp.Enemy
         {
             // Rise drift is 1.0 to 2.5 per frame horizontally and 0.5 to 2.5 vertically at the
             // arc's peak.
-            upMoveX = iz.Random.Get(20, 50) / 20f;
-            upMoveY = iz.Random.Get(10, 50) / 20f;
+            upMoveX = gameContainer.Random.Get(20, 50) / 20f;
+            upMoveY = gameContainer.Random.Get(10, 50) / 20f;
             status = Status.Up;
             statusCounter.Start(30);
         }
@@ -316,8 +315,8 @@ namespace IrisiumApp.Enemy
         {
             // Each bounce launches higher. With dropBoundCount 2 the upward speed is -15.
             dropMoveY = -5 * dropBoundCount - 5;
-            dropRotate = iz.Random.Get(-50,50) / 100f;
-            dropMoveX = iz.Random.Get(-5, 5);
+            dropRotate = gameContainer.Random.Get(-50,50) / 100f;
+            dropMoveX = gameContainer.Random.Get(-5, 5);
         }
     }
 }

@@ -12,7 +12,6 @@ using IrisiumApp.Player;
 using IrisiumApp.Player.Bullet;
 using IrisiumApp.Effect;
 using IrisiumApp.Stage;
-using IrisiumApp.Stage.Event;
 using IrisiumApp.Enemy.Weapon;
 
 namespace IrisiumApp.Enemy
@@ -87,7 +86,7 @@ namespace IrisiumApp.Enemy
             : base(container, listener, player)
         {
 
-            image = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittle);
+            image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
             image.Frame.Width = 64;
             image.Frame.Height = 64;
             image.Hotspot.X = 32;
@@ -95,7 +94,7 @@ namespace IrisiumApp.Enemy
             image.Frame.Index = 2;
 
 
-            imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittleDamage);
+            imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittleDamage);
             imageDamage.Hotspot.X = 32;
             imageDamage.Hotspot.Y = 32;
             imageDamage.Frame.Width = 64;
@@ -112,10 +111,10 @@ namespace IrisiumApp.Enemy
 
             statusCounter = new LimitCounter();
             // Random wait in the ground before emerging.
-            statusCounter.Start(iz.Random.Get(60, 90));
+            statusCounter.Start(gameContainer.Random.Get(60, 90));
 
             moveX = -1.5f;
-            energyGun = new EnergyGun(iz, this, -30, 0, listener, player);
+            energyGun = new EnergyGun(gameContainer, this, -30, 0, listener, player);
 
             dropCounter = new LimitCounter();
 
@@ -164,27 +163,27 @@ namespace IrisiumApp.Enemy
                     statusCounter.Update();
                     // A jitter of up to 3 pixels each frame while buried, plus a slow 0.5 per
                     // frame climb.
-                    grandShockX = iz.Random.Get(-3, 3);
-                    grandShockY = iz.Random.Get(-3, 3);
+                    grandShockX = gameContainer.Random.Get(-3, 3);
+                    grandShockY = gameContainer.Random.Get(-3, 3);
                     Y -= 0.5f;
                     
                     if (statusCounter.IsFinish)
                     {
                         // A taller rise than the carried fighter: 3 to 6 per frame vertically at
                         // the peak.
-                        upMoveX = iz.Random.Get(20, 50) / 20f;
-                        upMoveY = iz.Random.Get(60, 120) / 20f;
+                        upMoveX = gameContainer.Random.Get(20, 50) / 20f;
+                        upMoveY = gameContainer.Random.Get(60, 120) / 20f;
                         // Shake is cleared so the fighter does not keep a stale offset after
                         // emerging.
                         grandShockX = 0;
                         grandShockY = 0;
                         status = Status.Up;
-                        statusCounter.Start(iz.Random.Get(20, 50));
+                        statusCounter.Start(gameContainer.Random.Get(20, 50));
                     }
 
                     // Ground debris appears every other frame while emerging.
                     if (frame % 2 == 0)
-                        ja.CreateEffect(new BreakPartsGrandEffect(iz, X, Y));
+                        stageListener.CreateEffect(new BreakPartsGrandEffect(gameContainer, X, Y));
                     break;
                 case Status.Up:
                     statusCounter.Update();
@@ -202,7 +201,7 @@ namespace IrisiumApp.Enemy
                 case Status.Forward:
                     X += moveX;
                     //半分の位置
-                    if (X < 350 - iz.Random.Get(0, 100))
+                    if (X < 350 - gameContainer.Random.Get(0, 100))
                     {
                         status = Status.Back;
                     }
@@ -237,7 +236,7 @@ namespace IrisiumApp.Enemy
 
             if (status != Status.Up)
             {
-                if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+                if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
                     IsFinish = true;
             }
         }

@@ -10,7 +10,6 @@ using IrisiumApp.Container;
 using IrisiumApp.Player.Bullet;
 using IrisiumApp.Effect;
 using IrisiumApp.Stage;
-using IrisiumApp.Stage.Event;
 using IrisiumApp.Enemy.Weapon;
 
 namespace IrisiumApp.Enemy
@@ -87,7 +86,7 @@ namespace IrisiumApp.Enemy
             : base(container, listener, player)
         {
 
-            image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBig);
+            image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBig);
             image.Frame.Width = 128;
             image.Frame.Height = 128;
             image.Frame.Index = 0;
@@ -97,7 +96,7 @@ namespace IrisiumApp.Enemy
             image.Scale.Y = 1;
 
 
-            imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetBigDamage);
+            imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBigDamage);
             imageDamage.Frame.Width = 128;
             imageDamage.Frame.Height = 128;
             imageDamage.Frame.Index = 0;
@@ -120,7 +119,7 @@ namespace IrisiumApp.Enemy
             fireWaitCounter = new LimitCounter();
             // Both branches wait 120 frames, so the first burst timing is the same at every
             // difficulty.
-            if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+            if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
                 fireWaitCounter.Start(120);
             else
                 fireWaitCounter.Start(120);
@@ -128,12 +127,12 @@ namespace IrisiumApp.Enemy
             fireCounter = new LimitCounter();
 
             // On Hard it advances twice as fast.
-            if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+            if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
                 moveX = -1.0f;
             else
                 moveX = -0.5f;
 
-            this.gun = new VulcanGun(iz, this, -30, 0, listener, player);
+            this.gun = new VulcanGun(gameContainer, this, -30, 0, listener, player);
         }
 
         public override void Draw(int frame , StageEnvironment environment)
@@ -182,13 +181,13 @@ namespace IrisiumApp.Enemy
                     // Stage vertical scroll is added so the ship stays fixed to the scrolling
                     // scene.
                     Y += environment.SpeedY;
-                    if (Y < 0 || Y > iz.WindowHeight)
+                    if (Y < 0 || Y > gameContainer.WindowHeight)
                         IsFinish = true;
                     break;
                 case Status.UpIn:
                     X -= 1f;
                     Y -= 1.5f;
-                    if (Y < iz.WindowHeight - 100)
+                    if (Y < gameContainer.WindowHeight - 100)
                         status = Status.Back;
                     Y += environment.SpeedY;
                     break;
@@ -202,17 +201,17 @@ namespace IrisiumApp.Enemy
                 case Status.Forward:
                     X += moveX;
                     //半分の位置
-                    if (X < 350 - iz.Random.Get(0, 100))
+                    if (X < 350 - gameContainer.Random.Get(0, 100))
                     {
                         status = Status.Back;
                         // The retreat drift is 0.5 to 2.0 per frame, up or down at random, and
                         // decays 2% each frame.
-                        moveY = iz.Random.Get(50, 200) / 100f;
-                        if (iz.Random.Get(0, 2) == 0)
+                        moveY = gameContainer.Random.Get(50, 200) / 100f;
+                        if (gameContainer.Random.Get(0, 2) == 0)
                             moveY *= -1;
                     }
                     Y += environment.SpeedY;
-                    if (Y < 0 || Y > iz.WindowHeight)
+                    if (Y < 0 || Y > gameContainer.WindowHeight)
                         IsFinish = true;
                     break;
                 case Status.Back:
@@ -224,7 +223,7 @@ namespace IrisiumApp.Enemy
                         moveX += 0.1f;
                     moveY *= 0.98f;
                     Y += environment.SpeedY;
-                    if (Y < 0 || Y > iz.WindowHeight)
+                    if (Y < 0 || Y > gameContainer.WindowHeight)
                         IsFinish = true;
                     break;
             }
@@ -235,9 +234,9 @@ namespace IrisiumApp.Enemy
             {
                 // On Hard a burst lasts 30 to 40 frames every 160. Otherwise it is 45 frames every
                 // 180.
-                if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+                if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
                 {
-                    fireCounter.Start(iz.Random.Get(30, 40));
+                    fireCounter.Start(gameContainer.Random.Get(30, 40));
                     fireWaitCounter.Start(160);
                 }
                 else
@@ -256,7 +255,7 @@ namespace IrisiumApp.Enemy
             // Entry states are exempt because they start outside the 100 pixel margin.
             if (status != Status.In && status!= Status.UpIn && status!= Status.DownIn)
             {
-                if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+                if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
                     IsFinish = true;
             }
         }

@@ -10,8 +10,8 @@ using IrisiumApp.Player;
 using IrisiumApp.Player.Bullet;
 using IrisiumApp.Effect;
 using IrisiumApp.Stage;
-using IrisiumApp.Stage.Event;
 using IrisiumApp.Enemy.Weapon;
+using Image = Irisium.Image;
 
 namespace IrisiumApp.Enemy
 {
@@ -48,11 +48,11 @@ namespace IrisiumApp.Enemy
             : base(container, stage, player)
         {
 
-            imageLight = new Image(iz.Screen, iz.Resouce.EnemyBulletEnergyLight, GetType().Name + "_imageLight");
+            imageLight = new Image(gameContainer.Screen, gameContainer.Resouce.EnemyBulletEnergyLight, GetType().Name + "_imageLight");
             imageLight.Hotspot.Center();
             imageLight.BlendMode = Irisium.BlendMode.Normal;
 
-            imageDamage = new Image(iz.Screen, iz.Resouce.EnemyBulletEnergyLight, GetType().Name + "_imageDamage");
+            imageDamage = new Image(gameContainer.Screen, gameContainer.Resouce.EnemyBulletEnergyLight, GetType().Name + "_imageDamage");
             imageDamage.Hotspot.Center();
             imageDamage.BlendMode = Irisium.BlendMode.Add;
 
@@ -69,7 +69,7 @@ namespace IrisiumApp.Enemy
         {
             // Acceleration is per frame and lower on Hard: 0.1 against 0.2, so after 60 frames
             // speed is 6 or 12.
-            if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+            if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
                 speed += 0.1f;
             else
                 speed += 0.2f;
@@ -78,11 +78,11 @@ namespace IrisiumApp.Enemy
 
             if (frame % 3 == 0)
             {
-                ja.CreateEffect(new BreakPartsGrandEffect(iz, X, Y));
+                stageListener.CreateEffect(new BreakPartsGrandEffect(gameContainer, X, Y));
             }
 
             // The bomb is removed as soon as it leaves the screen, with no margin.
-            if (X < 0 || X > iz.WindowWidth || Y < 0 || Y > iz.WindowHeight)
+            if (X < 0 || X > gameContainer.WindowWidth || Y < 0 || Y > gameContainer.WindowHeight)
                 IsFinish = true;
 
             Rotate -= 0.2f;
@@ -90,18 +90,18 @@ namespace IrisiumApp.Enemy
             imageLight.Rotate = Rotate;
 
             // Scale flickers between 3.8 and 4.2 and alpha between 150 and 249 to pulse the glow.
-            float scale = (iz.Random.Get(-20, 20) / 100f) + 4f;
+            float scale = (gameContainer.Random.Get(-20, 20) / 100f) + 4f;
             imageDamage.Scale.X = scale;
             imageDamage.Scale.Y = scale;
             imageLight.Scale.X = scale;
             imageLight.Scale.Y = scale;
 
-            int alpha = iz.Random.Get(0, 100) + 150;
+            int alpha = gameContainer.Random.Get(0, 100) + 150;
             imageLight.Color.Alpha = alpha;
             imageDamage.Color.Alpha = alpha;
 
             // Vertical jitter of up to 3 pixels, used only when drawing.
-            boundY = (iz.Random.Get(-30, 30) / 10f);
+            boundY = (gameContainer.Random.Get(-30, 30) / 10f);
 
             if (player.IsAlive)
             {

@@ -24,25 +24,25 @@ namespace IrisiumApp.Enemy
 		{
 			// About one in five deaths falls as wreckage, and only at GameGraphic_High or above,
 			// so the High check inside this branch is always true.
-			if (iz.Random.Get(0, 5) == 0 && iz.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High)
+			if (gameContainer.Random.Get(0, 5) == 0 && gameContainer.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High)
 			{
-				int fallFrames = iz.Random.Get(30, 150);
+				int fallFrames = gameContainer.Random.Get(30, 150);
 				destroyedCounter.Start(fallFrames);
-				// Keeps jb running for the whole fall.
-				jb.Start(fallFrames);
-				iz.Resouce.SoundExplosion.Play();
-				int effectCount = ((iz.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High) ? iz.Random.Get(2, 5) : iz.Random.Get(1, 3));
+				// Keeps burnCounter running for the whole fall.
+				burnCounter.Start(fallFrames);
+				gameContainer.Resouce.SoundExplosion.Play();
+				int effectCount = ((gameContainer.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High) ? gameContainer.Random.Get(2, 5) : gameContainer.Random.Get(1, 3));
 				for (int i = 0; i < effectCount; i++)
 				{
-					ja.CreateEffect(new BreakMiniExplodeEffect(iz, X, Y, (float)iz.Random.Get(300, 1000) / 100f));
+					stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, X, Y, (float)gameContainer.Random.Get(300, 1000) / 100f));
 				}
 				return;
 			}
-			int explodeCount = ((iz.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High) ? iz.Random.Get(2, 5) : iz.Random.Get(1, 3));
-			iz.Resouce.SoundExplosion.Play();
+			int explodeCount = ((gameContainer.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High) ? gameContainer.Random.Get(2, 5) : gameContainer.Random.Get(1, 3));
+			gameContainer.Resouce.SoundExplosion.Play();
 			for (int j = 0; j < explodeCount; j++)
 			{
-				ja.CreateEffect(new BreakMiniExplodeEffect(iz, X, Y, (float)iz.Random.Get(300, 1000) / 100f));
+				stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, X, Y, (float)gameContainer.Random.Get(300, 1000) / 100f));
 			}
 			IsFinish = true;
 		}
@@ -61,11 +61,11 @@ namespace IrisiumApp.Enemy
 					IsFinish = true;
 					// Random.Get runs again on each loop check, so the count varies within the
 					// 4..6 range.
-					for (int i = 0; i < iz.Random.Get(4, 6); i++)
+					for (int i = 0; i < gameContainer.Random.Get(4, 6); i++)
 					{
-						ja.CreateEffect(new BreakMiniExplodeEffect(iz, X, Y, (float)iz.Random.Get(300, 1000) / 100f));
+						stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, X, Y, (float)gameContainer.Random.Get(300, 1000) / 100f));
 					}
-					iz.Resouce.SoundExplosion.Play();
+					gameContainer.Resouce.SoundExplosion.Play();
 				}
 			}
 		}

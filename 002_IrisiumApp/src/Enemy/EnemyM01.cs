@@ -2,6 +2,7 @@ using System;
 
 using Irisium;
 using IrisiumApp.Stage;
+using Math = Irisium.Math;
 
 namespace IrisiumApp.Enemy
 {
@@ -67,14 +68,14 @@ namespace IrisiumApp.Enemy
 		public EnemyM01(Container.GameContainer container, float x, float y, IStageListener listener, Player.Player player, Status startStatus)
 			: base(container, listener, player)
 		{
-			this.image = new ImageChain(iz.Screen, container.ChainRender.EnemySetBig);
+			this.image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBig);
 			this.image.Frame.Width = 128;
 			this.image.Frame.Height = 128;
 			this.image.Frame.Index = 1;
 			this.image.Hotspot.X = 128.0f / 2.0f ;
 			this.image.Hotspot.Y = 128.0f / 2.0f;
 
-			this.imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetBigDamage);
+			this.imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBigDamage);
 			this.imageDamage.Frame.Width = 128;
 			this.imageDamage.Frame.Height = 128;
 			this.imageDamage.Frame.Index = 1;
@@ -85,7 +86,7 @@ namespace IrisiumApp.Enemy
 			this.Y = y;
 			this.heavyWaitForShock = 0.95f;
 
-			if (iz.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
+			if (gameContainer.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
 			{
 				hpMax = hp = 160;
 			}
@@ -99,7 +100,7 @@ namespace IrisiumApp.Enemy
 
 			this.fireDelayCounter = new LimitCounter();
 			this.fireDelayCounter.Start(50);
-			this.energyRifle = new Weapon.EnergyRifle(iz, this, -20, 0, listener, player);
+			this.energyRifle = new Weapon.EnergyRifle(gameContainer, this, -20, 0, listener, player);
 
 		}
 
@@ -155,7 +156,7 @@ namespace IrisiumApp.Enemy
 					Y += environment.SpeedY;
 					// Screen bounds are checked here without the 100-pixel margin used once the
 					// ship is not in In.
-					if (Y < 0 || Y > iz.WindowHeight)
+					if (Y < 0 || Y > gameContainer.WindowHeight)
 					{
 						//画面の上か下にいるうちに全滅したら自機が消えただけの風に見えるので消す。
 						IsFinish = true;
@@ -169,7 +170,7 @@ namespace IrisiumApp.Enemy
 						X -= 0.5f;
 					}
 					Y += environment.SpeedY;
-					if (Y < 0 || Y > iz.WindowHeight)
+					if (Y < 0 || Y > gameContainer.WindowHeight)
 					{
 						IsFinish = true;
 					}
@@ -209,7 +210,7 @@ namespace IrisiumApp.Enemy
 			if (status != Status.In)
 			{
 				//外にいる間に全滅したら消す。
-				if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+				if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
 				{
 					IsFinish = true;
 				}

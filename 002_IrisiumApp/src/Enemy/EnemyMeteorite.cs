@@ -47,18 +47,18 @@ namespace IrisiumApp.Enemy
 		public EnemyMeteorite(Container.GameContainer container, float x, float y, IStageListener listener, Player.Player player, ICarrierBasedEnemy carrierEnemy)
 			: base(container, listener, player)
 		{
-			this.image = new Irisium.Image(iz.Screen, container.Resouce.EnemyMeteorite, this.GetType().Name + "_image");
+			this.image = new Irisium.Image(gameContainer.Screen, container.Resouce.EnemyMeteorite, this.GetType().Name + "_image");
 			this.image.Frame.Width = 128;
 			this.image.Frame.Height = 128;
 			// Random frame 0 or 1 picks the look; the damage frame below is that index plus 2, so
 			// the sheet must put damage frames two slots after the normal ones.
-			this.image.Frame.Index = iz.Random.Get(0, 2);
+			this.image.Frame.Index = gameContainer.Random.Get(0, 2);
 			this.image.Hotspot.X = 128.0f / 2.0f;
 			this.image.Hotspot.Y = 128.0f / 2.0f;
 			this.image.Scale.X = 1.0f;
 			this.image.Scale.Y = 1.0f;
 
-			this.imageDamage = new Irisium.Image(iz.Screen, container.Resouce.EnemyMeteorite, this.GetType().Name + "_imageDamage");
+			this.imageDamage = new Irisium.Image(gameContainer.Screen, container.Resouce.EnemyMeteorite, this.GetType().Name + "_imageDamage");
 			this.imageDamage.Frame.Width = 128;
 			this.imageDamage.Frame.Height = 128;
 			this.imageDamage.Frame.Index = image.Frame.Index + 2;
@@ -67,7 +67,7 @@ namespace IrisiumApp.Enemy
 			this.imageDamage.Scale.X = 1.0f;
 			this.imageDamage.Scale.Y = 1.0f;
 
-			this.imageLight = new Irisium.Image(container.Screen, iz.Resouce.StageCrystalLight, this.GetType().Name + "_imageLight");
+			this.imageLight = new Irisium.Image(container.Screen, gameContainer.Resouce.StageCrystalLight, this.GetType().Name + "_imageLight");
 			this.imageLight.Hotspot.Center();
 			this.imageLight.BlendMode = Irisium.BlendMode.Add;
 			this.imageLight.Scale.X = 3.0f;
@@ -84,11 +84,11 @@ namespace IrisiumApp.Enemy
 			this.statusCounter.Start();
 			// Spin starts between -0.2 and 0.2 and drops by 1% each frame, so it slowly comes to
 			// rest.
-			this.rotateSpeed = iz.Random.Get(-20, 20) / 100.0f;
+			this.rotateSpeed = gameContainer.Random.Get(-20, 20) / 100.0f;
 			// Leftward drift is 0.5 to 2.5 pixels per frame; moveY is set here but Update never
 			// reads it.
-			this.moveX = iz.Random.Get(50, 250) / 100.0f;
-			this.moveY = iz.Random.Get(150, 250) / 100.0f;
+			this.moveX = gameContainer.Random.Get(50, 250) / 100.0f;
+			this.moveY = gameContainer.Random.Get(150, 250) / 100.0f;
 		}
 
 		public override void Draw(int frame, StageEnvironment environment)
@@ -147,7 +147,7 @@ namespace IrisiumApp.Enemy
 				//地面に接触した。
 				Destroyed();
 			}
-			if (X < -100 || X > iz.WindowWidth + 100 || Y > iz.WindowHeight + 100)
+			if (X < -100 || X > gameContainer.WindowWidth + 100 || Y > gameContainer.WindowHeight + 100)
 			{
 				IsFinish = true;
 
@@ -184,9 +184,9 @@ namespace IrisiumApp.Enemy
 		{
 			for (int i = 0; i < 10; i++)
 			{
-				ja.CreateEffect(new BreakPartsCristalEffect(iz, X, Y));
+				stageListener.CreateEffect(new BreakPartsCristalEffect(gameContainer, X, Y));
 			}
-			ja.CreateEffect(new WhiteBreakExplodeEffect(iz, X, Y));
+			stageListener.CreateEffect(new WhiteBreakExplodeEffect(gameContainer, X, Y));
 		}
 
 		public override bool CollisionCheckMachingun(Player.Bullet.MachinegunBullet bullet)

@@ -6,6 +6,7 @@ using IrisiumApp.Effect;
 using IrisiumApp.Player;
 using IrisiumApp.Player.Bullet;
 using IrisiumApp.Stage;
+using Math = Irisium.Math;
 
 namespace IrisiumApp.Enemy
 {
@@ -96,7 +97,7 @@ namespace IrisiumApp.Enemy
 		public EnemyMissile(GameContainer container, float x, float y, float rotate, IStageListener listener, Player.Player player, bool isBootFire)
 			: base(container, listener, player)
 		{
-			this.image = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittle);
+			this.image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
 			this.image.SourceArea.Left = 192;
 			this.image.SourceArea.Top = 64;
 			this.image.SourceArea.Width = 64;
@@ -106,7 +107,7 @@ namespace IrisiumApp.Enemy
 			this.image.Hotspot.X = 0;
 			this.image.Hotspot.Y = 8;
 
-			this.imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittleDamage);
+			this.imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittleDamage);
 			this.imageDamage.SourceArea.Left = 192;
 			this.imageDamage.SourceArea.Top = 64;
 			this.imageDamage.SourceArea.Width = 64;
@@ -116,10 +117,10 @@ namespace IrisiumApp.Enemy
 			this.imageDamage.Hotspot.X = 0;
 			this.imageDamage.Hotspot.Y = 8;
 
-			this.fireImage = new ImageChain(iz.Screen, iz.ChainRender.EffectBreakExplodeLight);
+			this.fireImage = new ImageChain(gameContainer.Screen, gameContainer.ChainRender.EffectBreakExplodeLight);
 			this.fireImage.Hotspot.Center();
 
-			this.exploreImage = new ImageChain(iz.Screen, iz.ChainRender.PlayerBulletRocketExplode);
+			this.exploreImage = new ImageChain(gameContainer.Screen, gameContainer.ChainRender.PlayerBulletRocketExplode);
 			this.exploreImage.Hotspot.X = 128;
 			this.exploreImage.Hotspot.Y = 128;
 
@@ -133,7 +134,7 @@ namespace IrisiumApp.Enemy
 			this.hp = hpMax = 2.0f;
 			// Random phase for the weaving and speed pulse, so missiles launched together do not
 			// move in step.
-			evasionCounter = iz.Random.Get(0, 300);
+			evasionCounter = gameContainer.Random.Get(0, 300);
 			if (isBootFire)
 				this.Fire();
 			else
@@ -166,7 +167,7 @@ namespace IrisiumApp.Enemy
 		{
 			if (status == Status.Lost)
 			{
-				Rotate += iz.Random.Get(-20, 20) / 100.0f;
+				Rotate += gameContainer.Random.Get(-20, 20) / 100.0f;
 				X = (float)Math.Cos(Rotate) * this.speed / 2 + X;
 				Y = (float)Math.Sin(Rotate) * this.speed / 2 + Y;
 			}
@@ -216,10 +217,10 @@ namespace IrisiumApp.Enemy
 
 			if (status == Status.Fire || status == Status.Lost)
 			{
-				ja.CreateSmokeAEffect(X, Y, Rotate, false);
+				stageListener.CreateSmokeAEffect(X, Y, Rotate, false);
 			}
 			
-			if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+			if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
 			{
 				IsFinish = true;
 			}
@@ -267,16 +268,16 @@ namespace IrisiumApp.Enemy
 			{
 				// Explode stays at about 0.65 scale with random flicker; FadeOut below shrinks it
 				// and lowers alpha with statusCounter.Ratio.
-				exploreScale = (float)iz.Random.Get(0, 3) / 100.0f;
-				exploreImage.Color.Alpha = iz.Random.Get(200, 255);
+				exploreScale = (float)gameContainer.Random.Get(0, 3) / 100.0f;
+				exploreImage.Color.Alpha = gameContainer.Random.Get(200, 255);
 				exploreImage.Scale.X = 0.65f + exploreScale;
 				exploreImage.Scale.Y = 0.65f + exploreScale;
 				exploreImage.Draw(X, Y);
 			}
 			else if (status == Status.FadeOut)
 			{
-				exploreScale = (float)iz.Random.Get(0, 5) / 100.0f;
-				exploreImage.Color.Alpha = (int)(statusCounter.Ratio * 200) + iz.Random.Get(0, 50);
+				exploreScale = (float)gameContainer.Random.Get(0, 5) / 100.0f;
+				exploreImage.Color.Alpha = (int)(statusCounter.Ratio * 200) + gameContainer.Random.Get(0, 50);
 				exploreImage.Scale.X = 0.65f * statusCounter.Ratio + exploreScale;
 				exploreImage.Scale.Y = 0.65f * statusCounter.Ratio + exploreScale;
 				exploreImage.Draw(X, Y);
@@ -285,7 +286,7 @@ namespace IrisiumApp.Enemy
 			{
 				image.Draw(X, Y);
 			}
-			if (iz.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High)
+			if (gameContainer.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High)
 			{
 				if (status == Status.Fire || status == Status.Lost)
 				{
@@ -305,7 +306,7 @@ namespace IrisiumApp.Enemy
 
 			if (status == Status.Fire)
 			{
-				evasionCounter += iz.Random.Get(0, 5);
+				evasionCounter += gameContainer.Random.Get(0, 5);
 				// Speed gains between 0 and 2.2 per frame along a cosine pulse and stops
 				// increasing once it reaches 25. In Lost the gain is up to 2.6.
 				if (speed < 25) speed += (float)Math.Cos((float)evasionCounter / 4.0f) * 1.10f + 1.10f;
@@ -373,7 +374,7 @@ namespace IrisiumApp.Enemy
 			if (status != Status.Equip)
 			{
 				//外にいる間に全滅したら消す。
-				if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+				if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
 				{
 					IsFinish = true;
 				}
@@ -381,10 +382,10 @@ namespace IrisiumApp.Enemy
 
 			if (status == Status.Fire || status == Status.Lost)
 			{
-				float toneScale = (float)iz.Random.Get(100, 200) / 100.0f;
+				float toneScale = (float)gameContainer.Random.Get(100, 200) / 100.0f;
 				fireImage.Scale.X = toneScale;
 				fireImage.Scale.Y = toneScale;
-				fireImage.Color.Alpha = iz.Random.Get(180, 250);
+				fireImage.Color.Alpha = gameContainer.Random.Get(180, 250);
 			}
 		}
 

@@ -92,7 +92,7 @@ namespace IrisiumApp.Enemy
 		public EnemyMissileCarrier(GameContainer container, float rotate, IStageListener listener, Player.Player player)
 			:base(container, listener, player)
 		{
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittle);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
 			image.SourceArea.Left   = 192;
 			image.SourceArea.Top    = 64;
 			image.SourceArea.Width  = 64;
@@ -102,7 +102,7 @@ namespace IrisiumApp.Enemy
 			image.Hotspot.X         = 0;
 			image.Hotspot.Y         = 8;
 
-			imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittleDamage);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittleDamage);
 			imageDamage.SourceArea.Left   = 192;
 			imageDamage.SourceArea.Top    = 64;
 			imageDamage.SourceArea.Width  = 64;
@@ -112,10 +112,10 @@ namespace IrisiumApp.Enemy
 			imageDamage.Hotspot.X         = 0;
 			imageDamage.Hotspot.Y         = 8;
 
-			fireImage = new ImageChain(iz.Screen, iz.ChainRender.EffectBreakExplodeLight);
+			fireImage = new ImageChain(gameContainer.Screen, gameContainer.ChainRender.EffectBreakExplodeLight);
 			fireImage.Hotspot.Center();
 
-			exploreImage = new ImageChain(iz.Screen, iz.ChainRender.PlayerBulletRocketExplode);
+			exploreImage = new ImageChain(gameContainer.Screen, gameContainer.ChainRender.PlayerBulletRocketExplode);
 			exploreImage.Hotspot.X = 128;
 			exploreImage.Hotspot.Y = 128;
 
@@ -127,7 +127,7 @@ namespace IrisiumApp.Enemy
 			speed    = 0;
 			hp       = hpMax = 2;
 			// Random start phase, so missiles launched together weave out of step with each other.
-			evasionCounter = iz.Random.Get(0, 300);
+			evasionCounter = gameContainer.Random.Get(0, 300);
 			status = Status.Equip;
 			statusCounter = new LimitCounter();
 			statusCounter.Start();
@@ -156,7 +156,7 @@ namespace IrisiumApp.Enemy
 			{
 				// A lost missile wanders: each frame its heading changes by a random -0.2 to 0.2
 				// radians and it moves at half speed.
-				Rotate += iz.Random.Get(-20, 20) / 100.0f;
+				Rotate += gameContainer.Random.Get(-20, 20) / 100.0f;
 				X = (float)Math.Cos(Rotate) * speed / 2.0f + X;
 				Y = (float)Math.Sin(Rotate) * speed / 2.0f + Y;
 			}
@@ -200,10 +200,10 @@ namespace IrisiumApp.Enemy
 
 			if(status == Status.Fire || status == Status.Lost)
 			{
-				iz.Scene.CreateSmokeAEffect(X, Y, Rotate, false);
+				stageListener.CreateSmokeAEffect(X, Y, Rotate, false);
 			}
-			if( X < -100	||	X > iz.WindowWidth+100	||
-				Y < -100	||	Y > iz.WindowHeight+100	)
+			if( X < -100	||	X > gameContainer.WindowWidth+100	||
+				Y < -100	||	Y > gameContainer.WindowHeight+100	)
 			{
 				IsFinish = true;
 			}
@@ -225,7 +225,7 @@ namespace IrisiumApp.Enemy
 		public void Fire()
 		{
 			status = Status.Up;
-			statusCounter.Start(iz.Random.Get(5, 15));
+			statusCounter.Start(gameContainer.Random.Get(5, 15));
 		}
 
 		#endregion
@@ -244,16 +244,16 @@ namespace IrisiumApp.Enemy
 			// shrinks and dims it by statusCounter.Ratio over 8 frames.
 			if(status == Status.Explode)
 			{
-				float ran = iz.Random.Get(0, 3) / 100.0f;
-				exploreImage.Color.Alpha = iz.Random.Get(200, 255);
+				float ran = gameContainer.Random.Get(0, 3) / 100.0f;
+				exploreImage.Color.Alpha = gameContainer.Random.Get(200, 255);
 				exploreImage.Scale.X = 0.65f + ran;
 				exploreImage.Scale.Y = 0.65f + ran;
 				exploreImage.Draw(X, Y);
 			}
 			else if(status == Status.FadeOut)
 			{
-				float ran = iz.Random.Get(0, 5) / 100.0f;
-				exploreImage.Color.Alpha = (int)(statusCounter.Ratio * 200.0f) + iz.Random.Get(0, 50);
+				float ran = gameContainer.Random.Get(0, 5) / 100.0f;
+				exploreImage.Color.Alpha = (int)(statusCounter.Ratio * 200.0f) + gameContainer.Random.Get(0, 50);
 				exploreImage.Scale.X = 0.65f * statusCounter.Ratio + ran;
 				exploreImage.Scale.Y = 0.65f * statusCounter.Ratio + ran;
 				exploreImage.Draw(X, Y);
@@ -266,7 +266,7 @@ namespace IrisiumApp.Enemy
 				image.Draw(X, Y);
 			}
 
-			if(iz.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High)
+			if(gameContainer.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High)
 			{
 				if(status == Status.Fire || status == Status.Lost)
 				{
@@ -288,7 +288,7 @@ namespace IrisiumApp.Enemy
 			base.Update(frame, environment);
 			if(status == Status.Fire)
 			{
-				evasionCounter += iz.Random.Get(0, 5);
+				evasionCounter += gameContainer.Random.Get(0, 5);
 				// Acceleration is 0 to 2.2 per frame, varied by the evasion phase, and is only
 				// added while speed is below 25, so speed can overshoot 25 by one step.
 				if(speed < 25) speed += (float)Math.Cos(evasionCounter / 4.0f) * 1.1f + 1.1f;
@@ -301,7 +301,7 @@ namespace IrisiumApp.Enemy
 				// The climb starts at 5 per frame and slows to 0 as the Up counter runs out. The
 				// Up counter lasts a random 5 to 15 frames, set in Fire().
 				Y -= (1 - statusCounter.Ratio) * 5;
-				iz.Scene.CreateSmokeAEffect(X, Y, Rotate, false);
+				stageListener.CreateSmokeAEffect(X, Y, Rotate, false);
 				if(statusCounter.IsFinish)
 				{
 					speed = 25;
@@ -394,18 +394,18 @@ namespace IrisiumApp.Enemy
 			//装着前は画面外であっても消滅させない
 			if(status != Status.Equip)
 			{
-				if( X < -100	||	X > iz.WindowWidth+100	||
-					Y < -100	||	Y > iz.WindowHeight+100	)
+				if( X < -100	||	X > gameContainer.WindowWidth+100	||
+					Y < -100	||	Y > gameContainer.WindowHeight+100	)
 				{
 					IsFinish = true;
 				}
 			}
 			if(status == Status.Fire || status == Status.Lost)
 			{
-				float ran = iz.Random.Get(100, 200) / 100.0f;
+				float ran = gameContainer.Random.Get(100, 200) / 100.0f;
 				fireImage.Scale.X = ran;
 				fireImage.Scale.Y = ran;
-				fireImage.Color.Alpha = iz.Random.Get(180, 250);
+				fireImage.Color.Alpha = gameContainer.Random.Get(180, 250);
 			}
 		}
 
@@ -455,7 +455,7 @@ namespace IrisiumApp.Enemy
 			status = Status.Drop;
 			// Gives 1 or 2 bounces if Random.Get excludes the upper bound, or up to 3 if it
 			// includes it. dropBoundCount is counted down on each ground hit.
-			dropBoundCount = iz.Random.Get(1, 3);
+			dropBoundCount = gameContainer.Random.Get(1, 3);
 			groundY = Y + 25;
 			DropBound();
 			// Fire(60) here is the inherited overload with an argument, not this class's
@@ -467,9 +467,9 @@ namespace IrisiumApp.Enemy
 		{
 			// Earlier bounces kick upward harder: for example, with dropBoundCount 2 and a roll of
 			// -6, dropMoveY = -17.
-			dropMoveY = iz.Random.Get(-8, -5) * dropBoundCount - 5;
-			dropRotate = iz.Random.Get(-50, 50) / 100.0f;
-			dropMoveX = iz.Random.Get(-8, 8);
+			dropMoveY = gameContainer.Random.Get(-8, -5) * dropBoundCount - 5;
+			dropRotate = gameContainer.Random.Get(-50, 50) / 100.0f;
+			dropMoveX = gameContainer.Random.Get(-8, 8);
 		}
 
 		/// <summary>

@@ -79,13 +79,13 @@ namespace IrisiumApp.Enemy
 		public EnemyNapalm(GameContainer container, float x, float y, IStageListener listener, Player.Player player)
 			:base(container, listener, player)
 		{
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittle);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
 			image.Frame.Width  = 64;
 			image.Frame.Height = 64;
 			image.Frame.Index  = 10;
 			image.Hotspot.X    = 32;
 			image.Hotspot.Y    = 32;
-			imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittleDamage);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittleDamage);
 			imageDamage.Frame.Width  = 64;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Frame.Index  = 10;
@@ -124,9 +124,9 @@ namespace IrisiumApp.Enemy
 			Y      = baseY;
 			// The initial upward speed is 7.0 to 10.0, and the leftward speed is 6.0 to 9.0 per
 			// frame.
-			gravityY = iz.Random.Get(70, 100) / -10.0f;
-			rotateSpeed = iz.Random.Get(20, 70) / 100.0f;
-			moveX = iz.Random.Get(60, 90) / 10.0f;
+			gravityY = gameContainer.Random.Get(70, 100) / -10.0f;
+			rotateSpeed = gameContainer.Random.Get(20, 70) / 100.0f;
+			moveX = gameContainer.Random.Get(60, 90) / 10.0f;
 		}
 
 		public void Drop(float baseX, float baseY)
@@ -135,10 +135,10 @@ namespace IrisiumApp.Enemy
 			X      = baseX;
 			Y      = baseY;
 			gravityY = 0;
-			rotateSpeed = iz.Random.Get(20, 70) / 100.0f;
+			rotateSpeed = gameContainer.Random.Get(20, 70) / 100.0f;
 			// A dropped bomb starts with no vertical speed and a faster leftward speed of 9.0 to
 			// 13.0.
-			moveX = iz.Random.Get(90, 130) / 10.0f;
+			moveX = gameContainer.Random.Get(90, 130) / 10.0f;
 		}
 
 		#endregion
@@ -199,8 +199,8 @@ namespace IrisiumApp.Enemy
 			}
 			if(status != Status.Equip)
 			{
-				if( X < -100	||	X > iz.WindowWidth+100	||
-					Y < -100	||	Y > iz.WindowHeight+100	)
+				if( X < -100	||	X > gameContainer.WindowWidth+100	||
+					Y < -100	||	Y > gameContainer.WindowHeight+100	)
 				{
 					IsFinish = true;
 				}
@@ -219,8 +219,8 @@ namespace IrisiumApp.Enemy
 		{
 			// A hit replaces the motion outright: it throws the bomb right by 0 to 3.0 and up by 0
 			// to 3.0, whatever its state.
-			moveX = iz.Random.Get(0, 30) / -10.0f;
-			gravityY = iz.Random.Get(0, 30) / -10.0f;
+			moveX = gameContainer.Random.Get(0, 30) / -10.0f;
+			gravityY = gameContainer.Random.Get(0, 30) / -10.0f;
 			base.Damage(damage);
 		}
 		public override void Unload()

@@ -83,13 +83,13 @@ namespace IrisiumApp.Enemy
 		public EnemyNapalmCarrier(GameContainer container, IStageListener listener, Player.Player player)
 			:base(container, listener, player)
 		{
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittle);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
 			image.Frame.Width  = 64;
 			image.Frame.Height = 64;
 			image.Frame.Index  = 10;
 			image.Hotspot.X    = 32;
 			image.Hotspot.Y    = 32;
-			imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittleDamage);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittleDamage);
 			imageDamage.Frame.Width  = 64;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Frame.Index  = 10;
@@ -126,9 +126,9 @@ namespace IrisiumApp.Enemy
 			Y      = baseY;
 			// The throw is stronger upward than the free EnemyNapalm's throw (9.0 to 11.5) and
 			// slower sideways (5.0 to 8.0).
-			gravityY = iz.Random.Get(90, 115) / -10.0f;
-			rotateSpeed = iz.Random.Get(20, 70) / 100.0f;
-			moveX = iz.Random.Get(50, 80) / 10.0f;
+			gravityY = gameContainer.Random.Get(90, 115) / -10.0f;
+			rotateSpeed = gameContainer.Random.Get(20, 70) / 100.0f;
+			moveX = gameContainer.Random.Get(50, 80) / 10.0f;
 		}
 
 		/// <summary>
@@ -140,10 +140,10 @@ namespace IrisiumApp.Enemy
 			X      = baseX;
 			Y      = baseY;
 			gravityY = 0;
-			rotateSpeed = iz.Random.Get(20, 70) / 100.0f;
+			rotateSpeed = gameContainer.Random.Get(20, 70) / 100.0f;
 			// Drop sets gravityY and moveX, but the Drop case in Update moves only by the
 			// dropMove* fields. Those fields are set only by DropBound.
-			moveX = iz.Random.Get(90, 150) / 10.0f;
+			moveX = gameContainer.Random.Get(90, 150) / 10.0f;
 		}
 
 		#endregion
@@ -217,8 +217,8 @@ namespace IrisiumApp.Enemy
 			}
 			if(status != Status.Equip)
 			{
-				if( X < -100	||	X > iz.WindowWidth+100	||
-					Y < -100	||	Y > iz.WindowHeight+100	)
+				if( X < -100	||	X > gameContainer.WindowWidth+100	||
+					Y < -100	||	Y > gameContainer.WindowHeight+100	)
 				{
 					IsFinish = true;
 				}
@@ -269,7 +269,7 @@ namespace IrisiumApp.Enemy
 		public void DestroyForBaseBreaked()
 		{
 			status = Status.Drop;
-			dropBoundCount = iz.Random.Get(1, 3);
+			dropBoundCount = gameContainer.Random.Get(1, 3);
 			// The floor is fixed relative to the break point before the bounces begin.
 			groundY = Y + 25;
 			DropBound();
@@ -278,9 +278,9 @@ namespace IrisiumApp.Enemy
 
 		private void DropBound()
 		{
-			dropMoveY = iz.Random.Get(-8, -5) * dropBoundCount - 5;
-			dropRotate = iz.Random.Get(-50, 50) / 100.0f;
-			dropMoveX = iz.Random.Get(-8, 8);
+			dropMoveY = gameContainer.Random.Get(-8, -5) * dropBoundCount - 5;
+			dropRotate = gameContainer.Random.Get(-50, 50) / 100.0f;
+			dropMoveX = gameContainer.Random.Get(-8, 8);
 		}
 
 		/// <summary>

@@ -96,28 +96,28 @@ namespace IrisiumApp.Enemy
 		public EnemyP03_Canon_Tank(GameContainer container, float x, float y, IStageListener listener, Player.Player player)
 			: base(container, listener, player)
 		{
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittle);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
 			image.Frame.Width = 128;
 			image.Frame.Height = 64;
 			image.Frame.Index = 12;
 			image.Hotspot.X = 64;
 			image.Hotspot.Y = 32;
 
-			imageGun = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittle);
+			imageGun = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
 			imageGun.Frame.Width = 128;
 			imageGun.Frame.Height = 64;
 			imageGun.Frame.Index = 6;
 			imageGun.Hotspot.X = 64;
 			imageGun.Hotspot.Y = 32;
 
-			imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittleDamage);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittleDamage);
 			imageDamage.Frame.Width = 128;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Hotspot.X = 64;
 			imageDamage.Hotspot.Y = 32;
 			imageDamage.Frame.Index = 12;
 
-			imageGunDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittleDamage);
+			imageGunDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittleDamage);
 			imageGunDamage.Frame.Width = 128;
 			imageGunDamage.Frame.Height = 64;
 			imageGunDamage.Hotspot.X = 64;
@@ -125,12 +125,12 @@ namespace IrisiumApp.Enemy
 			imageGunDamage.Frame.Index = 6;
 
 			
-			gun = new CanonGun(iz, this, -80, 0, ja, this.player);
+			gun = new CanonGun(gameContainer, this, -80, 0, stageListener, this.player);
 
 
 			X = x;
 			Y = y;
-			if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+			if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
 				moveX = -2;
 			else
 				moveX = -1.5f;
@@ -142,7 +142,7 @@ namespace IrisiumApp.Enemy
 			statusCounter = new LimitCounter();
 			statusCounter.Start();
 
-			castPointX = iz.Random.Get(400, 500);
+			castPointX = gameContainer.Random.Get(400, 500);
 
 			ammor = new EnemyP03_Gun_Tank_Armor(container, x, y, listener, this, this.player);
 			childEnemys.Add(ammor);
@@ -219,8 +219,8 @@ namespace IrisiumApp.Enemy
 
 					// Random.Get(0, 5) equal to zero jolts the sprite vertically for that frame
 					// only. Otherwise the offset goes back to 0, so the jitter never builds up.
-					if (iz.Random.Get(0, 5) == 0)
-						differenceLevelY = iz.Random.Get(-3, 3);
+					if (gameContainer.Random.Get(0, 5) == 0)
+						differenceLevelY = gameContainer.Random.Get(-3, 3);
 					else
 						differenceLevelY = 0;
 
@@ -251,7 +251,7 @@ namespace IrisiumApp.Enemy
 			{
 				// Removal is checked only in Out, so a tank that spawns off-screen to the right
 				// (past 850) is not dropped before it has driven in.
-				if (Y < -50 || Y > iz.WindowHeight + 50 || X < -10 || X > 850)
+				if (Y < -50 || Y > gameContainer.WindowHeight + 50 || X < -10 || X > 850)
 				{
 					IsFinish = true;
 				}

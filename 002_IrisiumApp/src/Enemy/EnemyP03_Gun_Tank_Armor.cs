@@ -72,7 +72,7 @@ namespace IrisiumApp.Enemy
 		public EnemyP03_Gun_Tank_Armor(GameContainer container, float x, float y, IStageListener listener, Enemy body, Player.Player player)
 			: base(container, listener, player)
 		{
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittle);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
 			image.Frame.Width = 128;
 			image.Frame.Height = 64;
 			image.Frame.Index = 16;
@@ -82,7 +82,7 @@ namespace IrisiumApp.Enemy
 			X = x;
 			Y = y;
 			// On Hard the plate has 100 hp, twice the 50 hp of the Gun tank hull.
-			if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+			if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
 				hpMax = hp = 100;
 			else
 				hpMax = hp = 50;

@@ -85,14 +85,14 @@ namespace IrisiumApp.Enemy
 		public EnemyP03_Missile_Tank(GameContainer container, float x, float y, IStageListener listener, Player.Player player)
 			: base(container, listener, player)
 		{
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittle);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
 			image.Frame.Width = 128;
 			image.Frame.Height = 64;
 			image.Frame.Index = 14;
 			image.Hotspot.X = 64;
 			image.Hotspot.Y = 32;
 
-			imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittleDamage);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittleDamage);
 			imageDamage.Frame.Width = 128;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Frame.Index = 14;
@@ -106,7 +106,7 @@ namespace IrisiumApp.Enemy
 			heavyWaitForShock = 0.95f;
 			hp = hpMax = 60;
 
-			if(iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+			if(gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
 				moveX = -4;
 			else
 				moveX = -1.5f;
@@ -115,21 +115,21 @@ namespace IrisiumApp.Enemy
 			statusCounter = new LimitCounter();
 			statusCounter.Start();
 
-			// Six carriers are made and registered with ja straight away. They stay attached until
+			// Six carriers are made and registered with stageListener straight away. They stay attached until
 			// each one is cast off.
 			carrierEnemys = new ICarrierBasedEnemy[CarrierEnemyCount];
 			for (int index = 0; index < CarrierEnemyCount; index++)
 			{
 				// Each carrier is set up pointing straight up, at an angle of -PI/2.
-				EnemyMissileCarrier item = new EnemyMissileCarrier(iz, (float)Math.PI / -2, ja, this.player);
-				ja.CreateEnemy(item);
+				EnemyMissileCarrier item = new EnemyMissileCarrier(gameContainer, (float)Math.PI / -2, stageListener, this.player);
+				stageListener.CreateEnemy(item);
 				carrierEnemys[index] = item;
 			}
 
 			castCounter = new LimitCounter();
 			// Launching starts at a random X between 650 and 800, which is always right of the 350
 			// turn-around point.
-			castPointX = iz.Random.Get(650, 800);
+			castPointX = gameContainer.Random.Get(650, 800);
 		}
 
 
@@ -179,8 +179,8 @@ namespace IrisiumApp.Enemy
 				case Status.Active:
 					X += (float)moveX;
 
-					if (iz.Random.Get(0, 5) == 0)
-						differenceLevelY = iz.Random.Get(-3, 3);
+					if (gameContainer.Random.Get(0, 5) == 0)
+						differenceLevelY = gameContainer.Random.Get(-3, 3);
 					else
 						differenceLevelY = 0;
 
@@ -218,7 +218,7 @@ namespace IrisiumApp.Enemy
 
 			if(status == Status.Out)
 			{
-				if (Y < -50 || Y > iz.WindowHeight + 50 || X < -10 || X > 850)
+				if (Y < -50 || Y > gameContainer.WindowHeight + 50 || X < -10 || X > 850)
 				{
 					IsFinish = true;
 				}
@@ -250,10 +250,10 @@ namespace IrisiumApp.Enemy
 
 						// On Hard the launches are 8 frames apart; otherwise a random gap of 15 to
 						// 30 frames is used.
-						if (iz.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
+						if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
 							castCounter.Start(8);
 						else
-							castCounter.Start(iz.Random.Get(15, 30));
+							castCounter.Start(gameContainer.Random.Get(15, 30));
 					}
 					else
 					{

@@ -150,7 +150,7 @@ namespace IrisiumApp.Enemy
 		{
 			// 画像を読み込み
 			this.image = new Irisium.ImageChain(
-				this.iz.Screen,
+				this.gameContainer.Screen,
 				container.ChainRender.EnemySetLittle);
 
 			// 画像設定
@@ -162,7 +162,7 @@ namespace IrisiumApp.Enemy
 
 			// ダメージ時画像を読み込み
 			this.imageDamage = new Irisium.ImageChain(
-				this.iz.Screen,
+				this.gameContainer.Screen,
 				container.ChainRender.EnemySetLittleDamage);
 			this.imageDamage.Frame.Width = 128;
 			this.imageDamage.Frame.Height = 64;
@@ -183,7 +183,7 @@ namespace IrisiumApp.Enemy
 			this.hp = this.hpMax = 60;
 
 			// Hardだったら歩く速度が速い
-			if (this.iz.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
+			if (this.gameContainer.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
 				this.moveX = -4.0f;
 			else
 			    this.moveX = -2.0f;
@@ -195,17 +195,17 @@ namespace IrisiumApp.Enemy
 
 			// 搭載敵初期化
 			this.carrierEnemys = new ICarrierBasedEnemy[EnemyP03_Napalm_Tank.CarrierEnemyCount];
-			// Each carrier is registered with the stage through ja before it is stored, so it is
+			// Each carrier is registered with the stage through stageListener before it is stored, so it is
 			// updated and drawn by the stage while the tank only steers its position.
 			for (int i = 0; i < EnemyP03_Napalm_Tank.CarrierEnemyCount; i++)
 			{
-				EnemyNapalmCarrier ene = new EnemyNapalmCarrier(this.iz, this.ja, this.player);
-				this.ja.CreateEnemy(ene);
+				EnemyNapalmCarrier ene = new EnemyNapalmCarrier(this.gameContainer, this.stageListener, this.player);
+				this.stageListener.CreateEnemy(ene);
 				this.carrierEnemys[i] = ene;
 			}
 
 			// 搭載敵を射出するX座標をランダム決定
-			this.castPointX = this.iz.Random.Get(400, 500);
+			this.castPointX = this.gameContainer.Random.Get(400, 500);
 		}
 
 		/// <summary>
@@ -259,8 +259,8 @@ namespace IrisiumApp.Enemy
 					this.X += this.moveX;
 
 					// 微妙に上下
-					if ((this.iz.Random.Get(0, 5)) == 0)
-						this.differenceLevelY = this.iz.Random.Get(-3, 3);
+					if ((this.gameContainer.Random.Get(0, 5)) == 0)
+						this.differenceLevelY = this.gameContainer.Random.Get(-3, 3);
 					else
 						this.differenceLevelY = 0.0f;
 
@@ -302,7 +302,7 @@ namespace IrisiumApp.Enemy
 			{
 				// The removal check runs only in Out; an Active tank that leaves the screen is not
 				// removed here.
-				if (this.Y < -50.0f || this.Y > this.iz.WindowHeight + 50.0f || this.X < -10.0f || this.X > 850.0f)
+				if (this.Y < -50.0f || this.Y > this.gameContainer.WindowHeight + 50.0f || this.X < -10.0f || this.X > 850.0f)
 				{
 					this.IsFinish = true;
 				}

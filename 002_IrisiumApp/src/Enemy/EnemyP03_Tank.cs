@@ -140,7 +140,7 @@ namespace IrisiumApp.Enemy
 		{
 			// 画像を読み込み
 			this.image = new Irisium.ImageChain(
-				this.iz.Screen,
+				this.gameContainer.Screen,
 				container.ChainRender.EnemySetLittle);
 
 			// 画像設定
@@ -153,7 +153,7 @@ namespace IrisiumApp.Enemy
 
 			// ダメージ時画像を読み込み
 			this.imageDamage = new Irisium.ImageChain(
-				this.iz.Screen,
+				this.gameContainer.Screen,
 				container.ChainRender.EnemySetLittleDamage);
 			this.imageDamage.Frame.Width = 128;
 			this.imageDamage.Frame.Height = 64;
@@ -178,7 +178,7 @@ namespace IrisiumApp.Enemy
 			this.carrierEnemy = carrierEnemy;
 
 			// 搭載敵を射出するX座標をランダム決定
-			this.castPointX = this.iz.Random.Get(250, 400);
+			this.castPointX = this.gameContainer.Random.Get(250, 400);
 		}
 
 		/// <summary>
@@ -225,14 +225,14 @@ namespace IrisiumApp.Enemy
 				// for its whole life.
 				case Status.Active:
 					// 移動
-					if (iz.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
+					if (gameContainer.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
 						this.X -= 4.0f;
 					else
 						this.X -= 2.0f;
 
 					// 微妙に上下
-					if ((this.iz.Random.Get(0, 5)) == 0)
-						this.differenceLevelY = this.iz.Random.Get(-3, 3);
+					if ((this.gameContainer.Random.Get(0, 5)) == 0)
+						this.differenceLevelY = this.gameContainer.Random.Get(-3, 3);
 					else
 						this.differenceLevelY = 0.0f;
 
@@ -242,7 +242,7 @@ namespace IrisiumApp.Enemy
 			}
 			
 			// 画面外に出たら消滅
-			if (this.Y < -50.0f || this.Y > this.iz.WindowHeight + 50.0f || this.X < -10.0f)
+			if (this.Y < -50.0f || this.Y > this.gameContainer.WindowHeight + 50.0f || this.X < -10.0f)
 			{
 				this.IsFinish = true;
 			}

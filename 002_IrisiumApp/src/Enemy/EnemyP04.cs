@@ -164,7 +164,7 @@ namespace IrisiumApp.Enemy
 		{
 			// 画像を読み込み
 			this.image = new Irisium.ImageChain(
-				this.iz.Screen,
+				this.gameContainer.Screen,
 				container.ChainRender.EnemySetLittle);
 
 			// 画像設定
@@ -176,7 +176,7 @@ namespace IrisiumApp.Enemy
 			
 			// ダメージ時画像を読み込み
 			this.imageDamage = new Irisium.ImageChain(
-				this.iz.Screen,
+				this.gameContainer.Screen,
 				container.ChainRender.EnemySetLittleDamage);
 			this.imageDamage.Frame.Width = 64;
 			this.imageDamage.Frame.Height = 64;
@@ -193,7 +193,7 @@ namespace IrisiumApp.Enemy
 			this.hp = this.hpMax = 50;
 
 			// Hardだったら歩く速度が速い
-			if (this.iz.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
+			if (this.gameContainer.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
 				this.moveX = -3.0f;
 			else
 				this.moveX = -2.0f;
@@ -206,7 +206,7 @@ namespace IrisiumApp.Enemy
 			{
 				case Status.DownIn:
 					// Hardだったらスピードが遅い
-					if (this.iz.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
+					if (this.gameContainer.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
 						this.turnFrame = 50.0f;
 					else
 						this.turnFrame = 65.0f;
@@ -214,7 +214,7 @@ namespace IrisiumApp.Enemy
 					break;
 				case Status.UpIn:
 					// Hardだったらスピードが遅い
-					if (this.iz.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
+					if (this.gameContainer.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
 						this.turnFrame = 50.0f;
 					else
 						this.turnFrame = 65.0f;
@@ -222,7 +222,7 @@ namespace IrisiumApp.Enemy
 					break;
 				default:
 					// Hardだったらスピードが遅い
-					if (this.iz.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
+					if (this.gameContainer.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
 						this.turnFrame = 50.0f;
 					else
 						this.turnFrame = 65.0f;
@@ -243,12 +243,12 @@ namespace IrisiumApp.Enemy
 
 				// 奇数番目
 				if ((i % 2) == 0)
-					ene = new EnemyMissileCarrier(this.iz, -Irisium.Math.PI / 4.0f * 3.0f, this.ja, this.player);
+					ene = new EnemyMissileCarrier(this.gameContainer, -Irisium.Math.PI / 4.0f * 3.0f, this.stageListener, this.player);
 				// 偶数番目
 				else
-					ene = new EnemyMissileCarrier(this.iz, Irisium.Math.PI / 4.0f * 3.0f, this.ja, this.player);
+					ene = new EnemyMissileCarrier(this.gameContainer, Irisium.Math.PI / 4.0f * 3.0f, this.stageListener, this.player);
 
-				this.ja.CreateEnemy(ene);
+				this.stageListener.CreateEnemy(ene);
 				this.carrierEnemys[i] = ene;
 			}
 			
@@ -256,7 +256,7 @@ namespace IrisiumApp.Enemy
 			this.castCounter = new Irisium.LimitCounter();
 
 			// 搭載敵を射出するX座標をランダム決定
-			this.castPointX = this.iz.Random.Get(600, 750);
+			this.castPointX = this.gameContainer.Random.Get(600, 750);
 		}
 
 		/// <summary>
@@ -326,8 +326,8 @@ namespace IrisiumApp.Enemy
 							this.moveY += 0.2f;
 
 						// 微妙に上下
-						if ((this.iz.Random.Get(0, 5)) == 0)
-							this.differenceLevelY = this.iz.Random.Get(-3, 3);
+						if ((this.gameContainer.Random.Get(0, 5)) == 0)
+							this.differenceLevelY = this.gameContainer.Random.Get(-3, 3);
 						else
 							this.differenceLevelY = 0.0f;
 
@@ -351,7 +351,7 @@ namespace IrisiumApp.Enemy
 						break;
 					case Status.Out:
 						// Hardだったら速い
-						if (this.iz.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
+						if (this.gameContainer.Option.Data.GameLevel == Container.OptionManager.GameLevel_Hard)
 							{
 							// 少しずつ速く移動
 							this.moveX += 0.05f;
@@ -394,7 +394,7 @@ namespace IrisiumApp.Enemy
 			// 画面外に出たら消滅
 			if (this.status == Status.Out)
 			{
-				if (this.Y < -50.0f || this.Y > this.iz.WindowHeight + 50.0f || this.X < -10.0f || this.X > 850.0f)
+				if (this.Y < -50.0f || this.Y > this.gameContainer.WindowHeight + 50.0f || this.X < -10.0f || this.X > 850.0f)
 				{
 					this.IsFinish = true;
 				}
@@ -421,7 +421,7 @@ namespace IrisiumApp.Enemy
 						ene.CastOff();
 						this.carrierEnemys[i] = null;
 						// 射出後の次の射出タイミングを決定
-						this.castCounter.Start(this.iz.Random.Get(15, 30));
+						this.castCounter.Start(this.gameContainer.Random.Get(15, 30));
 					}
 					// 通常時、キャリアの精密誘導利用
 					// 搭載敵の座標先や回転先を指定

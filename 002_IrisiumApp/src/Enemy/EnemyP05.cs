@@ -183,7 +183,7 @@ namespace IrisiumApp.Enemy
 		{
 			// 画像を読み込み
 			this.image = new Irisium.ImageChain(
-				this.iz.Screen,
+				this.gameContainer.Screen,
 				container.ChainRender.EnemySetLittle);
 
 			// 画像設定
@@ -195,7 +195,7 @@ namespace IrisiumApp.Enemy
 
 			// ダメージ時画像を読み込み
 			this.imageDamage = new Irisium.ImageChain(
-				this.iz.Screen,
+				this.gameContainer.Screen,
 				container.ChainRender.EnemySetLittleDamage);
 			this.imageDamage.Frame.Width = 64;
 			this.imageDamage.Frame.Height = 64;
@@ -221,10 +221,10 @@ namespace IrisiumApp.Enemy
 					this.turnPointY = 240;
 					break;
 				case Status.Up:
-					this.turnPointY = this.iz.Random.Get(40, 240);
+					this.turnPointY = this.gameContainer.Random.Get(40, 240);
 					break;
 				case Status.ForwardDown:
-					this.turnPointY = this.iz.Random.Get(140, 340);
+					this.turnPointY = this.gameContainer.Random.Get(140, 340);
 					break;
 				default:
 					this.turnPointY = 240;
@@ -237,10 +237,10 @@ namespace IrisiumApp.Enemy
 			this.moveX = -0.3f;
 
 			// エネルギーガン
-			this.energyGun = new IrisiumApp.Enemy.Weapon.EnergyGun(iz, this, -20.0f, 0.0f, listener, player);
+			this.energyGun = new IrisiumApp.Enemy.Weapon.EnergyGun(gameContainer, this, -20.0f, 0.0f, listener, player);
 
 			// ミサイル迎撃ユニット
-			this.antiMissileUnit = new IrisiumApp.Enemy.Weapon.AntiMissileUnit(this.iz, this, this.ja, missiles);
+			this.antiMissileUnit = new IrisiumApp.Enemy.Weapon.AntiMissileUnit(this.gameContainer, this, this.stageListener, missiles);
 		}
 
 		/// <summary>
@@ -307,15 +307,15 @@ namespace IrisiumApp.Enemy
 					this.X += this.moveX;
 
 					// 一定位置で戻る
-					if (this.X < 350 - this.iz.Random.Get(0, 100))
+					if (this.X < 350 - this.gameContainer.Random.Get(0, 100))
 					{
 						this.status = Status.Back;
 
 						// 移動先の下の高さをランダム指定
-						this.moveY = this.iz.Random.Get(50, 200) / 100.0f;
+						this.moveY = this.gameContainer.Random.Get(50, 200) / 100.0f;
 						
 						// 上か下か
-						if (this.iz.Random.Get(0, 2) == 0)
+						if (this.gameContainer.Random.Get(0, 2) == 0)
 							this.moveY *= -1;
 					}
 					break;
@@ -371,14 +371,14 @@ namespace IrisiumApp.Enemy
 			this.Y += this.ShockPowerY;
 
 			// ステータス戻り動作中限定
-			if (this.IsAlive && (frame % this.iz.Random.Get(50, 100) == 0) && this.status == Status.Back)
+			if (this.IsAlive && (frame % this.gameContainer.Random.Get(50, 100) == 0) && this.status == Status.Back)
 			{
 				// チャージ開始
 				this.energyGun.ChargeStart();
 			}
 
 			// 低頻度
-			if (this.IsAlive && this.iz.Random.Get(0, 4) == 0)
+			if (this.IsAlive && this.gameContainer.Random.Get(0, 4) == 0)
 				this.antiMissileUnit.Fire();
 
 			// 初期位置を通過して画面外に出たら消滅
@@ -386,7 +386,7 @@ namespace IrisiumApp.Enemy
 			{
 				// During the entry the plane starts off screen, so removal is checked only after
 				// it leaves In.
-				if (this.X < -100.0f || this.X > (this.iz.WindowWidth + 100.0f) || this.Y < -100.0f || this.Y > (this.iz.WindowHeight + 100.0f))
+				if (this.X < -100.0f || this.X > (this.gameContainer.WindowWidth + 100.0f) || this.Y < -100.0f || this.Y > (this.gameContainer.WindowHeight + 100.0f))
 					this.IsFinish = true;
 			}
 		}

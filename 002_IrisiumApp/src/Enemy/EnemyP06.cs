@@ -105,14 +105,14 @@ namespace IrisiumApp.Enemy
 			: base(container, listener, player)
 		{
 			// 画像の初期化
-			image = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittle);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
 			image.Frame.Width = 64;
 			image.Frame.Height = 64;
 			image.Frame.Index = 7;
 			image.Hotspot.X = 64f / 2f;
 			image.Hotspot.Y = 64f / 2f;
 
-			imageDamage = new ImageChain(iz.Screen, container.ChainRender.EnemySetLittleDamage);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittleDamage);
 			imageDamage.Frame.Width = 64;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Frame.Index = 7;
@@ -126,7 +126,7 @@ namespace IrisiumApp.Enemy
 			blinks = new EnemyP06_Blink[BlinkCount];
 			for (int i = 0; i < BlinkCount; i++)
 			{
-				blinks[i] = new EnemyP06_Blink(iz);
+				blinks[i] = new EnemyP06_Blink(gameContainer);
 			}
 
 			// 57 / 60f is 0.95.
@@ -140,16 +140,16 @@ namespace IrisiumApp.Enemy
 			switch (status)
 			{
 				case Status.Down:
-					turnPointY = iz.Random.Get(240, 340);
+					turnPointY = gameContainer.Random.Get(240, 340);
 					break;
 				case Status.Up:
-					turnPointY = iz.Random.Get(40, 240);
+					turnPointY = gameContainer.Random.Get(40, 240);
 					break;
 				case Status.ForwardDown:
-					turnPointY = iz.Random.Get(140, 340);
+					turnPointY = gameContainer.Random.Get(140, 340);
 					break;
 				case Status.ForwardUp:
-					turnPointY = iz.Random.Get(40, 240);
+					turnPointY = gameContainer.Random.Get(40, 240);
 					break;
 				default:
 					turnPointY = 240;
@@ -163,13 +163,13 @@ namespace IrisiumApp.Enemy
 			// speed.
 			moveX = -2f;
 
-			energyGun = new EnergyGun(iz, this, -20, 0, listener, player);
+			energyGun = new EnergyGun(gameContainer, this, -20, 0, listener, player);
 
 			blinkDelayCounter = new LimitCounter();
 			activeCounter = new LimitCounter();
 			// Active lasts this many frames before the enemy switches to Back and leaves to the
 			// right.
-			activeCounter.Start(iz.Random.Get(500, 600));
+			activeCounter.Start(gameContainer.Random.Get(500, 600));
 		}
 
 		// 描画
@@ -329,7 +329,7 @@ namespace IrisiumApp.Enemy
 
 			// The modulus is re-rolled every frame, so charging starts at irregular intervals and
 			// only while Active.
-			if (frame % iz.Random.Get(50, 100) == 0 && status == Status.Active)
+			if (frame % gameContainer.Random.Get(50, 100) == 0 && status == Status.Active)
 			{
 				energyGun.ChargeStart();
 			}
@@ -342,7 +342,7 @@ namespace IrisiumApp.Enemy
 			// Entry states start off screen, so the out of bounds check would end them at once.
 			if ( !(status == Status.In || status == Status.ForwardUp || status == Status.ForwardDown))
 			{
-				if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+				if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
 					IsFinish = true;
 			}
 
@@ -368,14 +368,14 @@ namespace IrisiumApp.Enemy
 			if (!blinkDelayCounter.IsFinish) return false;
 			if (status == Status.Back) return false;
 			// Cooldown of 30 to 60 frames between teleports.
-			blinkDelayCounter.Start(iz.Random.Get(30, 60));
+			blinkDelayCounter.Start(gameContainer.Random.Get(30, 60));
 
 			// Retries until the landing point is inside X 300 to 800 and Y 0 to 380; the loop has
 			// no other exit.
 			while (true)
 			{
-				float distance = iz.Random.Get(100, 200);
-				float rotate = iz.Random.Get(0, 628) / 100f;
+				float distance = gameContainer.Random.Get(100, 200);
+				float rotate = gameContainer.Random.Get(0, 628) / 100f;
 
 				float dx = (float)Math.Cos(rotate) * distance;
 				float dy = (float)Math.Sin(rotate) * distance;
@@ -462,14 +462,14 @@ namespace IrisiumApp.Enemy
 
 		public void SetMoveTarget()
 		{
-			moveXTarget = iz.Random.Get(400, 700);
-			moveYTarget = iz.Random.Get(50, 430);
+			moveXTarget = gameContainer.Random.Get(400, 700);
+			moveYTarget = gameContainer.Random.Get(50, 430);
 			// One time in four (0..4 yields 0) the enemy holds a target for 90 to 120 frames;
 			// otherwise 10 to 60.
-			if (iz.Random.Get(0, 4) == 0)
-				moveCounter.Start(iz.Random.Get(90, 120));
+			if (gameContainer.Random.Get(0, 4) == 0)
+				moveCounter.Start(gameContainer.Random.Get(90, 120));
 			else
-				moveCounter.Start(iz.Random.Get(10, 60));
+				moveCounter.Start(gameContainer.Random.Get(10, 60));
 		}
 
 		public override void Unload()

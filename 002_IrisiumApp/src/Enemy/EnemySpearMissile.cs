@@ -101,21 +101,21 @@ namespace IrisiumApp.Enemy
 			: base(container, listener, player)
 		{
 			// 画像の初期化
-			image = new Image(iz.Screen, container.Resouce.ButtonChangeCircle, GetType().Name + "_image");
+			image = new Image(gameContainer.Screen, container.Resouce.ButtonChangeCircle, GetType().Name + "_image");
 			image.Frame.Width = 64;
 			image.Frame.Height = 16;
 			// Hotspot is set 12 pixels left of the image center.
 			image.Hotspot.X = 64 / 2 - 12;
 			image.Hotspot.Y = 16 / 2;
 
-			imageDamage = new Image(iz.Screen, container.Resouce.ButtonChangeCircle, GetType().Name + "_imageDamage");
+			imageDamage = new Image(gameContainer.Screen, container.Resouce.ButtonChangeCircle, GetType().Name + "_imageDamage");
 			imageDamage.Frame.Width = 64;
 			imageDamage.Frame.Height = 16;
 			imageDamage.Hotspot.X = 64 / 2 - 12;
 			imageDamage.Hotspot.Y = 16 / 2;
 			imageDamage.Frame.Index = 1;
 
-			exploreImage = new Image(iz.Screen, iz.Resouce.WeaponRocketExplorde, GetType().Name + "_imageExplore");
+			exploreImage = new Image(gameContainer.Screen, gameContainer.Resouce.WeaponRocketExplorde, GetType().Name + "_imageExplore");
 			exploreImage.Hotspot.X = 256 / 2;
 			exploreImage.Hotspot.Y = 256 / 2;
 			exploreImage.BlendMode = BlendMode.Add;
@@ -130,7 +130,7 @@ namespace IrisiumApp.Enemy
 			speed = 20;
 			hp = hpMax = 2;
 			// Random phase so missiles launched together weave differently.
-			evasionCounter = iz.Random.Get(0, 300);
+			evasionCounter = gameContainer.Random.Get(0, 300);
 
 			status = Status.FadeIn;
 			statusCounter = new LimitCounter();
@@ -170,7 +170,7 @@ namespace IrisiumApp.Enemy
 		{
 			if (status == Status.Lost)
 			{
-				Rotate += iz.Random.Get(-20, 20) / 100f;
+				Rotate += gameContainer.Random.Get(-20, 20) / 100f;
 				X = (float)Math.Cos(Rotate) * speed / 2 + X;
 				Y = (float)Math.Sin(Rotate) * speed / 2 + Y;
 			}
@@ -219,7 +219,7 @@ namespace IrisiumApp.Enemy
 				Rotate = (float)Math.Atan2(moveDisY, moveDisX);
 			}
 
-			if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+			if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
 			{
 				IsFinish = true;
 			}
@@ -236,7 +236,7 @@ namespace IrisiumApp.Enemy
 		{
 			status = Status.Up;
 			// Rises for 5 to 15 frames before homing.
-			statusCounter.Start(iz.Random.Get(5, 15));
+			statusCounter.Start(gameContainer.Random.Get(5, 15));
 		}
 
 		public override void Draw(int frame, StageEnvironment environment)
@@ -244,17 +244,17 @@ namespace IrisiumApp.Enemy
             SetDefaultColor(image, environment);
 			if (status == Status.Explode)
 			{
-				float increace = iz.Random.Get(0, 3) / 100f;
-				exploreImage.Color.Alpha = iz.Random.Get(200, 255);
+				float increace = gameContainer.Random.Get(0, 3) / 100f;
+				exploreImage.Color.Alpha = gameContainer.Random.Get(200, 255);
 				exploreImage.Scale.X = 0.65f + increace;
 				exploreImage.Scale.Y = 0.65f + increace;
 				exploreImage.Draw(X, Y);
 			}
 			else if (status == Status.FadeOut)
 			{
-				float increace = iz.Random.Get(0, 5) / 100f;
+				float increace = gameContainer.Random.Get(0, 5) / 100f;
 				// Explosion shrinks and fades as the counter runs out, with random flicker.
-				exploreImage.Color.Alpha = (int)(statusCounter.Ratio * 200) + iz.Random.Get(0, 50);
+				exploreImage.Color.Alpha = (int)(statusCounter.Ratio * 200) + gameContainer.Random.Get(0, 50);
 				exploreImage.Scale.X = 0.65f * statusCounter.Ratio + increace;
 				exploreImage.Scale.Y = 0.65f * statusCounter.Ratio + increace;
 				exploreImage.Draw(X, Y);
@@ -293,7 +293,7 @@ namespace IrisiumApp.Enemy
 
 			if (status == Status.Fire)
 			{
-				evasionCounter += iz.Random.Get(0, 5);
+				evasionCounter += gameContainer.Random.Get(0, 5);
 				// Cosine term makes acceleration pulse between 0 and 2.2 per frame until speed
 				// reaches 25.
 				if (speed < 25) speed += (float)Math.Cos(evasionCounter / 4f) * 1.1f + 1.1f;
@@ -326,7 +326,7 @@ namespace IrisiumApp.Enemy
 				statusCounter.Update();
 				// Upward speed eases from 5 to 0 over the rise.
 				Y -= (1 - statusCounter.Ratio) * 5;
-				ja.CreateSmokeAEffect(X, Y, Rotate, false);
+				stageListener.CreateSmokeAEffect(X, Y, Rotate, false);
 
 				if (statusCounter.IsFinish)
 				{
@@ -412,7 +412,7 @@ namespace IrisiumApp.Enemy
 			// Skipped during fade-in.
 			if (status != Status.FadeIn)
 			{
-				if (X < -100 || X > iz.WindowWidth + 100 || Y < -100 || Y > iz.WindowHeight + 100)
+				if (X < -100 || X > gameContainer.WindowWidth + 100 || Y < -100 || Y > gameContainer.WindowHeight + 100)
 					IsFinish = true;
 			}
 		}
@@ -454,7 +454,7 @@ namespace IrisiumApp.Enemy
 		public void DestroyForBaseBreaked()
 		{
 			status = Status.Drop;
-			dropBoundCount = iz.Random.Get(1, 3);
+			dropBoundCount = gameContainer.Random.Get(1, 3);
 			groundY = Y + 25;
 			DropBound();
 			Fire(60);
@@ -464,9 +464,9 @@ namespace IrisiumApp.Enemy
 		{
 			// Launch speed scales with the bounces left, so later bounces are lower; with 2 left
 			// and a roll of -6 it is -17.
-			dropMoveY = iz.Random.Get(-8, -5) * dropBoundCount - 5; 
-			dropRotate = iz.Random.Get(-50, 50) / 100f;
-			dropMoveX = iz.Random.Get(-8, 8);
+			dropMoveY = gameContainer.Random.Get(-8, -5) * dropBoundCount - 5; 
+			dropRotate = gameContainer.Random.Get(-50, 50) / 100f;
+			dropMoveX = gameContainer.Random.Get(-8, 8);
 		}
 		public override bool CollisionCheckMachingun(MachinegunBullet bullet)
 		{

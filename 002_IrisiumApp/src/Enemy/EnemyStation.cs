@@ -129,7 +129,7 @@ namespace IrisiumApp.Enemy
         {
             // The fortress sprite is drawn centred on (X, Y), so the waypoints below are the image
             // centre.
-            this.image = new Irisium.Image(this.container.Screen, this.container.Resouce.EnemyStation, GetType().Name + "_image");
+            this.image = new Irisium.Image(this.gameContainer.Screen, this.gameContainer.Resouce.EnemyStation, GetType().Name + "_image");
             this.image.Hotspot.Center();
             this.area6 = area6;
             // The fortress starts off-screen up and to the right, then eases toward the Mode_A
@@ -221,7 +221,7 @@ namespace IrisiumApp.Enemy
         {
             // The stage owns updating the enemy. The list is kept only to count survivors and to
             // unload them.
-            this.stage.CreateEnemy(enemy);
+            this.stageListener.CreateEnemy(enemy);
             // Dead enemies from earlier waves stay in the list. They do not count because only
             // IsAlive is tallied.
             this.guardEnemys.Add(enemy);
@@ -234,10 +234,10 @@ namespace IrisiumApp.Enemy
         {
             // The offsets are relative to the fortress centre. Each turret adds them to the
             // fortress position every frame.
-            AddEnemy(new EnemyStationEnergy(this.container, this.stage, this.player, this, -450.0f, 160.0f));
-            AddEnemy(new EnemyStationEnergy(this.container, this.stage, this.player, this, -380.0f, 180.0f));
-            AddEnemy(new EnemyStationGun(this.container, this.stage, this.player, this, -360.0f, 130.0f));
-            AddEnemy(new EnemyStationMissile(this.container, this.stage, this.player, this, -180.0f, 155.0f));
+            AddEnemy(new EnemyStationEnergy(this.gameContainer, this.stageListener, this.player, this, -450.0f, 160.0f));
+            AddEnemy(new EnemyStationEnergy(this.gameContainer, this.stageListener, this.player, this, -380.0f, 180.0f));
+            AddEnemy(new EnemyStationGun(this.gameContainer, this.stageListener, this.player, this, -360.0f, 130.0f));
+            AddEnemy(new EnemyStationMissile(this.gameContainer, this.stageListener, this.player, this, -180.0f, 155.0f));
         }
 
         /// <summary>
@@ -245,10 +245,10 @@ namespace IrisiumApp.Enemy
         /// </summary>
         private void SetEnemyModeB()
         {
-            AddEnemy(new EnemyStationEnergy(this.container, this.stage, this.player, this, -80.0f, 176.0f));
-            AddEnemy(new EnemyStationEnergy(this.container, this.stage, this.player, this, 0.0f, 177.0f));
-            AddEnemy(new EnemyStationGun(this.container, this.stage, this.player, this, -80.0f, 70.0f));
-            AddEnemy(new EnemyStationMissile(this.container, this.stage, this.player, this, 0.0f, 60.0f));
+            AddEnemy(new EnemyStationEnergy(this.gameContainer, this.stageListener, this.player, this, -80.0f, 176.0f));
+            AddEnemy(new EnemyStationEnergy(this.gameContainer, this.stageListener, this.player, this, 0.0f, 177.0f));
+            AddEnemy(new EnemyStationGun(this.gameContainer, this.stageListener, this.player, this, -80.0f, 70.0f));
+            AddEnemy(new EnemyStationMissile(this.gameContainer, this.stageListener, this.player, this, 0.0f, 60.0f));
         }
 
         /// <summary>
@@ -256,12 +256,12 @@ namespace IrisiumApp.Enemy
         /// </summary>
         private void SetEnemyModeC()
         {
-            AddEnemy(new EnemyStationEnergy(this.container, this.stage, this.player, this, -120.0f, -10.0f));
-            AddEnemy(new EnemyStationMissile(this.container, this.stage, this.player, this, -40.0f, -30.0f));
-            AddEnemy(new EnemyStationCanon(this.container, this.stage, this.player, this, 40.0f, -10.0f));
-            AddEnemy(new EnemyStationGun(this.container, this.stage, this.player, this, -300.0f, -15.0f));
+            AddEnemy(new EnemyStationEnergy(this.gameContainer, this.stageListener, this.player, this, -120.0f, -10.0f));
+            AddEnemy(new EnemyStationMissile(this.gameContainer, this.stageListener, this.player, this, -40.0f, -30.0f));
+            AddEnemy(new EnemyStationCanon(this.gameContainer, this.stageListener, this.player, this, 40.0f, -10.0f));
+            AddEnemy(new EnemyStationGun(this.gameContainer, this.stageListener, this.player, this, -300.0f, -15.0f));
             // EnemyStationLazer appears only in the Mode_C wave.
-            AddEnemy(new EnemyStationLazer(this.container, this.stage, this.player, this, 200.0f, 80.0f));
+            AddEnemy(new EnemyStationLazer(this.gameContainer, this.stageListener, this.player, this, 200.0f, 80.0f));
         }
 
         /// <summary>
@@ -269,12 +269,12 @@ namespace IrisiumApp.Enemy
         /// </summary>
         private void SetEnemyModeD()
         {
-            AddEnemy(new EnemyStationEnergy(this.container, this.stage, this.player, this, -100.0f, -100.0f));
-            AddEnemy(new EnemyStationEnergy(this.container, this.stage, this.player, this, -40.0f, -100.0f));
-            AddEnemy(new EnemyStationEnergy(this.container, this.stage, this.player, this, -100.0f, -150.0f));
-            AddEnemy(new EnemyStationMissile(this.container, this.stage, this.player, this, 20.0f, -140.0f));
-            AddEnemy(new EnemyStationMissile(this.container, this.stage, this.player, this, 20.0f, -210.0f));
-            AddEnemy(new EnemyStationCanon(this.container, this.stage, this.player, this, -180.0f, -175.0f));
+            AddEnemy(new EnemyStationEnergy(this.gameContainer, this.stageListener, this.player, this, -100.0f, -100.0f));
+            AddEnemy(new EnemyStationEnergy(this.gameContainer, this.stageListener, this.player, this, -40.0f, -100.0f));
+            AddEnemy(new EnemyStationEnergy(this.gameContainer, this.stageListener, this.player, this, -100.0f, -150.0f));
+            AddEnemy(new EnemyStationMissile(this.gameContainer, this.stageListener, this.player, this, 20.0f, -140.0f));
+            AddEnemy(new EnemyStationMissile(this.gameContainer, this.stageListener, this.player, this, 20.0f, -210.0f));
+            AddEnemy(new EnemyStationCanon(this.gameContainer, this.stageListener, this.player, this, -180.0f, -175.0f));
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace IrisiumApp.Enemy
         {
             // The boss receives the fortress itself and is placed at an offset from it, like the
             // turrets.
-            this.bossEnemy = new EnemyB06(this.container, this, 410.0f, -160.0f, this.stage, this.player, this.area6);
+            this.bossEnemy = new EnemyB06(this.gameContainer, this, 410.0f, -160.0f, this.stageListener, this.player, this.area6);
             AddEnemy(this.bossEnemy);
             // Initalize runs after the boss has been registered with the stage and the list.
             this.bossEnemy.Initalize();

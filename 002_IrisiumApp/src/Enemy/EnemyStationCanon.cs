@@ -147,7 +147,7 @@ namespace IrisiumApp.Enemy
 
             // The barrel sits 20 px to the left of the turret's origin. This matches a sprite
             // whose unrotated facing is left.
-            this.gun = new CanonGun(this.container, this, -20, 0, this.stage, this.player);
+            this.gun = new CanonGun(this.container, this, -20, 0, this.stageListener, this.player);
 
             //HPを取る
             if (this.container.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
@@ -173,7 +173,7 @@ namespace IrisiumApp.Enemy
             // The loop bound calls Random.Get on every pass, so the burst size is not fixed up
             // front. The effect speed is 3.00 to 10.00, because an integer from 300 to 1000 is
             // divided by 100.
-            for (int i = 0; i < this.container.Random.Get(8, 10); i++) this.stage.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
+            for (int i = 0; i < this.container.Random.Get(8, 10); i++) this.stageListener.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
 
             this.container.Resouce.SoundExplosion.Play();
 
@@ -228,7 +228,7 @@ namespace IrisiumApp.Enemy
                 {
                     for (int i = 0; i < this.container.Random.Get(3, 6); i++)
                     {
-                        this.stage.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
+                        this.stageListener.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
                     }
                     this.container.Resouce.SoundExplosion.Play();
                 }

@@ -143,7 +143,7 @@ namespace IrisiumApp.Enemy
             this.bulletDelayCounter.Start(this.container.Random.Get(90, 120));
 
             // The emitter sits 20 px left of the turret origin, matching the left-facing sprite.
-            this.gun = new EnergyGun(this.container, this, -20, 0, this.stage, this.player);
+            this.gun = new EnergyGun(this.container, this, -20, 0, this.stageListener, this.player);
 
             //HPを取る
             if (this.container.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
@@ -166,7 +166,7 @@ namespace IrisiumApp.Enemy
         {
             // The burst count is redrawn on each pass. Each fragment's speed runs from 3.00 to
             // 10.00.
-            for (int i = 0; i < this.container.Random.Get(8, 10); i++) this.stage.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
+            for (int i = 0; i < this.container.Random.Get(8, 10); i++) this.stageListener.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
 
             this.container.Resouce.SoundExplosion.Play();
 
@@ -218,7 +218,7 @@ namespace IrisiumApp.Enemy
                 {
                     for (int i = 0; i < this.container.Random.Get(3, 6); i++)
                     {
-                        this.stage.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
+                        this.stageListener.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
                     }
                     this.container.Resouce.SoundExplosion.Play();
                 }

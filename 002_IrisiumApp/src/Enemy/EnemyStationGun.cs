@@ -148,7 +148,7 @@ namespace IrisiumApp.Enemy
             this.bulletDelayCounter.Start(this.container.Random.Get(90, 120));
 
             // The muzzle sits 30 px left of the origin, further out than the other turrets' 20.
-            this.gun = new VulcanGun(this.container, this, -30, 0, this.stage, this.player);
+            this.gun = new VulcanGun(this.container, this, -30, 0, this.stageListener, this.player);
 
             //HPを取る
             if (this.container.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
@@ -171,7 +171,7 @@ namespace IrisiumApp.Enemy
         {
             // The burst count is redrawn on each pass. Each fragment's speed runs from 3.00 to
             // 10.00.
-            for (int i = 0; i < this.container.Random.Get(8, 10); i++) this.stage.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
+            for (int i = 0; i < this.container.Random.Get(8, 10); i++) this.stageListener.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
 
             this.container.Resouce.SoundExplosion.Play();
 
@@ -231,7 +231,7 @@ namespace IrisiumApp.Enemy
                 {
                     for (int i = 0; i < this.container.Random.Get(3, 6); i++)
                     {
-                        this.stage.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
+                        this.stageListener.CreateEffect(new BreakMiniExplodeEffect(this.container, this.X, this.Y, this.container.Random.Get(300, 1000) / 100.0f));
                     }
                     this.container.Resouce.SoundExplosion.Play();
                 }

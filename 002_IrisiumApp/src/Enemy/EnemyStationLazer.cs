@@ -97,7 +97,7 @@ namespace IrisiumApp.Enemy
             // First shot comes 90 to 120 frames after spawn; later shots wait 300 to 350 frames.
             bulletDelayCounter.Start(this.container.Random.Get(90, 120));
 
-            gun = new EnergyRifle(this.container, this, 0, 0, this.stage, this.player);
+            gun = new EnergyRifle(this.container, this, 0, 0, this.stageListener, this.player);
 
             // Hard level doubles the hit points, 300 against 150.
             if (this.container.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
@@ -122,7 +122,7 @@ namespace IrisiumApp.Enemy
             // The random upper bound is drawn again on each loop test, so the count varies while
             // looping.
             for (int i = 0; i < container.Random.Get(8, 10); i++)
-                stage.CreateEffect(new BreakMiniExplodeEffect(container, X, Y,
+                stageListener.CreateEffect(new BreakMiniExplodeEffect(container, X, Y,
                     container.Random.Get(300, 1000) / 100.0f));
             container.Resouce.SoundExplosion.Play();
 
@@ -165,7 +165,7 @@ namespace IrisiumApp.Enemy
                     container.Random.Get(0, 10) == 0)
                 {
                     for (int i = 0; i < container.Random.Get(3, 6); i++)
-                        stage.CreateEffect(new BreakMiniExplodeEffect(container, X, Y,
+                        stageListener.CreateEffect(new BreakMiniExplodeEffect(container, X, Y,
                             container.Random.Get(300, 1000) / 100.0f));
                     container.Resouce.SoundExplosion.Play();
                 }

@@ -91,8 +91,8 @@ namespace IrisiumApp.Enemy
                 // Missiles are registered with the stage at once so they are drawn on the rack;
                 // the false argument keeps them from flying yet.
                 EnemyMissile missile = new EnemyMissile(
-                    this.container, 0, 0, Rotate - (float)Math.PI / 2, this.stage, this.player, false);
-                this.stage.CreateEnemy(missile);
+                    this.container, 0, 0, Rotate - (float)Math.PI / 2, this.stageListener, this.player, false);
+                this.stageListener.CreateEnemy(missile);
                 missiles.Add(missile);
             }
 
@@ -112,7 +112,7 @@ namespace IrisiumApp.Enemy
         public override void Destroyed()
         {
             for (int i = 0; i < container.Random.Get(8, 10); i++)
-                stage.CreateEffect(new BreakMiniExplodeEffect(container, X, Y,
+                stageListener.CreateEffect(new BreakMiniExplodeEffect(container, X, Y,
                     container.Random.Get(300, 1000) / 100.0f));
             container.Resouce.SoundExplosion.Play();
 
@@ -181,7 +181,7 @@ namespace IrisiumApp.Enemy
                     container.Random.Get(0, 10) == 0)
                 {
                     for (int i = 0; i < container.Random.Get(3, 6); i++)
-                        stage.CreateEffect(new BreakMiniExplodeEffect(container, X, Y,
+                        stageListener.CreateEffect(new BreakMiniExplodeEffect(container, X, Y,
                             container.Random.Get(300, 1000) / 100.0f));
                     container.Resouce.SoundExplosion.Play();
                 }

@@ -25,7 +25,7 @@ namespace IrisiumApp.Enemy
             // 破壊カウンタを開始する
             int destroyedCount = gameContainer.Random.Get(30, 50);
             destroyedCounter.Start(destroyedCount);
-            bodyDestroyBlink.Start(destroyedCount);
+            burnCounter.Start(destroyedCount);
         }
 
         public override void Update(int frame, StageEnvironment environment)

@@ -444,7 +444,7 @@ namespace IrisiumApp.Player
 					// over 40) starts Limit mode. It works only when no berserker mode is active
 					// and the last stage's best score is above zero. The check uses the raw touch
 					// point, not the image point.
-					if (berserkerMode == BerserkerMode.None && point.Y < 50 && point.X < 100 && point.DragX > 40 && container.Recorder.stageRecord[(int)BreakingStage.StageId.StageMax - 1].BestScore > 0) {
+					if (berserkerMode == BerserkerMode.None && point.Y < 50 && point.X < 100 && point.DragX > 40 && container.Recorder.stageRecord[GameContainer.AreaCount].BestScore > 0) {
 						SetBerserkerMode(BerserkerMode.Limit);
 					}
 				}

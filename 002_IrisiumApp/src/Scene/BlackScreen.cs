@@ -1,5 +1,4 @@
 using Irisium;
-using Irisium.Constant;
 
 using IrisiumApp.Container;
 

@@ -448,8 +448,8 @@ namespace IrisiumApp.Scene
             // Pause is requested by the SELECT or START button, or by a touch on the stage's pause
             // area; the hardware buttons take priority and skip the touch check.
             bool isPush = false;
-            if (container.Screen.Buttons.Get(Irisium.ButtonType.SELECT).IsPush ||
-                container.Screen.Buttons.Get(Irisium.ButtonType.START).IsPush)
+            if (container.Screen.Buttons.Get(Irisium.ButtonType.Select).IsPush ||
+                container.Screen.Buttons.Get(Irisium.ButtonType.Start).IsPush)
             {
                 isPush = true;
             }

@@ -1,16 +1,14 @@
 using Sce.PlayStation.Core;
-using IrisiumApp.Chain;
 using IrisiumApp.Container;
 using IrisiumApp.Effect;
 using IrisiumApp.Enemy;
 using IrisiumApp.Enemy.Bullet;
-using IrisiumApp.Graphics;
 using IrisiumApp.Player;
 using IrisiumApp.Player.Bullet;
 using IrisiumApp.Player.ui;
 using IrisiumApp.Player.Weapon.Button;
+using ButtonManager = IrisiumApp.Player.Weapon.Button.ButtonManager;
 using IrisiumApp.Scene;
-using IrisiumApp.Scene.ScenePlay;
 using IrisiumApp.Stage.Area;
 using IrisiumApp.Stage.View;
 using Irisium;
@@ -476,7 +474,7 @@ namespace IrisiumApp.Stage {
 
 					// Only rockets in Lost or Normal mode explode on the ground. Other modes pass
 					// through this check.
-					if( bullet.Mode == RocketBullet.RocketBulletMode.Lost || bullet.Mode == RocketBullet.RocketBulletMode.Normal ){
+					if( bullet.Mode == RocketBullet.RocketBulletMode.Lost || bullet.Mode == RocketBullet.RocketBulletMode.Fire ){
 
 						if( bullet.IsHitGrand( View.Environment ) ){ 
 							bullet.Explode();

@@ -36,7 +36,7 @@ namespace IrisiumApp.TitleObject
             this.imageLight.Hotspot.Y = 256.0f;
             this.imageLight.Scale.X = 2.0f;
             this.imageLight.Scale.Y = 1.1f;
-            this.imageLight.BlendMode = BlendMode.ADDITIVE;
+            this.imageLight.BlendMode = BlendMode.Add;
 
             this.statusCounter = new LimitCounter();
             // The brightening starts at construction, but MainBackScreen only updates it once the

@@ -33,11 +33,11 @@ namespace IrisiumApp.TitleObject
 
             this.image = new Image( this.container.Screen, this.container.Resouce.TitleNowloading, this.GetType().Name + "_image" );
             this.image.Hotspot.Center();
-            this.image.BlendMode = BlendMode.ADDITIVE;
+            this.image.BlendMode = BlendMode.Add;
 
             this.imageLight = new Image( this.container.Screen, this.container.Resouce.TitleNowloadingLight, this.GetType().Name + "_imageLight" );
             this.imageLight.Hotspot.Center();
-            this.imageLight.BlendMode = BlendMode.ADDITIVE;
+            this.imageLight.BlendMode = BlendMode.Add;
 
             this.statusCounter = new LimitCounter();
 

@@ -44,7 +44,7 @@ namespace IrisiumApp.TitleObject
             this.imageTitleLight = new Image( this.container.Screen, this.container.Resouce.TitleLogoLight, this.GetType().Name + "_imageTitleLight" );
             {
                 this.imageTitleLight.Hotspot.Center();
-                this.imageTitleLight.BlendMode = BlendMode.ADDITIVE;
+                this.imageTitleLight.BlendMode = BlendMode.Add;
                 this.imageTitleLight.Scale.X = 0.7f;
                 this.imageTitleLight.Scale.Y = 0.7f;
             }
@@ -52,7 +52,7 @@ namespace IrisiumApp.TitleObject
             this.imageUnicon = new Image( this.container.Screen, this.container.Resouce.TitleUnicorn, this.GetType().Name + "_imageUnicon" );
             {
                 this.imageUnicon.Hotspot.Center();
-                this.imageUnicon.BlendMode = BlendMode.NORMAL;
+                this.imageUnicon.BlendMode = BlendMode.Normal;
                 this.imageUnicon.Scale.X = 0.5f;
                 this.imageUnicon.Scale.Y = 0.5f;
             }

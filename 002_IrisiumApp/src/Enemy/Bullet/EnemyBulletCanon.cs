@@ -54,7 +54,7 @@ namespace IrisiumApp.Enemy.Bullet
             image.Hotspot.Center();
             image.Scale.X = 0.5f;
             image.Scale.Y = 0.5f;
-            image.BlendMode = BlendMode.Alpha;
+            image.BlendMode = BlendMode.AlphaBlend;
 
             imageLight = new Image(
                 this.container.Screen,

@@ -220,9 +220,9 @@ namespace IrisiumApp.Player.Weapon
 				// Each shot re-rolls until the muzzle type differs from the last one, so the same
 				// flash never shows twice in a row.
 				while (true) {
-					int tch = container.Random.Get (0, 4);
-					if (tch != muzzleFireType) {
-						muzzleFireType = tch;
+					int type = container.Random.Get (0, 4);
+					if (type != muzzleFireType) {
+						muzzleFireType = type;
 						break;
 					}
 				}
@@ -285,7 +285,7 @@ namespace IrisiumApp.Player.Weapon
 		{
 
 
-			if (point.Status == PointControlStatus.Hold) {
+			if (point.Status == PointControlStatus.Down) {
 				if (fireDelayLimit.IsFinish) {
 
 					Fire (point.X, point.Y, firePointX, firePointY,berserkerRatio);
@@ -294,9 +294,9 @@ namespace IrisiumApp.Player.Weapon
 
 			// A press on an empty gun plays the first-trigger empty feedback. Holding it plays the
 			// repeat feedback.
-			if (point.Status == PointControlStatus.Down && BulletCount <= 0) {
+			if (point.Status == PointControlStatus.Push && BulletCount <= 0) {
 				hubLockSite.EmptyFire (point.X,point.Y,true);
-			}else if (point.Status == PointControlStatus.Hold && BulletCount <= 0) {
+			}else if (point.Status == PointControlStatus.Down && BulletCount <= 0) {
 				hubLockSite.EmptyFire (point.X,point.Y,false);
 			}
 
@@ -308,8 +308,8 @@ namespace IrisiumApp.Player.Weapon
 		}
 		public void PadControl (PadControl pad,float firePointX,float firePointY,float berserkerRatio)
 		{
-			var buttonSqr = container.Screen.Buttons.Get (ButtonType.Square);
-			var buttonCircle = container.Screen.Buttons.Get (ButtonType.Circle);
+			var buttonSqr = container.Screen.Buttons.Get (ButtonType.Button4);
+			var buttonCircle = container.Screen.Buttons.Get (ButtonType.Button1);
 
 			// Either Square or Circle works as the trigger on the pad.
 			if ((buttonSqr.IsDown || buttonCircle.IsDown) && fireDelayLimit.IsFinish ) {

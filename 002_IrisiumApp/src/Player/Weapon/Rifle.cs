@@ -529,8 +529,8 @@ namespace IrisiumApp.Player.Weapon
 		public void PadControl (PadControl pad, float armPointX, float armPointY, float berserkerRatio)
 		{
 			
-			Irisium.ButtonStatus fire = container.Screen.Buttons.Get(ButtonType.PS);
-			Irisium.ButtonStatus zoom = container.Screen.Buttons.Get(ButtonType.Circle);
+			Irisium.ButtonStatus fire = container.Screen.Buttons.Get(ButtonType.Button4);
+			Irisium.ButtonStatus zoom = container.Screen.Buttons.Get(ButtonType.Button1);
 			if(fire.IsUp == true || zoom.IsUp == true)
 			{
 				Fire(pad.X, pad.Y, armPointX, armPointY, berserkerRatio);

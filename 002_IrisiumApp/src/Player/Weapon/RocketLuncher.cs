@@ -148,7 +148,7 @@ namespace IrisiumApp.Player.Weapon {
             fireImage.Frame.Height = 128;
             fireImage.Hotspot.X = 32.0f;
             fireImage.Hotspot.Y = 32.0f;
-            fireImage.BlendMode = BlendMode.MaterialDefault;
+            fireImage.BlendMode = BlendMode.Normal;
             
             this.enemys = enemys;
             
@@ -425,9 +425,9 @@ namespace IrisiumApp.Player.Weapon {
                     break;
                 case Status.RockOn:
                     LockOnReleaseCheck ();
-                    // Cancel fires like a release, so a lost touch still launches the locks
+                    // Released fires like Up, so a lost touch still launches the locks
                     // already taken.
-                    if (point.Status == PointControlStatus.Up || point.Status == PointControlStatus.Cancel) {
+                    if (point.Status == PointControlStatus.Up || point.Status == PointControlStatus.Released) {
                         LockOnProcess (point.X, point.Y, armPointX, armPointY, berserkerRatio);
                     } else {
                         if (lockonDelayCounter.IsFinish) {
@@ -458,8 +458,8 @@ namespace IrisiumApp.Player.Weapon {
         
         public void PadControl (PadControl pad, float armPointX, float armPointY, float berserkerRatio) {
             
-            ButtonStatus A = container.Screen.Buttons.Get (ButtonType.A);
-            ButtonStatus B = container.Screen.Buttons.Get (ButtonType.B);
+            ButtonStatus A = container.Screen.Buttons.Get (ButtonType.Button2);
+            ButtonStatus B = container.Screen.Buttons.Get (ButtonType.Button1);
             
             if (!IsEquip) return;
             

@@ -353,8 +353,8 @@ namespace IrisiumApp.Player.Weapon
 
 		public void PadControl(PadControl pad, float armPointX, float armPointY, float berserkerRatio)
 		{
-			ButtonStatus rt = container.Screen.Buttons.Get(ButtonType.RT);
-			ButtonStatus lt = container.Screen.Buttons.Get(ButtonType.LT);
+			ButtonStatus rt = container.Screen.Buttons.Get(ButtonType.ButtonR1);
+			ButtonStatus lt = container.Screen.Buttons.Get(ButtonType.ButtonL1);
 
 			if ((rt.IsPush || lt.IsPush) && fireDelayLimit.IsFinish)
 			{

@@ -38,7 +38,7 @@ namespace IrisiumApp.Player.ui{
         }
         
         public bool PushCheck(Irisium.IPointStatus point){
-            if(point.Status != PointControlStatus.Started){
+            if(point.Status != PointControlStatus.Push){
                 return false;
             }
             

@@ -92,7 +92,7 @@ namespace IrisiumApp.Scene.Button
         public bool PushCheck(IPointStatus point)
         {
             // This reacts on press, while the graphics picker and volume control react on release.
-            if (point.Status == PointControlStatus.OnPush)
+            if (point.Status == PointControlStatus.Push)
             {
                 // Only the side not yet chosen is tested, so touching the current side returns
                 // false and changes nothing.
@@ -267,7 +267,7 @@ namespace IrisiumApp.Scene.Button
         {
             // Hit radius 60 with 150 spacing keeps the three targets from overlapping. Reacts on
             // release.
-            if (point.Status == PointControlStatus.OnRelease)
+            if (point.Status == PointControlStatus.Up)
             {
                 // Only options other than the current one are tested, so touching the chosen one
                 // returns false.
@@ -464,7 +464,7 @@ namespace IrisiumApp.Scene.Button
         {
             // Reacts on press like ToggleButton, but with radius 60 instead of 50. The targets are
             // still 200 apart, so they cannot overlap.
-            if (point.Status == PointControlStatus.OnPush)
+            if (point.Status == PointControlStatus.Push)
             {
                 if (Value != 0)
                 {
@@ -645,7 +645,7 @@ namespace IrisiumApp.Scene.Button
         /// </summary>
         public bool PushCheck(IPointStatus point)
         {
-            if (point.Status == PointControlStatus.OnRelease)
+            if (point.Status == PointControlStatus.Up)
             {
                 // The bounds checks keep Value within 0..VolumeMax. Each accepted touch moves it
                 // by exactly one.

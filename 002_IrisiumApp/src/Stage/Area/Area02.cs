@@ -270,7 +270,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			// The play mode is reset to Normal at full level before Play. Otherwise a FadeOut set
 			// by an earlier step could still apply to the new track.
-			container.Bgm.SetPlayMode(IrisiumApp.Container.BgmController.PlayMode.Normal, 1.0f);
+			container.Bgm.SetPlayMode(IrisiumApp.Container.BgmController.PlayMode.Normal, 1);
 			container.Bgm.Play(IrisiumApp.Container.BgmController.MusicType.Area2);
 			return Stage.MissionProcessResult.Finish;
 		}
@@ -282,7 +282,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			// Same reset as the area music. The step before the boss fades the area music out, so
 			// Normal must be restored for the boss track to be heard.
-			container.Bgm.SetPlayMode(IrisiumApp.Container.BgmController.PlayMode.Normal, 1.0f);
+			container.Bgm.SetPlayMode(IrisiumApp.Container.BgmController.PlayMode.Normal, 1);
 			container.Bgm.Play(IrisiumApp.Container.BgmController.MusicType.Boss);
 			return Stage.MissionProcessResult.Finish;
 		}
@@ -292,7 +292,7 @@ namespace IrisiumApp.Stage.Area
 		/// </summary>	
 		private Stage.MissionProcessResult Mission_MusicFadeOut(int missionFrameCounter, IrisiumApp.Scene.ScenePlay.Status status)
 		{
-			// The second argument is 90 here, while Normal uses 1.0f. Its meaning depends on the
+			// The second argument is 90 here, while Normal uses 1. Its meaning depends on the
 			// mode.
 			container.Bgm.SetPlayMode(IrisiumApp.Container.BgmController.PlayMode.FadeOut, 90);
 			return Stage.MissionProcessResult.Finish;

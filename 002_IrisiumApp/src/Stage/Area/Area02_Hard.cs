@@ -1,11 +1,11 @@
 using IrisiumApp.Container;
 using IrisiumApp.Player;
 using IrisiumApp.Scene;
-using IrisiumApp.Util;
 using IrisiumApp.Enemy;
-using IrisiumApp.Game;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.Core;
+using MissionProcessHandler = IrisiumApp.Stage.Stage.MissionProcessHandler;
+using MissionProcessResult = IrisiumApp.Stage.Stage.MissionProcessResult;
 
 namespace IrisiumApp.Stage.Area
 {
@@ -185,7 +185,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			// Besides reloading, this step restores HP and gives control back to the player, so it
 			// has to come before the first wave.
-			player.WeaponReload( weaponMainReload: 1200, weaponMissileReload: 50, weaponSbombReload: 50, iconDrawDegreeAngle: 34 );
+			player.WeaponReload( machinegunBulletCount: 1200, shotgunBulletCount: 50, rifleBulletCount: 50, rocketBulletCount: 34 );
 			stage.PlayerHpRecover();
 			stage.PlayerControlIn();
 			return MissionProcessResult.Finish;
@@ -253,7 +253,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			view.HighwayChangeToUp();
 			// The highway rise and a 60-frame drift of 60 units in y start together.
-			player.SetFlyMoveTarget( x: player.X, y: player.Y + 60, flyMoveType: Player.Player.FlyMoveType.ToSlow, flightTime: 1 * 60 );
+			player.SetFlyMoveTarget( x: player.X, y: player.Y + 60, type: Player.Player.FlyMoveType.ToSlow, frame: 1 * 60 );
 			return MissionProcessResult.Finish;
 		}
 
@@ -277,7 +277,7 @@ namespace IrisiumApp.Stage.Area
 			player.ChangeVernierStatus( Vernier.Status.HighVernier );
 			// Switching to the high vernier and a 50-frame drift of 80 units in x happen together
 			// in this step.
-			player.SetFlyMoveTarget( x: player.X + 80, y: player.Y, flyMoveType: Player.Player.FlyMoveType.ToSlow, flightTime: 50 );
+			player.SetFlyMoveTarget( x: player.X + 80, y: player.Y, type: Player.Player.FlyMoveType.ToSlow, frame: 50 );
 			
 			return MissionProcessResult.Finish;
 		}
@@ -288,14 +288,14 @@ namespace IrisiumApp.Stage.Area
 			player.ChangeVernierStatus( Vernier.Status.Normal );
 			// The vernier is set back to Normal to match the state set in Initalize, and the
 			// flight takes 150 frames.
-			player.SetFlyMoveTarget( x: 130, y: 250, flyMoveType: Player.Player.FlyMoveType.ToFast, flightTime: 150 );
+			player.SetFlyMoveTarget( x: 130, y: 250, type: Player.Player.FlyMoveType.ToFast, frame: 150 );
 			return MissionProcessResult.Finish;
 		}
 
 		// プレイヤー上昇
 		MissionProcessResult Mission_PlayerShortUp(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
-			player.SetFlyMoveTarget( x: player.X + 50, y: player.Y + 50, flyMoveType: Player.Player.FlyMoveType.ToSlow, flightTime: 1 * 60 );
+			player.SetFlyMoveTarget( x: player.X + 50, y: player.Y + 50, type: Player.Player.FlyMoveType.ToSlow, frame: 1 * 60 );
 			return MissionProcessResult.Finish;
 		}
 
@@ -303,7 +303,7 @@ namespace IrisiumApp.Stage.Area
 		MissionProcessResult Mission_PlayerDown(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
 			player.SetVernierStatus( Vernier.Status.BreakVernier );
-			player.SetFlyMoveTarget( x: player.X + 80, y: player.Y + 80, flyMoveType: Player.Player.FlyMoveType.ToSlow, flightTime: 2 * 60 );
+			player.SetFlyMoveTarget( x: player.X + 80, y: player.Y + 80, type: Player.Player.FlyMoveType.ToSlow, frame: 2 * 60 );
 			return MissionProcessResult.Finish;
 		}
 
@@ -396,29 +396,29 @@ namespace IrisiumApp.Stage.Area
 		// E03単チェイサー
 		MissionProcessResult EnemyE03_Single(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
-			stage.CreateEnemy( new EnemyE03( container, x: 800 + container.EnemyReviseX, y: 240, stage: stage, player: player, status: EnemyE03.Status.In ) );
+			stage.CreateEnemy( new EnemyE03( container, x: 800 + container.EnemyReviseX, y: 240, listener: stage, player: player, startStatus: EnemyE03.Status.In ) );
 			return MissionProcessResult.Finish;
 		}
 		
 		// E03チェイサー
 		MissionProcessResult EnemyE03_Double(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
-			stage.CreateEnemy( new EnemyE03( container, x: 800 + container.EnemyReviseX, y: 140, stage: stage, player: player, status: EnemyE03.Status.In ) );
-			stage.CreateEnemy( new EnemyE03( container, x: 800 + container.EnemyReviseX, y: 340, stage: stage, player: player, status: EnemyE03.Status.In ) );
+			stage.CreateEnemy( new EnemyE03( container, x: 800 + container.EnemyReviseX, y: 140, listener: stage, player: player, startStatus: EnemyE03.Status.In ) );
+			stage.CreateEnemy( new EnemyE03( container, x: 800 + container.EnemyReviseX, y: 340, listener: stage, player: player, startStatus: EnemyE03.Status.In ) );
 			return MissionProcessResult.Finish;
 		}
 		
 		// E03チェスコース1
 		MissionProcessResult EnemyE03_SingleUpCourse(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
-			stage.CreateEnemy( new EnemyE03( container, x: 800 + container.EnemyReviseX, y: 45, stage: stage, player: player, status: EnemyE03.Status.In ) );
+			stage.CreateEnemy( new EnemyE03( container, x: 800 + container.EnemyReviseX, y: 45, listener: stage, player: player, startStatus: EnemyE03.Status.In ) );
 			return MissionProcessResult.Finish;
 		}
 		
 		// E03チェスコース2
 		MissionProcessResult EnemyE03_SingleDownCourse(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
-			stage.CreateEnemy( new EnemyE03( container, x: 800 + container.EnemyReviseX, y: 435, stage: stage, player: player, status: EnemyE03.Status.In ) );
+			stage.CreateEnemy( new EnemyE03( container, x: 800 + container.EnemyReviseX, y: 435, listener: stage, player: player, startStatus: EnemyE03.Status.In ) );
 			return MissionProcessResult.Finish;
 		}
 		
@@ -427,14 +427,14 @@ namespace IrisiumApp.Stage.Area
 		{
 			// This enemy starts below the screen (y = 580) and enters upward. The DownIn version
 			// starts above it (y = -100).
-			stage.CreateEnemy( new EnemyE03( container, x: 650 + container.EnemyReviseX, y: 580, stage: stage, player: player, status: EnemyE03.Status.UpIn ) );
+			stage.CreateEnemy( new EnemyE03( container, x: 650 + container.EnemyReviseX, y: 580, listener: stage, player: player, startStatus: EnemyE03.Status.UpIn ) );
 			return MissionProcessResult.Finish;
 		}
 		
 		// E03チェスドップインd
 		MissionProcessResult EnemyE03_SingleDownIn(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
-			stage.CreateEnemy( new EnemyE03( container, x: 650 + container.EnemyReviseX, y: -100, stage: stage, player: player, status: EnemyE03.Status.DownIn ) );
+			stage.CreateEnemy( new EnemyE03( container, x: 650 + container.EnemyReviseX, y: -100, listener: stage, player: player, startStatus: EnemyE03.Status.DownIn ) );
 			return MissionProcessResult.Finish;
 		}
 		
@@ -519,18 +519,18 @@ namespace IrisiumApp.Stage.Area
 		{
 			// Each exact-frame check fires once, because the step returns Finish at counter 90,
 			// which is the frame of the last pair.
-			if( missionFrameCounter == 30 ) stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: 240, stage: stage, player: player ) );
+			if( missionFrameCounter == 30 ) stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: 240, listener: stage, player: player ) );
 
 			if( missionFrameCounter == 60 )
 			{
-				stage.CreateEnemy( new EnemyE01( container, x: 1000 + container.EnemyReviseX, y: 160, stage: stage, player: player ) );
-				stage.CreateEnemy( new EnemyE01( container, x: 1000 + container.EnemyReviseX, y: 320, stage: stage, player: player ) );
+				stage.CreateEnemy( new EnemyE01( container, x: 1000 + container.EnemyReviseX, y: 160, listener: stage, player: player ) );
+				stage.CreateEnemy( new EnemyE01( container, x: 1000 + container.EnemyReviseX, y: 320, listener: stage, player: player ) );
 			}
 
 			if( missionFrameCounter == 90 )
 			{
-				stage.CreateEnemy( new EnemyE01( container, x: 1200 + container.EnemyReviseX, y: 80, stage: stage, player: player ) );
-				stage.CreateEnemy( new EnemyE01( container, x: 1200 + container.EnemyReviseX, y: 400, stage: stage, player: player ) );
+				stage.CreateEnemy( new EnemyE01( container, x: 1200 + container.EnemyReviseX, y: 80, listener: stage, player: player ) );
+				stage.CreateEnemy( new EnemyE01( container, x: 1200 + container.EnemyReviseX, y: 400, listener: stage, player: player ) );
 			}
 
 			if( missionFrameCounter < 90 ) return MissionProcessResult.Contine;
@@ -545,8 +545,8 @@ namespace IrisiumApp.Stage.Area
 			// the first.
 			if( missionFrameCounter % 30 == 0 )
 			{
-				stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 2 * missionFrameCounter ), y: -50, stage: stage, player: player, status: EnemyE01.Status.Down ) );
-				stage.CreateEnemy( new EnemyE01( container, x: 300 + container.EnemyReviseX + ( 2 * missionFrameCounter ), y: 520, stage: stage, player: player, status: EnemyE01.Status.Up ) );
+				stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 2 * missionFrameCounter ), y: -50, listener: stage, player: player, startStatus: EnemyE01.Status.Down ) );
+				stage.CreateEnemy( new EnemyE01( container, x: 300 + container.EnemyReviseX + ( 2 * missionFrameCounter ), y: 520, listener: stage, player: player, startStatus: EnemyE01.Status.Up ) );
 
 			}
 			if( missionFrameCounter < 150 ) return MissionProcessResult.Contine;
@@ -558,11 +558,11 @@ namespace IrisiumApp.Stage.Area
 		{
 			// The five enemies step right by 70 and 20 further up each: x goes 350, 420, 490, 560,
 			// 630 and y goes -50 down to -130, so they enter one after another.
-			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 0 * 70 ), y: -50 - ( 0 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Down ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 1 * 70 ), y: -50 - ( 1 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Down ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 2 * 70 ), y: -50 - ( 2 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Down ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 3 * 70 ), y: -50 - ( 3 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Down ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 4 * 70 ), y: -50 - ( 4 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Down ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 0 * 70 ), y: -50 - ( 0 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Down ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 1 * 70 ), y: -50 - ( 1 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Down ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 2 * 70 ), y: -50 - ( 2 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Down ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 3 * 70 ), y: -50 - ( 3 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Down ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 4 * 70 ), y: -50 - ( 4 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Down ) );
 			return MissionProcessResult.Finish;
 		}
 
@@ -571,11 +571,11 @@ namespace IrisiumApp.Stage.Area
 		{
 			// This mirrors the far-up line from below: y goes 520, 540, 560, 580, 600 and the
 			// enemies move Up.
-			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 0 * 70 ), y: 520 + ( 0 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Up ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 1 * 70 ), y: 520 + ( 1 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Up ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 2 * 70 ), y: 520 + ( 2 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Up ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 3 * 70 ), y: 520 + ( 3 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Up ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 4 * 70 ), y: 520 + ( 4 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Up ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 0 * 70 ), y: 520 + ( 0 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Up ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 1 * 70 ), y: 520 + ( 1 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Up ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 2 * 70 ), y: 520 + ( 2 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Up ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 3 * 70 ), y: 520 + ( 3 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Up ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 350 + container.EnemyReviseX + ( 4 * 70 ), y: 520 + ( 4 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Up ) );
 			return MissionProcessResult.Finish;
 		}
 		
@@ -583,22 +583,22 @@ namespace IrisiumApp.Stage.Area
 		MissionProcessResult EnemyE01_RifleLineNearUp(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
 			// This is the near version, packed 30 apart: x goes 250 to 370.
-			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 0 * 30 ), y: -50 - ( 0 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Down ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 1 * 30 ), y: -50 - ( 1 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Down ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 2 * 30 ), y: -50 - ( 2 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Down ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 3 * 30 ), y: -50 - ( 3 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Down ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 4 * 30 ), y: -50 - ( 4 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Down ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 0 * 30 ), y: -50 - ( 0 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Down ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 1 * 30 ), y: -50 - ( 1 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Down ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 2 * 30 ), y: -50 - ( 2 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Down ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 3 * 30 ), y: -50 - ( 3 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Down ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 4 * 30 ), y: -50 - ( 4 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Down ) );
 			return MissionProcessResult.Finish;
 		}
 
 		// E01平行
 		MissionProcessResult EnemyE01_RifleLineNearDown(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
-			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 0 * 30 ), y: 520 + ( 0 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Up ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 1 * 30 ), y: 520 + ( 1 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Up ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 2 * 30 ), y: 520 + ( 2 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Up ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 3 * 30 ), y: 520 + ( 3 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Up ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 4 * 30 ), y: 520 + ( 4 * 20 ), stage: stage, player: player, status: EnemyE01.Status.Up ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 0 * 30 ), y: 520 + ( 0 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Up ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 1 * 30 ), y: 520 + ( 1 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Up ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 2 * 30 ), y: 520 + ( 2 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Up ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 3 * 30 ), y: 520 + ( 3 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Up ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 250 + container.EnemyReviseX + ( 4 * 30 ), y: 520 + ( 4 * 20 ), listener: stage, player: player, startStatus: EnemyE01.Status.Up ) );
 			return MissionProcessResult.Finish;
 		}
 
@@ -607,11 +607,11 @@ namespace IrisiumApp.Stage.Area
 		{
 			// The x offsets of 800, 1000 and 1200 make the five enemies arrive in three ranks,
 			// one, then two, then two, forming a wedge with y spread 240, 160/320, 80/400.
-			stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: 240, stage: stage, player: player ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 1000 + container.EnemyReviseX, y: 160, stage: stage, player: player ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 1000 + container.EnemyReviseX, y: 320, stage: stage, player: player ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 1200 + container.EnemyReviseX, y: 80, stage: stage, player: player ) );
-			stage.CreateEnemy( new EnemyE01( container, x: 1200 + container.EnemyReviseX, y: 400, stage: stage, player: player ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: 240, listener: stage, player: player ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 1000 + container.EnemyReviseX, y: 160, listener: stage, player: player ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 1000 + container.EnemyReviseX, y: 320, listener: stage, player: player ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 1200 + container.EnemyReviseX, y: 80, listener: stage, player: player ) );
+			stage.CreateEnemy( new EnemyE01( container, x: 1200 + container.EnemyReviseX, y: 400, listener: stage, player: player ) );
 			return MissionProcessResult.Finish;
 		}
 
@@ -623,7 +623,7 @@ namespace IrisiumApp.Stage.Area
 
 			if( missionFrameCounter % 10 == 0 )
 			{
-				stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: y, stage: stage, player: player ) );
+				stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: y, listener: stage, player: player ) );
 			}
 
 			// One enemy spawns at every multiple of 10 up to and including 60, the frame on which
@@ -640,7 +640,7 @@ namespace IrisiumApp.Stage.Area
 
 			if( missionFrameCounter % 10 == 0 )
 			{
-				stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: y, stage: stage, player: player ) );
+				stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: y, listener: stage, player: player ) );
 			}
 
 			if( missionFrameCounter < 10 * enemyMaxCount ) return MissionProcessResult.Contine;
@@ -655,8 +655,8 @@ namespace IrisiumApp.Stage.Area
 			// Both rows, y 70 and y 410, spawn on each multiple of 10 from 0 through 60.
 			if( missionFrameCounter % 10 == 0 )
 			{
-				stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: 70, stage: stage, player: player ) );
-				stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: 410, stage: stage, player: player ) );
+				stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: 70, listener: stage, player: player ) );
+				stage.CreateEnemy( new EnemyE01( container, x: 800 + container.EnemyReviseX, y: 410, listener: stage, player: player ) );
 			}
 
 			if( missionFrameCounter < 10 * enemyMaxCount ) return MissionProcessResult.Contine;
@@ -666,7 +666,7 @@ namespace IrisiumApp.Stage.Area
 		// 太陽
 		MissionProcessResult EnemyP01One(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
-			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 240, stage: stage, player: player ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 240, listener: stage, player: player ) );
 
 			return MissionProcessResult.Finish;
 		}
@@ -674,8 +674,8 @@ namespace IrisiumApp.Stage.Area
 		// 太陽ガード上
 		MissionProcessResult EnemyP01GuardTop(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
-			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 100, stage: stage, player: player ) );
-			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 180, stage: stage, player: player ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 100, listener: stage, player: player ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 180, listener: stage, player: player ) );
 
 			return MissionProcessResult.Finish;
 		}
@@ -683,8 +683,8 @@ namespace IrisiumApp.Stage.Area
 		// 太陽ガード下
 		MissionProcessResult EnemyP01GuardBottom(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
-			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 300, stage: stage, player: player ) );
-			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 380, stage: stage, player: player ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 300, listener: stage, player: player ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 380, listener: stage, player: player ) );
 
 			return MissionProcessResult.Finish;
 		}
@@ -694,12 +694,12 @@ namespace IrisiumApp.Stage.Area
 		{
 			// Three enemies rise from below and three drop from above in the same x band, 250 to
 			// 300, so the two groups cross.
-			stage.CreateEnemy( new EnemyP01( container, x: 300 + container.EnemyReviseX, y: 520, stage: stage, player: player, status: EnemyP01.Status.Up ) );
-			stage.CreateEnemy( new EnemyP01( container, x: 250 + container.EnemyReviseX, y: 480, stage: stage, player: player, status: EnemyP01.Status.Up ) );
-			stage.CreateEnemy( new EnemyP01( container, x: 275 + container.EnemyReviseX, y: 560, stage: stage, player: player, status: EnemyP01.Status.Up ) );
-			stage.CreateEnemy( new EnemyP01( container, x: 300 + container.EnemyReviseX, y: -40, stage: stage, player: player, status: EnemyP01.Status.Down ) );
-			stage.CreateEnemy( new EnemyP01( container, x: 250 + container.EnemyReviseX, y: 0, stage: stage, player: player, status: EnemyP01.Status.Down ) );
-			stage.CreateEnemy( new EnemyP01( container, x: 275 + container.EnemyReviseX, y: -80, stage: stage, player: player, status: EnemyP01.Status.Down ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 300 + container.EnemyReviseX, y: 520, listener: stage, player: player, startStatus: EnemyP01.Status.Up ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 250 + container.EnemyReviseX, y: 480, listener: stage, player: player, startStatus: EnemyP01.Status.Up ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 275 + container.EnemyReviseX, y: 560, listener: stage, player: player, startStatus: EnemyP01.Status.Up ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 300 + container.EnemyReviseX, y: -40, listener: stage, player: player, startStatus: EnemyP01.Status.Down ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 250 + container.EnemyReviseX, y: 0, listener: stage, player: player, startStatus: EnemyP01.Status.Down ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 275 + container.EnemyReviseX, y: -80, listener: stage, player: player, startStatus: EnemyP01.Status.Down ) );
 
 			return MissionProcessResult.Finish;
 		}
@@ -710,7 +710,7 @@ namespace IrisiumApp.Stage.Area
 			// Spawns happen at counters 0, 60 and 120, and the step finishes on 120.
 			if( missionFrameCounter % 60 == 0 )
 			{
-				stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 240, stage: stage, player: player ) );
+				stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 240, listener: stage, player: player ) );
 			}
 
 			if( missionFrameCounter < 120 ) return MissionProcessResult.Contine;
@@ -720,8 +720,8 @@ namespace IrisiumApp.Stage.Area
 		// 太陽ダブル
 		MissionProcessResult EnemyP01Dobuley(int missionFrameCounter, Scene.ScenePlay.Status status)
 		{
-			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 140, stage: stage, player: player ) );
-			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 340, stage: stage, player: player ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 140, listener: stage, player: player ) );
+			stage.CreateEnemy( new EnemyP01( container, x: 800 + container.EnemyReviseX, y: 340, listener: stage, player: player ) );
 
 			return MissionProcessResult.Finish;
 		}

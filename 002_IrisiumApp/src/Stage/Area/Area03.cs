@@ -3,7 +3,6 @@ using IrisiumApp.Container;
 using IrisiumApp.Enemy;
 using IrisiumApp.Player;
 using IrisiumApp.Scene;
-using IrisiumApp.Scene.ScenePlay;
 using IrisiumApp.Stage.View;
 
 namespace IrisiumApp.Stage.Area

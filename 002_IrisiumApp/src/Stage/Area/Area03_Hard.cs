@@ -1,6 +1,4 @@
 using System;
-using Iris;
-using IrisiumApp.Bullet;
 using IrisiumApp.Container;
 using IrisiumApp.Enemy;
 using IrisiumApp.Player;
@@ -540,7 +538,7 @@ namespace IrisiumApp.Stage.Area
 			
 			stage.CreateEnemy( carry );
 			
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP03_Tank( container, 865+ container.EnemyReviseX, 365,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP03_Tank( container, 865+ container.EnemyReviseX, 365,
 														stage, player, carry );
 			
 			stage.CreateEnemy( enemy );
@@ -556,12 +554,12 @@ namespace IrisiumApp.Stage.Area
 		{
 			if ( missionFrameCounter == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 865+ container.EnemyReviseX, 365, stage, player );
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 865+ container.EnemyReviseX, 365, stage, player );
 				stage.CreateEnemy( enemy );
 			}
 			if ( missionFrameCounter == 30 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 895+ container.EnemyReviseX, 335, stage, player );
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 895+ container.EnemyReviseX, 335, stage, player );
 				stage.CreateEnemy( enemy );
 			}
 			if ( missionFrameCounter < 30 ) return Stage.MissionProcessResult.Contine;
@@ -571,7 +569,7 @@ namespace IrisiumApp.Stage.Area
 		
 		private Stage.MissionProcessResult EnemyP03NapalmTank_Carrier( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP03_Napalm_Tank( container, 865+ container.EnemyReviseX, 365,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP03_Napalm_Tank( container, 865+ container.EnemyReviseX, 365,
 														stage, player );			
 			
 			stage.CreateEnemy( enemy );
@@ -581,7 +579,7 @@ namespace IrisiumApp.Stage.Area
 		
 		private Stage.MissionProcessResult EnemyP03GunTank( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP03_Gun_Tank( container, 865+ container.EnemyReviseX, 365,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP03_Gun_Tank( container, 865+ container.EnemyReviseX, 365,
 														stage, player );			
 			
 			stage.CreateEnemy( enemy );
@@ -590,7 +588,7 @@ namespace IrisiumApp.Stage.Area
 		
 		private Stage.MissionProcessResult EnemyP03CanonTank( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP03_Canon_Tank( container, 865+ container.EnemyReviseX, 365,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP03_Canon_Tank( container, 865+ container.EnemyReviseX, 365,
 														stage, player );			
 			
 			stage.CreateEnemy( enemy );
@@ -600,7 +598,7 @@ namespace IrisiumApp.Stage.Area
 		
 		private Stage.MissionProcessResult EnemyP03MissileTank_Carrier( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP03_Missile_Tank( container, 865+ container.EnemyReviseX, 365,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP03_Missile_Tank( container, 865+ container.EnemyReviseX, 365,
 														stage, player );			
 			
 			stage.CreateEnemy( enemy );
@@ -610,7 +608,7 @@ namespace IrisiumApp.Stage.Area
 		
 		private Stage.MissionProcessResult EnemyM01_Single_Top( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyM01( container, 800+ container.EnemyReviseX, 140,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyM01( container, 800+ container.EnemyReviseX, 140,
 														stage,
 														player);
 				
@@ -621,7 +619,7 @@ namespace IrisiumApp.Stage.Area
 	
 		private Stage.MissionProcessResult EnemyM01_Single_Center( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyM01( container, 800+ container.EnemyReviseX, 200,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyM01( container, 800+ container.EnemyReviseX, 200,
 														stage,
 														player);
 				
@@ -632,7 +630,7 @@ namespace IrisiumApp.Stage.Area
 		
 		private Stage.MissionProcessResult EnemyM01_Single_DownIn( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyM01( container, 300+ container.EnemyReviseX, -50,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyM01( container, 300+ container.EnemyReviseX, -50,
 														stage,
 														player,
 														global::IrisiumApp.Enemy.EnemyM01.Status.DownIn
@@ -645,7 +643,7 @@ namespace IrisiumApp.Stage.Area
 		
 		private Stage.MissionProcessResult EnemyM01_Double( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyM01( container, 800+ container.EnemyReviseX, 140,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyM01( container, 800+ container.EnemyReviseX, 140,
 														stage,
 														player
 														);
@@ -670,7 +668,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			if ( missionFrameCounter == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Up( container, 800+ container.EnemyReviseX, 140,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Up( container, 800+ container.EnemyReviseX, 140,
 														stage,
 														player
 														);
@@ -686,7 +684,7 @@ namespace IrisiumApp.Stage.Area
 				stage.CreateEnemy( enemy );
 			}else if ( missionFrameCounter % 30 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Up( container, 800+ container.EnemyReviseX, 140 - 20 * missionFrameCounter / 20, stage, player );
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Up( container, 800+ container.EnemyReviseX, 140 - 20 * missionFrameCounter / 20, stage, player );
 				
 				stage.CreateEnemy( enemy );
 				
@@ -708,7 +706,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			if ( missionFrameCounter == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Up( container, 800+ container.EnemyReviseX, 140,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Up( container, 800+ container.EnemyReviseX, 140,
 														stage,
 														player
 														);
@@ -716,7 +714,7 @@ namespace IrisiumApp.Stage.Area
 				stage.CreateEnemy( enemy );				
 			}else if ( missionFrameCounter % 30 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Up( container, 800+ container.EnemyReviseX, 140 - 20 * missionFrameCounter / 20, stage, player );
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Up( container, 800+ container.EnemyReviseX, 140 - 20 * missionFrameCounter / 20, stage, player );
 				
 				stage.CreateEnemy( enemy );
 			}
@@ -732,7 +730,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			if ( missionFrameCounter == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Down( container, 800+ container.EnemyReviseX, 240,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Down( container, 800+ container.EnemyReviseX, 240,
 														stage,
 														player
 														);
@@ -740,7 +738,7 @@ namespace IrisiumApp.Stage.Area
 				stage.CreateEnemy( enemy );
 			}else if ( missionFrameCounter % 30 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Down( container, 800+ container.EnemyReviseX, 240 + 20 * missionFrameCounter / 20, stage, player
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Down( container, 800+ container.EnemyReviseX, 240 + 20 * missionFrameCounter / 20, stage, player
 														);
 				
 				stage.CreateEnemy( enemy );
@@ -760,7 +758,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			if ( missionFrameCounter % 30 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Up( container, 800+ container.EnemyReviseX, 140, stage, player );
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Up( container, 800+ container.EnemyReviseX, 140, stage, player );
 				
 				stage.CreateEnemy( enemy );
 			
@@ -777,7 +775,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			if ( missionFrameCounter % 30 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Down( container, 800+ container.EnemyReviseX, 340, stage, player );
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP02_Down( container, 800+ container.EnemyReviseX, 340, stage, player );
 				
 				stage.CreateEnemy( enemy );
 			
@@ -817,7 +815,7 @@ namespace IrisiumApp.Stage.Area
 			
 			if ( missionFrameCounter == 20 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 800+ container.EnemyReviseX, 200,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 800+ container.EnemyReviseX, 200,
 														stage,
 														player);
 				
@@ -828,7 +826,7 @@ namespace IrisiumApp.Stage.Area
 	
 			}else if ( missionFrameCounter == 40 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 1000+ container.EnemyReviseX, 140,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 1000+ container.EnemyReviseX, 140,
 														stage,
 														player);
 				
@@ -842,7 +840,7 @@ namespace IrisiumApp.Stage.Area
 		
 			}else if ( missionFrameCounter == 60 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 1200+ container.EnemyReviseX, 80,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 1200+ container.EnemyReviseX, 80,
 														stage,
 														player);
 				
@@ -870,7 +868,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			if ( missionFrameCounter % 10 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, container.Random.Get( 500, 700 ), -50,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, container.Random.Get( 500, 700 ), -50,
 														stage,
 														player,
 														global::IrisiumApp.Enemy.EnemyE01.Status.ForwardDown);
@@ -901,7 +899,7 @@ namespace IrisiumApp.Stage.Area
 			
 			if ( missionFrameCounter % 10 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 800+ container.EnemyReviseX, enemyY,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 800+ container.EnemyReviseX, enemyY,
 														stage,
 														player);
 				stage.CreateEnemy( enemy );
@@ -925,7 +923,7 @@ namespace IrisiumApp.Stage.Area
 			
 			if ( missionFrameCounter % 10 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 800+ container.EnemyReviseX, 80,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 800+ container.EnemyReviseX, 80,
 														stage,
 														player);
 				stage.CreateEnemy( enemy );
@@ -952,7 +950,7 @@ namespace IrisiumApp.Stage.Area
 			
 			if ( missionFrameCounter % 10 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 800+ container.EnemyReviseX, enemyY,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 800+ container.EnemyReviseX, enemyY,
 														stage,
 														player);
 				stage.CreateEnemy( enemy );
@@ -977,7 +975,7 @@ namespace IrisiumApp.Stage.Area
 			
 			if ( missionFrameCounter % 5 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 800+ container.EnemyReviseX, enemyY,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE01( container, 800+ container.EnemyReviseX, enemyY,
 														stage,
 														player);
 				stage.CreateEnemy( enemy );
@@ -998,7 +996,7 @@ namespace IrisiumApp.Stage.Area
 		{	
 			if ( missionFrameCounter % 10 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE01_Grand( container, 850+ container.EnemyReviseX, 340,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE01_Grand( container, 850+ container.EnemyReviseX, 340,
 														stage,
 														player);
 				stage.CreateEnemy( enemy );
@@ -1015,7 +1013,7 @@ namespace IrisiumApp.Stage.Area
 		{	
 			if ( missionFrameCounter % 10 == 0 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE01_Grand( container, 850+ container.EnemyReviseX, 340,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE01_Grand( container, 850+ container.EnemyReviseX, 340,
 														stage,
 														player,
 														global::IrisiumApp.Enemy.EnemyE01_Grand.Status.Accele_RandomJump );
@@ -1029,7 +1027,7 @@ namespace IrisiumApp.Stage.Area
 		
 		private Stage.MissionProcessResult EnemyE03_Single( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE03( container, 800+ container.EnemyReviseX, 200,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE03( container, 800+ container.EnemyReviseX, 200,
 													stage, player,
 													global::IrisiumApp.Enemy.EnemyE03.Status.In
 													);
@@ -1041,7 +1039,7 @@ namespace IrisiumApp.Stage.Area
 		
 		private Stage.MissionProcessResult EnemyE03_Double( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE03( container, 800+ container.EnemyReviseX, 140,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE03( container, 800+ container.EnemyReviseX, 140,
 													stage, player,
 													global::IrisiumApp.Enemy.EnemyE03.Status.In );
 				
@@ -1059,7 +1057,7 @@ namespace IrisiumApp.Stage.Area
 		
 		private Stage.MissionProcessResult EnemyE03_SingleDownCourse( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE03( container, 800+ container.EnemyReviseX, 450,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE03( container, 800+ container.EnemyReviseX, 450,
 													stage, player,
 													global::IrisiumApp.Enemy.EnemyE03.Status.In
 													);
@@ -1074,7 +1072,7 @@ namespace IrisiumApp.Stage.Area
 		/// </summary>
 		private Stage.MissionProcessResult EnemyE03_SingleUpIn( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE03( container, 650+ container.EnemyReviseX, 580,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE03( container, 650+ container.EnemyReviseX, 580,
 													stage, player,
 													global::IrisiumApp.Enemy.EnemyE03.Status.UpIn
 													);
@@ -1089,7 +1087,7 @@ namespace IrisiumApp.Stage.Area
 		/// </summary>
 		private Stage.MissionProcessResult EnemyE03_SingleDownIn( int missionFrameCounter, ScenePlay.Status status )
 		{
-			global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyE03( container, 650+ container.EnemyReviseX, -100,
+			global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyE03( container, 650+ container.EnemyReviseX, -100,
 													stage, player,
 													global::IrisiumApp.Enemy.EnemyE03.Status.DownIn
 													);
@@ -1102,7 +1100,7 @@ namespace IrisiumApp.Stage.Area
 		private Stage.MissionProcessResult EnemyP01One( int missionFrameCounter, ScenePlay.Status status )
 		{
 			
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 800+ container.EnemyReviseX, 200,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 800+ container.EnemyReviseX, 200,
 														stage,
 														player);
 				
@@ -1115,7 +1113,7 @@ namespace IrisiumApp.Stage.Area
 		private Stage.MissionProcessResult EnemyP01Dobuley( int missionFrameCounter, ScenePlay.Status status )
 		{
 			
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 800+ container.EnemyReviseX, 100,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 800+ container.EnemyReviseX, 100,
 														stage,
 														player);
 				
@@ -1141,7 +1139,7 @@ namespace IrisiumApp.Stage.Area
 			
 			if ( missionFrameCounter == 30 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 800+ container.EnemyReviseX, 200,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 800+ container.EnemyReviseX, 200,
 														stage,
 														player);
 				
@@ -1152,7 +1150,7 @@ namespace IrisiumApp.Stage.Area
 	
 			}else if ( missionFrameCounter == 60 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 1000+ container.EnemyReviseX, 140,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 1000+ container.EnemyReviseX, 140,
 														stage,
 														player);
 				
@@ -1166,7 +1164,7 @@ namespace IrisiumApp.Stage.Area
 		
 			}else if ( missionFrameCounter == 90 )
 			{
-				global::IrisiumApp.Enemy.BaseEnemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 1200+ container.EnemyReviseX, 80,
+				global::IrisiumApp.Enemy.Enemy enemy = new global::IrisiumApp.Enemy.EnemyP01( container, 1200+ container.EnemyReviseX, 80,
 														stage,
 														player);
 				
@@ -1225,7 +1223,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			if ( missionFrameCounter % 5 == 0 )
 			{
-				BaseEnemy enemy = new EnemyMissile( container, 860+container.EnemyReviseX, container.Random.Get( -100, 100 ) + 200, -3.1415926f, stage, player, true );
+				Enemy.Enemy enemy = new EnemyMissile( container, 860+container.EnemyReviseX, container.Random.Get( -100, 100 ) + 200, -3.1415926f, stage, player, true );
 
 				stage.CreateEnemy( enemy );
 			}

@@ -1,15 +1,10 @@
 using System;
 using Sce.PlayStation.Core;
 
-using IrisiumApp.Environment.Bullet;
-using IrisiumApp.Environment.Bullet.Weapon;
 using IrisiumApp.Container;
 using IrisiumApp.Scene;
 using IrisiumApp.Stage.View;
-using IrisiumApp.Manager;
 using IrisiumApp.Player;
-using IrisiumApp.Player.Vernier;
-using IrisiumApp.Player.PerformanceEffect;
 using IrisiumApp.Enemy;
 using MissionProcessHandler = IrisiumApp.Stage.Stage.MissionProcessHandler;
 using MissionProcessResult = IrisiumApp.Stage.Stage.MissionProcessResult;

@@ -1,12 +1,13 @@
 using System;
 using IrisiumApp.Container;
 using Sce.PlayStation.Core.Imaging;
-using IrisiumApp.Scene.ScenePlay;
 using IrisiumApp.Player;
 using IrisiumApp.Player.Weapon;
 using IrisiumApp.Stage.View;
 using IrisiumApp.Enemy;
 using IrisiumApp.Scene;
+using MissionProcessHandler = IrisiumApp.Stage.Stage.MissionProcessHandler;
+using MissionProcessResult = IrisiumApp.Stage.Stage.MissionProcessResult;
 
 namespace IrisiumApp.Stage.Area
 {

@@ -8,8 +8,6 @@ using IrisiumApp.Container;
 using IrisiumApp.Player;
 using IrisiumApp.Stage.View;
 using IrisiumApp.Scene;
-using IrisiumApp.Scene.TitleEditor;
-using IrisiumApp.Scene.WeaponEditor;
 
 using IrisiumApp.Enemy;
 using IrisiumApp.Effect;

@@ -2,7 +2,6 @@ using IrisiumApp.Effect;
 using IrisiumApp.Enemy;
 using IrisiumApp.Player;
 using IrisiumApp.Scene;
-using IrisiumApp.Scene.ScenePlay;
 using IrisiumApp.Stage.View;
 
 namespace IrisiumApp.Stage.Area
@@ -390,7 +389,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			// Holds the list while the play scene reports Clear. It continues once the status
 			// moves on from Clear.
-			return status == Status.Clear ? Stage.MissionProcessResult.Contine : Stage.MissionProcessResult.Finish;
+			return status == ScenePlay.Status.Clear ? Stage.MissionProcessResult.Contine : Stage.MissionProcessResult.Finish;
 		}
 
 		private Stage.MissionProcessResult Mission_Finish(int missionFrameCounter, ScenePlay.Status status)

@@ -1,3 +1,5 @@
+using MissionProcessHandler = IrisiumApp.Stage.Stage.MissionProcessHandler;
+
 namespace IrisiumApp.Stage.Area
 {
 	/// <summary>

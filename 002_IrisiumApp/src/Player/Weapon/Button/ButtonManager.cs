@@ -115,22 +115,22 @@ namespace IrisiumApp.Player.Weapon.Button
 
             //デバッグ
             ButtonStatus buttonStatus = null;
-            buttonStatus = this.container.Screen.Buttons.Get(ButtonType.Options);
+            buttonStatus = this.container.Screen.Buttons.Get(ButtonType.Start);
             if (buttonStatus != null && buttonStatus.IsPush)
             {
                 this.ChangeWeaponForSelectedButton(this.buttons[0]);
             }
-            buttonStatus = this.container.Screen.Buttons.Get(ButtonType.Share);
+            buttonStatus = this.container.Screen.Buttons.Get(ButtonType.Select);
             if (buttonStatus != null && buttonStatus.IsPush)
             {
                 this.ChangeWeaponForSelectedButton(this.buttons[1]);
             }
-            buttonStatus = this.container.Screen.Buttons.Get(ButtonType.L1);
+            buttonStatus = this.container.Screen.Buttons.Get(ButtonType.ButtonL1);
             if (buttonStatus != null && buttonStatus.IsPush)
             {
                 this.ChangeWeaponForSelectedButton(this.buttons[2]);
             }
-            buttonStatus = this.container.Screen.Buttons.Get(ButtonType.L2);
+            buttonStatus = this.container.Screen.Buttons.Get(ButtonType.ButtonL2);
             if (buttonStatus != null && buttonStatus.IsPush)
             {
                 this.ChangeWeaponForSelectedButton(this.buttons[3]);

@@ -1,10 +1,6 @@
 using System;
 
 using Irisium;
-using Irisium.Constant;
-using Irisium.Extension;
-using Irisium.Core;
-using Irisium.Wrapper;
 
 using IrisiumApp.Container;
 
@@ -46,7 +42,7 @@ namespace IrisiumApp.Player.Weapon.Hub
             imageInside = new Image(this.container.Screen, this.container.Resouce.HubRocketInside, this.GetType().Name + "_imageInside");
             imageInside.Hotspot.Center();
             imageInside.Color.Alpha = 200;
-            imageInside.BlendMode = BlendMode.Default;
+            imageInside.BlendMode = BlendMode.Normal;
 
             imageInsideLight = new Image(this.container.Screen, this.container.Resouce.HubRocketInsideLight, this.GetType().Name + "_imageInsideLight");
             imageInsideLight.Hotspot.Center();
@@ -56,7 +52,7 @@ namespace IrisiumApp.Player.Weapon.Hub
             imageOutside = new Image(this.container.Screen, this.container.Resouce.HubRocketOutside, this.GetType().Name + "_imageOutside");
             imageOutside.Hotspot.Center();
             imageOutside.Color.Alpha = 100;
-            imageOutside.BlendMode = BlendMode.Default;
+            imageOutside.BlendMode = BlendMode.Normal;
 
             imageOutsideLight = new Image(this.container.Screen, this.container.Resouce.HubRocketOutsideLight, this.GetType().Name + "_imageOutsideLight");
             imageOutsideLight.Hotspot.Center();

@@ -1,8 +1,4 @@
 using Irisium;
-using Irisium.Constant;
-using Irisium.Extension;
-using Irisium.Core;
-using Irisium.Wrapper;
 
 using IrisiumApp.Enemy;
 

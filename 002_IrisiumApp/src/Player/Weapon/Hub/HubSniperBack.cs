@@ -1,10 +1,6 @@
 using System;
 
 using Irisium;
-using Irisium.Constant;
-using Irisium.Extension;
-using Irisium.Core;
-using Irisium.Wrapper;
 
 using IrisiumApp.Container;
 
