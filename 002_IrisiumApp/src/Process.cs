@@ -131,7 +131,7 @@ namespace IrisiumApp
         public void CatchLogMessage(string fullMessage, LogLevel level, string Date
             , string sender, string message)
         {
-
+            Console.WriteLine(fullMessage);
         }
 
         /// <summary>

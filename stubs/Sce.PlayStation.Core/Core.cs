@@ -189,6 +189,11 @@ namespace Sce.PlayStation.Core
 		/// <summary>
 		/// Counts one CheckEvents call and returns the number of the frame it starts.
 		/// </summary>
+		internal static void ResetFrames()
+		{
+			checkEventsCalls = 0;
+		}
+		
 		public static int NextFrame()
 		{
 			checkEventsCalls++;

@@ -203,6 +203,31 @@ namespace Sce.PlayStation.Core.Input
 			}
 		}
 		
+		/// <summary>
+		/// Forgets the script and all input, so the tests can start another run in one process.
+		/// </summary>
+		internal static void Reset()
+		{
+			commands = null;
+			next = 0;
+			points.Clear();
+			pad = new GamePadData();
+		}
+		
+		/// <summary>
+		/// Adds script lines while the program runs, so a test can answer what it sees.
+		/// </summary>
+		internal static void Add(string lines)
+		{
+			Load();
+			List<Command> parsed = new List<Command>();
+			foreach(string line in lines.Split('\n'))
+			{
+				ParseLine("added", 0, line, parsed);
+			}
+			commands.InsertRange(next, parsed.OrderBy(c => c.Frame));
+		}
+		
 		static void Load()
 		{
 			if(commands != null)

@@ -205,6 +205,7 @@ namespace IrisiumApp.Stage {
 
 			this.missionProcessFrameCounter = 0;
 			this.missionId = 0;
+			this.missionProcessHandler = MissionLoad( missionId++ );
 
 			this.comboBonus = 0;
 			this.comboCount = 0;
