@@ -225,7 +225,10 @@ namespace Sce.PlayStation.Core.Input
 			{
 				ParseLine("added", 0, line, parsed);
 			}
-			commands.InsertRange(next, parsed.OrderBy(c => c.Frame));
+			// Pending lines and added ones are sorted together; lines of one frame keep their order.
+			List<Command> pending = commands.Skip(next).Concat(parsed).OrderBy(c => c.Frame).ToList();
+			commands.RemoveRange(next, commands.Count - next);
+			commands.AddRange(pending);
 		}
 		
 		static void Load()
