@@ -115,6 +115,22 @@ namespace Irisium.Tests
 		}
 
 		[Fact]
+		public void ScreenDragIsScaledIntoTheImageOnBothAxes()
+		{
+			var screen = new Screen(new RecordingListener());
+			var window = new Image(screen, new ImageRenderResource(screen, 850, 480));
+			window.Scale.Set(2, 2);
+			var touch = new PointStatus(0);
+			touch.Update(PointControlStatus.Push, 100, 100);
+			touch.Update(PointControlStatus.Down, 90, 80);
+			touch.Refresh();
+			var point = new ImagePoint();
+			window.ConvertScreenPointToImagePoint(touch, point);
+			Assert.Equal(5f, point.DragX, 3);
+			Assert.Equal(10f, point.DragY, 3);
+		}
+
+		[Fact]
 		public void StepLoadManagerMakesTexturesOfTheFilesSizeAndLogsAMissingFile()
 		{
 			string png = Path.Combine(Path.GetTempPath(), "irisium_3x2.png");

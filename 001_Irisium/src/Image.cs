@@ -319,12 +319,12 @@ public class Image : ICollisionObject , IIrisiumControlObject
 		// Drag and flick deltas are scaled by the inverse scale and rotation only; they carry no
 		// translation.
 		float coffx = Irisium.Math.Cos(this.Rotate) * (1.0f / this.Scale.X);
-		float coffy = Irisium.Math.Sin(this.Rotate) * (1.0f / this.Scale.Y);
+		float coffy = Irisium.Math.Cos(this.Rotate) * (1.0f / this.Scale.Y);
 		
 		point.DragX = Irisium.Math.Cos(this.Rotate) * source.DragX * coffx;
-		point.DragY = Irisium.Math.Sin(this.Rotate) * source.DragY * coffy;
+		point.DragY = Irisium.Math.Cos(this.Rotate) * source.DragY * coffy;
 		point.FlickX = Irisium.Math.Cos(this.Rotate) * source.FlickX * coffx;
-		point.FlickY = Irisium.Math.Sin(this.Rotate) * source.FlickY * coffy;
+		point.FlickY = Irisium.Math.Cos(this.Rotate) * source.FlickY * coffy;
 		
 		point.Status = source.Status;
 	}
