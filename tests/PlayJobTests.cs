@@ -98,39 +98,36 @@ namespace Irisium.Tests
 			Assert.Equal(3, GameRun.Plays(run.Trace, "change_weapon.wav").Count(frame => frame > start));
 		}
 
-		/// <summary>
-		/// Reaches the clear of area 1 the way a player does: the test aims the game's own weapons
-		/// at the enemies the area script sends, through the touch panel, and picks the weapon
-		/// by the enemy's strength. It refills the shield through the game's HpRecover when it is
-		/// low, and the weapons through its WeaponReload when the machine gun and rockets are
-		/// empty, so the run doesn't end in a game over before the boss.
-		/// </summary>
 		[Fact]
-		public void AreaClearShowsTheResultSavesTheRecordAndStartsTheNextArea()
+		public void CornerSwipeStartsBerserkerOnceTheLastAreaHasABestScore()
 		{
-			GameRun.SetDocuments();
-			int busyUntil = 0, heldSince = 0, clear = -1, after = -1, areaScore = 0, shield = 0;
-			int[] bonus = null;
-			bool held = false;
-			object firstScene = null;
-			var run = GameRun.Play("400 tap 0 745 407\n", 20000, (r, f) => {
+			var record = new byte[112];
+			record[6 * 16] = 1;
+			GameRun.SetDocuments(("record.obj", record));
+			int start = -1;
+			var run = GameRun.Play("400 tap 0 745 407\n", 3000, (r, f) => {
 				Play play = PlayOf(r);
-				if (play == null) return;
-				if (firstScene == null) firstScene = play.Scene;
-				if (clear < 0 && play.Status == "Clear")
-				{
-					clear = f;
-					areaScore = (int)GameRun.Field(play.Stage, "AreaScore");
-					shield = (int)GameRun.Field(play.Player, "ShiledHp");
-					bonus = new[] { "timeBonus", "comboBonus", "lifeBonus", "totalScore" }.Select(name => (int)GameRun.Field(play.Scene, name)).ToArray();
-					InputScript.Add((f + 150) + " tap 1 791 283");
-				}
-				if (clear >= 0 && after < 0 && play.Status == "Ready")
-				{
-					after = f;
-					r.StopFrame = f + 5;
-				}
-				if (clear >= 0) return;
+				if (start >= 0 || play == null || play.Status != "Play") return;
+				start = f;
+				InputScript.Add((f + 10) + " down 0 150 20\n" + (f + 11) + " move 0 90 20\n" + (f + 14) + " up 0 90 20");
+				r.StopFrame = f + 20;
+			});
+			Assert.Equal(new[] { start + 12 }, GameRun.Plays(run.Trace, "Berserker_start.wav"));
+		}
+
+		/// <summary>
+		/// Plays as a player does: aims the game's own weapons at the enemies the area script
+		/// sends, through the touch panel, and picks the weapon by the enemy's strength. It refills
+		/// the shield through the game's HpRecover when it is low, and the weapons through its
+		/// WeaponReload when the machine gun and rockets are empty, so a run reaches the boss.
+		/// </summary>
+		class Bot
+		{
+			int busyUntil, heldSince;
+			bool held;
+
+			public void Step(int f, Play play)
+			{
 				if ((int)GameRun.Field(play.Player, "ShiledHp") < 300) play.Player.GetType().GetMethod("HpRecover").Invoke(play.Player, null);
 				if (play.Ammo[0] + play.Ammo[3] == 0) play.Player.GetType().GetMethod("WeaponReload").Invoke(play.Player, new object[] { 1000, 60, 36, 32 });
 				if (f < busyUntil) return;
@@ -157,6 +154,36 @@ namespace Irisium.Tests
 				if (!held) heldSince = f;
 				held = !release;
 				if (release) busyUntil = f + (want == 1 ? 8 : 12);
+			}
+		}
+
+		[Fact]
+		public void AreaClearShowsTheResultSavesTheRecordAndStartsTheNextArea()
+		{
+			GameRun.SetDocuments();
+			int clear = -1, after = -1, areaScore = 0, shield = 0;
+			int[] bonus = null;
+			var bot = new Bot();
+			object firstScene = null;
+			var run = GameRun.Play("400 tap 0 745 407\n", 20000, (r, f) => {
+				Play play = PlayOf(r);
+				if (play == null) return;
+				if (firstScene == null) firstScene = play.Scene;
+				if (clear < 0 && play.Status == "Clear")
+				{
+					clear = f;
+					areaScore = (int)GameRun.Field(play.Stage, "AreaScore");
+					shield = (int)GameRun.Field(play.Player, "ShiledHp");
+					bonus = new[] { "timeBonus", "comboBonus", "lifeBonus", "totalScore" }.Select(name => (int)GameRun.Field(play.Scene, name)).ToArray();
+					InputScript.Add((f + 150) + " tap 1 791 283");
+				}
+				if (clear >= 0 && after < 0 && play.Status == "Ready")
+				{
+					after = f;
+					r.StopFrame = f + 5;
+				}
+				if (clear >= 0) return;
+				bot.Step(f, play);
 			});
 
 			Assert.True(clear > 0, "area 1 was not cleared");
@@ -177,6 +204,32 @@ namespace Irisium.Tests
 			Assert.Equal(112, record.Length);
 			Assert.Equal(total, BitConverter.ToInt64(record, 16));
 			Assert.InRange(BitConverter.ToInt64(record, 24), 1, 7);
+		}
+
+		[Fact]
+		public void HardAreaClearSavesToTheHardRecords()
+		{
+			var option = new byte[] { 3, 0, 0, 0, 3, 0, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 2, 0, 0, 0 };
+			GameRun.SetDocuments(("option_v2.obj", option));
+			var bot = new Bot();
+			int total = -1;
+			string area = null;
+			var run = GameRun.Play("400 tap 0 745 407\n", 20000, (r, f) => {
+				Play play = PlayOf(r);
+				if (play == null) return;
+				area = GameRun.Field(play.Scene, "currentArea").GetType().Name;
+				if (play.Status == "Clear")
+				{
+					total = (int)GameRun.Field(play.Scene, "totalScore");
+					r.StopFrame = f + 1;
+				}
+				else bot.Step(f, play);
+			});
+
+			Assert.Equal("Area01_Hard", area);
+			Assert.True(total > 0, "hard area 1 was not cleared");
+			Assert.Equal(total, BitConverter.ToInt64(File.ReadAllBytes(GameRun.Documents + "record_hard.obj"), 16));
+			Assert.Equal(0, BitConverter.ToInt64(File.ReadAllBytes(GameRun.Documents + "record.obj"), 16));
 		}
 	}
 }
