@@ -28,7 +28,6 @@ namespace Irisium.Tests
 				{
 					p = f;
 					r.StopFrame = p + 85;
-					// One Add: lines added by separate calls in a frame would not stay in frame order.
 					InputScript.Add(string.Join("\n",
 						(p + 10) + " stick left 1 0", (p + 10) + " stick right 0 0.5",
 						(p + 20) + " stick left 0 0", (p + 20) + " stick right 0 0",

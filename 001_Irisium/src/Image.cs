@@ -179,7 +179,9 @@ public class Image : ICollisionObject , IIrisiumControlObject
 			this.screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add , BlendFuncFactor.SrcAlpha , BlendFuncFactor.OneMinusSrcAlpha);
 			this.screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add , BlendFuncFactor.One , BlendFuncFactor.OneMinusSrcAlpha);
 			break;
+		// Color: the source colour added as light, faded by its alpha (EnemyBarrier's spark).
 		case BlendMode.Add:
+		case BlendMode.Color:
 			this.screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add , BlendFuncFactor.SrcAlpha , BlendFuncFactor.One);
 			this.screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add , BlendFuncFactor.Zero , BlendFuncFactor.One);
 			break;
@@ -193,11 +195,6 @@ public class Image : ICollisionObject , IIrisiumControlObject
 			break;
 		case BlendMode.Screen:
 			this.screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add , BlendFuncFactor.One , BlendFuncFactor.OneMinusSrcColor);
-			this.screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add , BlendFuncFactor.Zero , BlendFuncFactor.One);
-			break;
-		// Color: the source colour added as light, faded by its alpha (as Add; EnemyBarrier's spark).
-		case BlendMode.Color:
-			this.screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add , BlendFuncFactor.SrcAlpha , BlendFuncFactor.One);
 			this.screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add , BlendFuncFactor.Zero , BlendFuncFactor.One);
 			break;
 		}

@@ -118,8 +118,9 @@ namespace Irisium
 				                               , BlendFuncFactor.OneMinusSrcAlpha);
 				break;
 			// Additive colour weighted by source alpha; destination alpha is left unchanged (Zero,
-			// One).
+			// One). Color, EnemyBarrier's spark, is the same light faded by its alpha.
 			case BlendMode.Add:
+			case BlendMode.Color:
 				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add
 				                               , BlendFuncFactor.SrcAlpha
 				                               , BlendFuncFactor.One);
@@ -147,15 +148,6 @@ namespace Irisium
 				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add
 				                               , BlendFuncFactor.One
 				                               , BlendFuncFactor.OneMinusSrcColor);
-				screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add
-				                               , BlendFuncFactor.Zero
-				                               , BlendFuncFactor.One);
-				break;
-			// Color: the source colour added as light, faded by its alpha (as Add; EnemyBarrier's spark).
-			case BlendMode.Color:
-				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add
-				                               , BlendFuncFactor.SrcAlpha
-				                               , BlendFuncFactor.One);
 				screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add
 				                               , BlendFuncFactor.Zero
 				                               , BlendFuncFactor.One);

@@ -81,34 +81,13 @@ namespace Sce.PlayStation.Core.Audio
 		}
 	}
 	
-	public class BgmPlayer : IDisposable
+	public class BgmPlayer : SoundPlayer
 	{
-		string filename;
-		
-		internal BgmPlayer(string filename)
+		internal BgmPlayer(string filename) : base(filename)
 		{
-			this.filename = filename;
-			this.Volume = 1.0f;
-			this.PlaybackRate = 1.0f;
 		}
 		
 		public bool Loop { get; set; }
-		public float Volume { get; set; }
-		public float PlaybackRate { get; set; }
-		
-		public void Play()
-		{
-			AudioTrace.Play(this.filename, this.Volume);
-		}
-		
-		public void Stop()
-		{
-			AudioTrace.Stop(this.filename);
-		}
-		
-		public void Dispose()
-		{
-		}
 	}
 	
 	/// <summary>

@@ -473,7 +473,7 @@ namespace IrisiumApp.Stage {
 					if( bullet.IsActive == false )
 						continue;
 
-					// Only rockets in Lost or Normal mode explode on the ground. Other modes pass
+					// Only rockets in Lost or Fire mode explode on the ground. Other modes pass
 					// through this check.
 					if( bullet.Mode == RocketBullet.RocketBulletMode.Lost || bullet.Mode == RocketBullet.RocketBulletMode.Fire ){
 
