@@ -22,13 +22,27 @@ namespace Sce.PlayStation.Core.Environment
 	public static class SystemParameters
 	{
 		/// <summary>
-		/// The UI culture's name, e.g. "ja-JP" under LANG=ja_JP.UTF-8; "" when it is invariant.
+		/// The UI culture's name, e.g. "ja-JP" under LANG=ja_JP.UTF-8. Where .NET runs without ICU
+		/// (invariant globalization) the culture is always invariant, so the name is then read from
+		/// the locale variables as the C library does (LC_ALL, LC_MESSAGES, LANG); "" for C/POSIX.
 		/// </summary>
 		public static string Language
 		{
 			get
 			{
-				return CultureInfo.CurrentUICulture.Name;
+				string name = CultureInfo.CurrentUICulture.Name;
+				if (name != "")
+					return name;
+				foreach (string variable in new[] { "LC_ALL", "LC_MESSAGES", "LANG" })
+				{
+					string locale = System.Environment.GetEnvironmentVariable(variable);
+					if (!string.IsNullOrEmpty(locale))
+					{
+						name = locale.Split('.', '@')[0].Replace('_', '-');
+						return (name == "C" || name == "POSIX") ? "" : name;
+					}
+				}
+				return "";
 			}
 		}
 	}
