@@ -58,8 +58,8 @@ namespace Irisium.Tests
 		[Fact]
 		public void JapaneseSystemLanguageDrawsJapaneseImages()
 		{
-			List<string> trace = GameRun.Start("130 close\n", "", "ja_JP.UTF-8");
-			Assert.Contains("menu_text_jp.png", GameRun.Draws(trace, 129));
+			List<string> trace = GameRun.Start("401 close\n", "", "ja_JP.UTF-8");
+			Assert.Contains("menu_text_jp.png", GameRun.Draws(trace, 400));
 			Assert.DoesNotContain(trace, line => line.Contains("_en.png"));
 		}
 

@@ -42,6 +42,8 @@ namespace Irisium.Tests
 			string script = Path.GetTempFileName();
 			File.WriteAllText(script, "1 down 0 480 272\n2 move 0 490 272\n4 up 0 490 272\n1 press Circle\n3 release Circle\n");
 			Environment.SetEnvironmentVariable("IRISIUM_INPUT", script);
+			Sce.PlayStation.Core.Input.InputScript.Reset();
+			Sce.PlayStation.Core.StandIn.ResetFrames();
 			var listener = new RecordingListener { StopFrame = 7 };
 			var screen = new Screen(listener);
 			Assert.Throws<OperationCanceledException>(() => screen.MainLoop());

@@ -117,29 +117,28 @@ namespace Irisium.Tests
 
 		/// <summary>
 		/// Plays as a player does: aims the game's own weapons at the enemies the area script
-		/// sends, through the touch panel, and picks the weapon by the enemy's strength. It refills
-		/// the shield through the game's HpRecover when it is low, and the weapons through its
-		/// WeaponReload when the machine gun and rockets are empty, so a run reaches the boss.
+		/// sends, through the touch panel: the rifle at the leftmost strong enemy while it has
+		/// rounds, else the machine gun at the leftmost enemy, then rockets, then the shotgun.
 		/// </summary>
 		class Bot
 		{
 			int busyUntil, heldSince;
 			bool held;
+			/// <summary>Hard area 1 isn't cleared by play alone: there the bot refills the shield, and the weapons by these amounts.</summary>
+			public int[] Refill;
 
 			public void Step(int f, Play play)
 			{
-				if ((int)GameRun.Field(play.Player, "ShiledHp") < 300) play.Player.GetType().GetMethod("HpRecover").Invoke(play.Player, null);
-				if (play.Ammo[0] + play.Ammo[3] == 0) play.Player.GetType().GetMethod("WeaponReload").Invoke(play.Player, new object[] { 1000, 60, 36, 32 });
+				if (Refill != null && (int)GameRun.Field(play.Player, "ShiledHp") < 300) play.Player.GetType().GetMethod("HpRecover").Invoke(play.Player, null);
+				if (Refill != null && play.Ammo[0] + play.Ammo[3] == 0) play.Player.GetType().GetMethod("WeaponReload").Invoke(play.Player, Refill.Cast<object>().ToArray());
 				if (f < busyUntil) return;
 				if (play.Status != "Play" || play.Enemies.Count == 0)
 				{
 					if (held) { InputScript.Add((f + 1) + " up 0 600 272"); held = false; busyUntil = f + 3; }
 					return;
 				}
-				var weak = play.Enemies.Where(e => (float)GameRun.Field(e, "hpMax") <= 30).ToList();
-				var tough = play.Enemies.Except(weak).ToList();
-				int want = tough.Count > 0 && play.Ammo[1] > 0 ? 1 : weak.Count > 0 && play.Ammo[0] > 0 ? 0
-					: play.Ammo[3] > 0 ? 3 : play.Ammo[1] > 0 ? 1 : play.Ammo[2] > 0 ? 2 : 0;
+				var tough = play.Enemies.Where(e => (float)GameRun.Field(e, "hpMax") > 30).ToList();
+				int want = tough.Count > 0 && play.Ammo[2] > 0 ? 2 : play.Ammo[0] > 0 ? 0 : play.Ammo[3] > 0 ? 3 : 1;
 				if (want != play.Current)
 				{
 					InputScript.Add(held ? (f + 1) + " up 0 600 272" : (f + 1) + " tap 0 68 " + WeaponButtonY[want]);
@@ -147,7 +146,7 @@ namespace Irisium.Tests
 					held = false;
 					return;
 				}
-				object target = want == 0 && weak.Count > 0 ? weak[0] : want == 1 && tough.Count > 0 ? tough[0] : play.Enemies[0];
+				object target = want == 2 ? tough[0] : play.Enemies[0];
 				string at = Px(Play.X(target)) + " " + Py(Play.Y(target));
 				bool release = held && (want == 1 ? f - heldSince > 2 : want >= 2 && f - heldSince > 18);
 				InputScript.Add((f + 1) + (!held ? " down 0 " : release ? " up 0 " : " move 0 ") + at);
@@ -211,7 +210,7 @@ namespace Irisium.Tests
 		{
 			var option = new byte[] { 3, 0, 0, 0, 3, 0, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 2, 0, 0, 0 };
 			GameRun.SetDocuments(("option_v2.obj", option));
-			var bot = new Bot();
+			var bot = new Bot { Refill = new[] { 1000, 50, 32, 32 } };
 			int total = -1;
 			string area = null;
 			var run = GameRun.Play("400 tap 0 745 407\n", 20000, (r, f) => {
