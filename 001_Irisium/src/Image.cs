@@ -179,9 +179,8 @@ public class Image : ICollisionObject , IIrisiumControlObject
 			this.screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add , BlendFuncFactor.SrcAlpha , BlendFuncFactor.OneMinusSrcAlpha);
 			this.screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add , BlendFuncFactor.One , BlendFuncFactor.OneMinusSrcAlpha);
 			break;
-		// Color: the source colour added as light, faded by its alpha (EnemyBarrier's spark).
 		case BlendMode.Add:
-		case BlendMode.Color:
+		case BlendMode.Color: // the source colour added as light, faded by its alpha (EnemyBarrier's spark)
 			this.screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add , BlendFuncFactor.SrcAlpha , BlendFuncFactor.One);
 			this.screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add , BlendFuncFactor.Zero , BlendFuncFactor.One);
 			break;

@@ -118,36 +118,11 @@ namespace Irisium
 				                               , BlendFuncFactor.OneMinusSrcAlpha);
 				break;
 			// Additive colour weighted by source alpha; destination alpha is left unchanged (Zero,
-			// One). Color, EnemyBarrier's spark, is the same light faded by its alpha.
+			// One).
 			case BlendMode.Add:
-			case BlendMode.Color:
 				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add
 				                               , BlendFuncFactor.SrcAlpha
 				                               , BlendFuncFactor.One);
-				screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add
-				                               , BlendFuncFactor.Zero
-				                               , BlendFuncFactor.One);
-				break;
-			case BlendMode.Sub:
-				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.ReverseSubtract
-				                               , BlendFuncFactor.SrcAlpha
-				                               , BlendFuncFactor.One);
-				screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add
-				                               , BlendFuncFactor.Zero
-				                               , BlendFuncFactor.One);
-				break;
-			case BlendMode.Multiple:
-				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add
-				                               , BlendFuncFactor.DstColor
-				                               , BlendFuncFactor.Zero);
-				screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add
-				                               , BlendFuncFactor.Zero
-				                               , BlendFuncFactor.One);
-				break;
-			case BlendMode.Screen:
-				screen.Graphics.SetBlendFuncRgb(BlendFuncMode.Add
-				                               , BlendFuncFactor.One
-				                               , BlendFuncFactor.OneMinusSrcColor);
 				screen.Graphics.SetBlendFuncAlpha(BlendFuncMode.Add
 				                               , BlendFuncFactor.Zero
 				                               , BlendFuncFactor.One);

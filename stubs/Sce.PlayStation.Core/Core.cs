@@ -186,14 +186,14 @@ namespace Sce.PlayStation.Core
 			}
 		}
 		
-		/// <summary>
-		/// Counts one CheckEvents call and returns the number of the frame it starts.
-		/// </summary>
 		internal static void ResetFrames()
 		{
 			checkEventsCalls = 0;
 		}
 		
+		/// <summary>
+		/// Counts one CheckEvents call and returns the number of the frame it starts.
+		/// </summary>
 		public static int NextFrame()
 		{
 			checkEventsCalls++;

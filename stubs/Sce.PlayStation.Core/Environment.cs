@@ -1,6 +1,6 @@
 // Stand-in for the device runtime (Sce.PlayStation.Core.Environment): CheckEvents counts frames and
-// feeds the input script; Language is the process's UI culture. Written from the project's callers
-// only.
+// feeds the input script; Language is the process's UI culture, or where that is invariant, the
+// locale variables. Written from the project's callers only.
 using System;
 using System.Globalization;
 

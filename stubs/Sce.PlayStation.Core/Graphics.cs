@@ -27,7 +27,6 @@ namespace Sce.PlayStation.Core.Graphics
 	public enum BlendFuncMode
 	{
 		Add,
-		Subtract,
 		ReverseSubtract
 	}
 	
@@ -35,14 +34,10 @@ namespace Sce.PlayStation.Core.Graphics
 	{
 		Zero,
 		One,
-		SrcColor,
 		OneMinusSrcColor,
 		SrcAlpha,
 		OneMinusSrcAlpha,
-		DstColor,
-		OneMinusDstColor,
-		DstAlpha,
-		OneMinusDstAlpha
+		DstColor
 	}
 	
 	public enum DrawMode
@@ -248,34 +243,25 @@ namespace Sce.PlayStation.Core.Graphics
 	}
 	
 	/// <summary>
-	/// Records its bindings; the compiled shader file is not read (only the device's tools make it).
+	/// Takes its bindings and does nothing with them; the compiled shader file is not read (only the
+	/// device's tools make it).
 	/// </summary>
 	public class ShaderProgram : IDisposable
 	{
-		Dictionary<int, string> uniformBindings = new Dictionary<int, string>();
-		Dictionary<int, string> attributeBindings = new Dictionary<int, string>();
-		Dictionary<int, Matrix4> uniformValues = new Dictionary<int, Matrix4>();
-		
 		public ShaderProgram(string filename)
 		{
-			this.FileName = filename;
 		}
-		
-		internal string FileName { get; private set; }
 		
 		public void SetUniformBinding(int index, string name)
 		{
-			this.uniformBindings[index] = name;
 		}
 		
 		public void SetAttributeBinding(int index, string name)
 		{
-			this.attributeBindings[index] = name;
 		}
 		
 		public void SetUniformValue(int index, ref Matrix4 value)
 		{
-			this.uniformValues[index] = value;
 		}
 		
 		public void Dispose()

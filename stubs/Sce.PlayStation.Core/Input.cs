@@ -23,9 +23,7 @@ namespace Sce.PlayStation.Core.Input
 		L = 1 << 8,
 		R = 1 << 9,
 		Select = 1 << 10,
-		Start = 1 << 11,
-		Enter = 1 << 12,
-		Back = 1 << 13
+		Start = 1 << 11
 	}
 	
 	public struct GamePadData
@@ -47,11 +45,9 @@ namespace Sce.PlayStation.Core.Input
 	
 	public enum TouchStatus
 	{
-		None,
 		Down,
 		Up,
-		Move,
-		Canceled
+		Move
 	}
 	
 	public struct TouchData
