@@ -83,7 +83,7 @@ namespace Irisium
 			}else if(RectangleOnPoint(rect1X, rect1Y, rect1Width, rect1Height, rect2X + rect2Width, rect2Y + rect2Height)){
 				return true;
 			}else 
-				return false;
+				return rect1X <= rect2X + rect2Width && rect2X <= rect1X + rect1Width && rect1Y <= rect2Y + rect2Height && rect2Y <= rect1Y + rect1Height;
 		}
 		
 		/// <summary>
