@@ -40,6 +40,8 @@ namespace Irisium
             try
             {
                 texture = new Texture2D(assetName, false);
+                textureWidth = Math.ConvertImageSizeToTextureSize(texture.Width);
+                textureHeight = Math.ConvertImageSizeToTextureSize(texture.Height);
             }
             catch (Exception e)
             {
@@ -86,7 +88,7 @@ namespace Irisium
         }
 
         /// <summary>
-        /// Never assigned here, so both texture sizes stay 0.
+        /// The loaded texture's size rounded up to a power of two; both stay 0 if the load failed.
         /// </summary>
         public float TextureWidth
         {
