@@ -92,11 +92,17 @@ namespace IrisiumApp.Container
                 case MusicType.LastBoss: fileName = "UnicornSavior_LastBoss.mp3"; break;
                 case MusicType.Ending: fileName = "UnicornSavior_Ending.mp3"; break;
             }
-            // For None or any unlisted type no new resource is made, so currentMusicResouce still
-            // points at the resource that was just unloaded.
+            // For None or any unlisted type no new resource is made, so nothing is played.
             if (fileName != null)
             {
                 currentMusicResouce = new MusicFileResource(screen, MusicDirectory + fileName);
+            }
+            else
+            {
+                currentMusicResouce = null;
+                music = null;
+                CurrentMusicType = type;
+                return;
             }
 
             music = new Music(screen, currentMusicResouce);
