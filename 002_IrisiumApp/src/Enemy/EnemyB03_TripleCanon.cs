@@ -447,7 +447,8 @@ namespace IrisiumApp.Enemy
             // 攻撃中だったら強制的に攻撃をやめさせる！
             IsFireing = false;
 
-            // Destroyed clears IsFireing but leaves status as it is.
+            // Destroyed clears IsFireing and returns status to Normal.
+            status = Status.Normal;
             explodeCounter.Start(100);
         }
 
