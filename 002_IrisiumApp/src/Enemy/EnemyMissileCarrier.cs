@@ -319,6 +319,7 @@ namespace IrisiumApp.Enemy
 			else if(status == Status.Lost)
 			{
 				if(speed < 35) speed += (float)Math.Cos(evasionCounter / 4.0f) * 1.3f + 1.3f;
+				UpdatePosition(frame);
 			}
 			else if(status == Status.Explode)
 			{
