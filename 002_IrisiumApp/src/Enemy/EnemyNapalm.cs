@@ -184,7 +184,7 @@ namespace IrisiumApp.Enemy
 				Rotate += rotateSpeed;
 				break;
 			}
-			if(player.IsAlive)
+			if(player.IsAlive && IsAlive)
 			{
 				// Contact with the player's 40x70 box destroys the bomb and deals 50 damage.
 				if(CollisionCheck.RectangleOnPoint(player.X - 20, player.Y - 30, 40, 70, X, Y))
