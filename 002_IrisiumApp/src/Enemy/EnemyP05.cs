@@ -299,7 +299,7 @@ namespace IrisiumApp.Enemy
 					this.X = (700.0f - this.X) * 0.1f + this.X;
 
 					// 一定位置へ到達したら
-					if (this.X >= 705.0f)
+					if (Math.Abs(this.X - 700.0f) <= 5.0f)
 						this.status = Status.Forward;
 					break;
 				case Status.Forward:
