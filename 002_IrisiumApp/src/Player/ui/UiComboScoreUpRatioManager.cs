@@ -37,7 +37,7 @@ namespace IrisiumApp.Player.ui{
                     return;
                 }
                 
-                float setNumber = value;
+                decimal setNumber = (decimal)value;
                 
                 for(int i = 0;i < lineCount;i++){
                     if(i == 0){
