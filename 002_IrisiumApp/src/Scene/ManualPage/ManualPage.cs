@@ -183,7 +183,7 @@ namespace IrisiumApp.Scene.ManualPage
                     // For Out the offset is 500 downward at Ratio 0 and 0 at Ratio 1.
                     this.positionY = 500 * (1-this.statusCounter.Ratio);
                     this.positionX = 0;
-                    this.alpha = (int)((1 - this.statusCounter.Ratio) * 255);
+                    this.alpha = (int)(this.statusCounter.Ratio * 255);
                 break;
                 case Status.LeftIn:
                     this.positionY = 0;
