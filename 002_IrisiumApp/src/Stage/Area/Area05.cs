@@ -137,8 +137,8 @@ namespace IrisiumApp.Stage.Area
 
 		#region ランクインデックス取得
 		/// <summary>
-		/// Maps a score to a rank index in the range 1 to 7. A score below 50000 returns 7 straight
-		/// away.
+		/// Maps a score to a rank index in the range 1 to 7. A score of 50000 or more returns 7
+		/// straight away.
 		/// </summary>
 		public int GetRankIndex(int score)
 		{
@@ -149,7 +149,7 @@ namespace IrisiumApp.Stage.Area
 
 			while (true)
 			{
-				if (limit > score)
+				if (limit <= score)
 				{
 					return result;
 				}
