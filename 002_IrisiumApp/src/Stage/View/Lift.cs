@@ -101,8 +101,9 @@ namespace IrisiumApp.Stage.View
 			{
 				case Status.In :
 					this.baseX -= environment.SpeedX / 5;
-					// lastInRenge is only set in SetStatus, so the lift stays in In and keeps
-					// sliding until that value is made zero or less.
+					this.lastInRenge -= environment.SpeedX / 5;
+					// lastInRenge counts down by the distance slid each frame; the lift stays in In
+					// and keeps sliding until that value is zero or less.
 					if(this.lastInRenge <= 0)
 					{
 						this.baseX = ActivePointX;
