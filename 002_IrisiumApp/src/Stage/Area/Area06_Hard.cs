@@ -231,9 +231,9 @@ namespace IrisiumApp.Stage.Area
 
 			while (true)
 			{
-				// Returns as soon as a threshold exceeds the score. That check is the loop's only
+				// Returns as soon as the score meets a threshold. That check is the loop's only
 				// exit.
-				if (target > score)
+				if (target <= score)
 					return rank;
 
 				// Clamps rank at 1 so further passes only lower the threshold.
