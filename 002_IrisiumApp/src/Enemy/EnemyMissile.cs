@@ -345,7 +345,7 @@ namespace IrisiumApp.Enemy
 				image.Rotate += destroyedRotate;
 			}
 
-			if (player.IsAlive && status != Status.Equip)
+			if (player.IsAlive && IsAlive && status != Status.Equip)
 			{
 				//当たり判定。
 				if (CollisionCheck.RectangleOnPoint(player.X - 20, player.Y - 30, 40, 70, X, Y))

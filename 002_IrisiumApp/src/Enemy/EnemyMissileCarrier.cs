@@ -373,7 +373,7 @@ namespace IrisiumApp.Enemy
 				Y += (destroyedCounter.Count - destroyedCounter.Count) / 30.0f;
 				image.Rotate += destroyedRotate;
 			}
-			if(player.IsAlive)
+			if(player.IsAlive && IsAlive)
 			{
 				// Touching a 40x70 box around the player's point destroys the missile and deals 20
 				// damage. This check is not limited by status, so it also applies while equipped.

@@ -203,7 +203,7 @@ namespace IrisiumApp.Enemy
 				}
 				break;
 			}
-			if(player.IsAlive)
+			if(player.IsAlive && IsAlive)
 			{
 				if(CollisionCheck.RectangleOnPoint(player.X - 20, player.Y - 30, 40, 70, X, Y))
 				{

@@ -157,7 +157,7 @@ namespace IrisiumApp.Enemy
             Rotate += rotateSpeed;
 
             // プレイヤーとの当たり判定
-            if (player.IsAlive)
+            if (player.IsAlive && IsAlive)
             {
                 // Point test on the craft centre against a 40x70 box around the player.
                 // Destroyed() runs before the damage so that the bomb does not hit again.
