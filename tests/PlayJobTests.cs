@@ -206,6 +206,22 @@ namespace Irisium.Tests
 		}
 
 		[Fact]
+		public void RankIndexRisesWithTheScoreFromOneToSevenInEveryArea()
+		{
+			var areas = typeof(IrisiumApp.Stage.Area.IArea).Assembly.GetTypes()
+				.Where(t => typeof(IrisiumApp.Stage.Area.IArea).IsAssignableFrom(t) && !t.IsInterface).ToList();
+			Assert.Equal(12, areas.Count);
+			foreach (var type in areas)
+			{
+				// GetRankIndex reads no field, so the area needs no stage behind it.
+				var area = (IrisiumApp.Stage.Area.IArea)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+				var ranks = new[] { 0, 20000, 40000, 60000, 1000000 }.Select(area.GetRankIndex).ToList();
+				Assert.True(ranks[0] == 1 && ranks[4] == 7, type.Name + ": " + string.Join(",", ranks));
+				Assert.Equal(ranks.OrderBy(r => r), ranks);
+			}
+		}
+
+		[Fact]
 		public void HardAreaClearSavesToTheHardRecords()
 		{
 			var option = new byte[] { 3, 0, 0, 0, 3, 0, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 2, 0, 0, 0 };
