@@ -314,7 +314,7 @@ namespace Irisium
 		public void Report()
 		{
 			// Percentage of capacity reached. Example: a peak of 50 with ChainMax 200 reports 25%.
-			float reachRatio = (float)this.chainTryCount / (float)this.ChainMax * 100.0f;
+			float reachRatio = this.chainTryCount / (float)this.ChainMax * 100.0f;
 			screen.Log.Information(this.Name + "::" + this.Type, this.chainTryCount + " / " + this.ChainMax + " " + reachRatio + "%");
 		}
 	}

@@ -58,7 +58,7 @@ namespace Irisium
 			get {
 				// A max of 0 returns 0, which avoids a division by zero. Ratio drops from 1 to 0
 				// as the count goes down.
-				return(this.max > 0) ? (float)this.count / (float)this.max : 0;
+				return(this.max > 0) ? this.count / (float)this.max : 0;
 			}
 		}
 		

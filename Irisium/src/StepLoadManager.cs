@@ -104,7 +104,7 @@ namespace Irisium
                 items[loadImageIndex].LoadImageData();
                 // Computed before the increment, so the ratio trails by one item and stays below
                 // 1.0.
-                LoadedRation = (float)loadImageIndex / (float)items.Count;
+                LoadedRation = loadImageIndex / (float)items.Count;
             }
             screen.Log.Debug("StepLoader", "load image end");
             isLoadThreadFinished = true;

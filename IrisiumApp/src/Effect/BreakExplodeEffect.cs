@@ -60,7 +60,7 @@ namespace IrisiumApp.Effect
 			float checky = this.container.Random.Get(renge * -1, renge);
             this.image.DrawArea.X = x + checkx;
             this.image.DrawArea.Y = y + checky;
-			this.rotate = (float)Irisium.Math.Atan2 (checky, checkx);
+			this.rotate = Irisium.Math.Atan2 (checky, checkx);
 		}
 
 		public void Update (int frame, IrisiumApp.Stage.StageEnvironment environment) {

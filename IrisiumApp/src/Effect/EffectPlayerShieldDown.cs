@@ -48,7 +48,7 @@ namespace IrisiumApp.Effect
             // each frame, which gives an arc that peaks after 10 frames.
             this.dropY -= 10;
 
-            rotate = (float)Math.PI;
+            rotate = Math.PI;
             this.IsActive = true;
         }
 

@@ -80,7 +80,7 @@ namespace IrisiumApp.Effect
                 // Count - Count is always 0, so the divisor is always 2 and a smoke puff is
                 // spawned on every even global frame, aimed backward (rotate + π) with about ±0.5
                 // rad spread.
-                if (frame % ((this.limitCount.Count - this.limitCount.Count) / 2 + 2) == 0) this.stage.CreateEffect(new RifleHitSmokeEffect(container, this.X, this.Y, (float)this.rotate + (float)Math.PI + container.Random.Get(-50, 50) / 100f));
+                if (frame % ((this.limitCount.Count - this.limitCount.Count) / 2 + 2) == 0) this.stage.CreateEffect(new RifleHitSmokeEffect(container, this.X, this.Y, this.rotate + (float)Math.PI + container.Random.Get(-50, 50) / 100f));
             }
         }
 

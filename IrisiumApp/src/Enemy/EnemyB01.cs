@@ -244,8 +244,8 @@ namespace IrisiumApp.Enemy
 						if (X < 705)
 						{
 							status = Status.Move;
-							moveTargetX = (int)gameContainer.Random.Get(500, 700);
-							moveTargetY = (int)gameContainer.Random.Get(100, 300);
+							moveTargetX = gameContainer.Random.Get(500, 700);
+							moveTargetY = gameContainer.Random.Get(100, 300);
 
 							statusCounter.Start(gameContainer.Random.Get(20, 50));
 						}
@@ -275,8 +275,8 @@ namespace IrisiumApp.Enemy
 						if (statusCounter.IsFinish == true)
 						{
 							status = Status.Move;
-							moveTargetX = (int)gameContainer.Random.Get(550, 700);
-							moveTargetY = (int)gameContainer.Random.Get(100, 300);
+							moveTargetX = gameContainer.Random.Get(550, 700);
+							moveTargetY = gameContainer.Random.Get(100, 300);
 
 							// On Hard the next Move lasts 80 to 120 frames, otherwise 120 to 150.
 							if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)

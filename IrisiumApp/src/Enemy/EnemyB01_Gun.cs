@@ -155,8 +155,8 @@ namespace IrisiumApp.Enemy
 			// The offset from the base is stored as polar range and angle so it can be re-rotated
 			// with the base; offset (30, 40) gives range 50 and angle atan2(40, 30), about 0.93
 			// rad.
-			baseRenge = (float)Math.Sqrt(baseFromX * baseFromX + baseFromY * baseFromY);
-			baseAngle = (float)Math.Atan2(baseFromY, baseFromX);
+			baseRenge = Math.Sqrt(baseFromX * baseFromX + baseFromY * baseFromY);
+			baseAngle = Math.Atan2(baseFromY, baseFromX);
 			// Registers with the base, which then drives Fire and Drop.
 			this.baseEnemy.AddGuns(this);
 			isDrop = false;
@@ -209,14 +209,14 @@ namespace IrisiumApp.Enemy
 					if (gameContainer.Random.Get(0, 30) == 0)
 					{
 						burnCounter.Start(30);
-						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, (float)gameContainer.Random.Get(300, 1000) / 100f));
+						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100f));
 						gameContainer.Resouce.SoundExplosion.Play();
 					}
 					// This is checked right after Update, so the final explosion and IsFinish
 					// happen on the same frame the 90-frame drop ends.
 					if (dropCounter.IsFinish)
 					{
-						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, (float)gameContainer.Random.Get(300, 1000) / 100f));
+						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 10, gameContainer.Random.Get(300, 1000) / 100f));
 						gameContainer.Resouce.SoundExplosion.Play();
 						IsFinish = true;
 					}
@@ -273,7 +273,7 @@ namespace IrisiumApp.Enemy
 					ammor.BreakForBodyBroken();
 					for (int i = 0; i < 3; i++)
 					{
-						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X + (float)gameContainer.Random.Get(-50, 50), Y + (float)gameContainer.Random.Get(-20, 20), 10, (float)gameContainer.Random.Get(300, 1000) / 100f, gameContainer.Random.Get(0, 7)));
+						stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X + gameContainer.Random.Get(-50, 50), Y + gameContainer.Random.Get(-20, 20), 10, gameContainer.Random.Get(300, 1000) / 100f, gameContainer.Random.Get(0, 7)));
 						gameContainer.Resouce.SoundExplosion.Play();
 					}
 				}
@@ -284,9 +284,9 @@ namespace IrisiumApp.Enemy
 		{
 			dropCounter.Start(90);
 			// Horizontal drift of -3.0..3.0 per frame and spin of -0.1..0.1 rad per frame.
-			dropMoveX = (float)gameContainer.Random.Get(-30, 30) / 10f;
+			dropMoveX = gameContainer.Random.Get(-30, 30) / 10f;
 			dropMoveY = gameContainer.Random.Get(-2, 0);
-			dropMoveRotate = (float)gameContainer.Random.Get(-10, 10) / 100f;
+			dropMoveRotate = gameContainer.Random.Get(-10, 10) / 100f;
 			isDrop = true;
 		}
 	}

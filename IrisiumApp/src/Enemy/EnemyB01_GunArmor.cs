@@ -144,7 +144,7 @@ namespace IrisiumApp.Enemy
 			stageListener.CreateEffect(new BreakExplodeEffect(gameContainer, X, Y, 0, 0f));
 			for (int i = 0; i < 30; i++)
 			{
-				CreatePartsBreakEffect(1, X + (float)gameContainer.Random.Get(-50, 50), Y + (float)gameContainer.Random.Get(-20, 20));
+				CreatePartsBreakEffect(1, X + gameContainer.Random.Get(-50, 50), Y + gameContainer.Random.Get(-20, 20));
 			}
 		}
 	}

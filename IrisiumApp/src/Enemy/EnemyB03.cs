@@ -81,14 +81,14 @@ namespace IrisiumApp.Enemy
 			
 			this.playerRockets = playerRockets;
 			
-			image = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetBoss34);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34);
 			image.Frame.Width = 128;
 			image.Frame.Height = 64;
 			image.Hotspot.X = 64f;
 			image.Hotspot.Y = 32f;
 			image.Scale.X = 1.2f;
 			image.Scale.Y = 1.2f;
-			imageDamage = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetBoss34Damage);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34Damage);
 			imageDamage.Frame.Width = 128;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Hotspot.X = 64f;
@@ -211,7 +211,7 @@ namespace IrisiumApp.Enemy
 				}
 				else
 				{
-					if (gameContainer.Random.Get(0, 3) == 0) differenceLevelY = (float)gameContainer.Random.Get(-3, 3);
+					if (gameContainer.Random.Get(0, 3) == 0) differenceLevelY = gameContainer.Random.Get(-3, 3);
 				}
 				
 			}

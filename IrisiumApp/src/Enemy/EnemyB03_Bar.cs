@@ -46,7 +46,7 @@ namespace IrisiumApp.Enemy
 			rotateCounter = new LimitCounter();
 			couse = RotateCourse.ToPlus;
 			
-			image = new ImageChain(this.container.Screen, (IImageChainRenderOperation)this.container.ChainRender.EnemySetBoss34);
+			image = new ImageChain(this.container.Screen, this.container.ChainRender.EnemySetBoss34);
 			image.SourceArea.Left = 0f;
 			image.SourceArea.Top = 160f;
 			image.SourceArea.Width = 128f;

@@ -69,7 +69,7 @@ namespace IrisiumApp.Enemy
 		
 		public EnemyB03_Gun(GameContainer container,  IStageListener listener, Player.Player player) : base(container, listener, player)
 		{
-			image = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetBoss34);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34);
 			image.Frame.Width = 128;
 			image.Frame.Height = 32;
 			image.Frame.Index = 4;
@@ -77,7 +77,7 @@ namespace IrisiumApp.Enemy
 			// pointing left.
 			image.Hotspot.X = 100f;
 			image.Hotspot.Y = 20f;
-			imageDamage = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetBoss34Damage);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetBoss34Damage);
 			imageDamage.Frame.Width = 128;
 			imageDamage.Frame.Height = 32;
 			imageDamage.Frame.Index = 4;
@@ -109,7 +109,7 @@ namespace IrisiumApp.Enemy
 			fireingCounter = new LimitCounter();
 			
 			// Random phase so that the two guns do not wobble in step.
-			randomAngleSeed = (float)(gameContainer.Random.Get(0, 100));
+			randomAngleSeed = gameContainer.Random.Get(0, 100);
 		}
 		
 		override public void Draw(int frame, StageEnvironment environment)

@@ -60,13 +60,13 @@ namespace IrisiumApp.Enemy
 					x = bodyX + statusCounter.Ratio * 70.0f * blinkIndex;
 					// Copies nearer the centre are brighter: 80 per step of (BlinkCount/2 -
 					// |blinkIndex|). The outermost copies can reach 0 alpha.
-					image.Color.Alpha = (int)(80.0f * (EnemyB06.BlinkCount / 2 - Irisium.Math.Abs((float)blinkIndex))*(1.0f-statusCounter.Ratio));
+					image.Color.Alpha = (int)(80.0f * (EnemyB06.BlinkCount / 2 - Irisium.Math.Abs(blinkIndex))*(1.0f-statusCounter.Ratio));
 					break;
 				case EnemyB06_Blink.Status.Out:
 					// This adds to x every frame rather than to bodyX, so the drift builds up over
 					// the 15 frames.
 					x = x + statusCounter.Ratio * 5.0f * blinkIndex;
-					image.Color.Alpha = (int)(80.0f * (EnemyB06.BlinkCount / 2 - Irisium.Math.Abs((float)blinkIndex)) * statusCounter.Ratio);
+					image.Color.Alpha = (int)(80.0f * (EnemyB06.BlinkCount / 2 - Irisium.Math.Abs(blinkIndex)) * statusCounter.Ratio);
 					break;
 			}
 

@@ -92,14 +92,14 @@ namespace IrisiumApp.Enemy
 			if (!thunderCounter.IsFinish)
 			{
 				// Scale jitters randomly between 1.2 and 1.29 each frame while the spark lasts.
-				float v = 1.2f + (float)gameContainer.Random.Get(0, 10)/100.0f;
+				float v = 1.2f + gameContainer.Random.Get(0, 10)/100.0f;
 				image.Rotate = Rotate;
 				image.Scale.X = v;
 				image.Scale.Y = v;
 				image.Color.Alpha = (int)(220.0f * thunderCounter.Ratio) + gameContainer.Random.Get(0, 30);
 				image.Draw(equipmentEnemy.X, equipmentEnemy.Y);
 
-				v = 1.0f + (float)gameContainer.Random.Get(0, 10) / 100.0f;
+				v = 1.0f + gameContainer.Random.Get(0, 10) / 100.0f;
 				// 0–628 divided by 100 gives a random angle over roughly one full turn in radians.
 				imageThunder1.Rotate = gameContainer.Random.Get(0, 628) / 100.0f;
 				imageThunder1.Scale.X = v;
@@ -107,7 +107,7 @@ namespace IrisiumApp.Enemy
 				imageThunder1.Color.Alpha = (int)(200.0f * thunderCounter.Ratio) + gameContainer.Random.Get(0, 50);
 				imageThunder1.Draw(equipmentEnemy.X, equipmentEnemy.Y);
 
-				v = 1.0f + (float)gameContainer.Random.Get(0, 10) / 100.0f;
+				v = 1.0f + gameContainer.Random.Get(0, 10) / 100.0f;
 				imageThunder2.Rotate = gameContainer.Random.Get(0, 628) / 100.0f;
 				imageThunder2.Scale.X = v;
 				imageThunder2.Scale.Y = v;

@@ -66,7 +66,7 @@ namespace IrisiumApp.Enemy
 		{
 			// The normal frame is picked at random, and the damage frame below is derived from it,
 			// so it must be set first.
-			image = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemyCrystalBall);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemyCrystalBall);
 			image.Frame.Width = 128;
 			image.Frame.Height = 128;
 			image.Frame.Index = gameContainer.Random.Get(0, 2);
@@ -75,7 +75,7 @@ namespace IrisiumApp.Enemy
 			image.Scale.X = 1f;
 			image.Scale.Y = 1f;
 
-			imageDamage = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemyCrystalBall);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemyCrystalBall);
 			imageDamage.Frame.Width = 128;
 			imageDamage.Frame.Height = 128;
 			// The damage frame sits two frames after the normal one, so the flash keeps the colour
@@ -86,7 +86,7 @@ namespace IrisiumApp.Enemy
 			imageDamage.Scale.X = 1f;
 			imageDamage.Scale.Y = 1f;
 
-			imageLight = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemyCrystalBallLight);
+			imageLight = new ImageChain(gameContainer.Screen, container.ChainRender.EnemyCrystalBallLight);
 			imageLight.Hotspot.Center();
 			imageLight.Scale.X = 3f;
 			imageLight.Scale.Y = 3f;

@@ -72,12 +72,12 @@ namespace IrisiumApp.Enemy
 			: base(container, listener, player)
 		{
 
-			image = new Image(gameContainer.Screen, (ImageResource)gameContainer.Resouce.EnemyBulletEnergyLight, GetType().Name + "_image");
+			image = new Image(gameContainer.Screen, gameContainer.Resouce.EnemyBulletEnergyLight, GetType().Name + "_image");
 			image.Hotspot.Center();
 			image.BlendMode = BlendMode.Add;
 
 
-			imageHole = new Image(gameContainer.Screen, (ImageResource)container.Resouce.EnemyDarkBall, GetType().Name + "_imageHole");
+			imageHole = new Image(gameContainer.Screen, container.Resouce.EnemyDarkBall, GetType().Name + "_imageHole");
 			imageHole.Hotspot.Center();
 
 			heavyWaitForShock = 0.95f;

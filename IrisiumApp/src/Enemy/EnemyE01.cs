@@ -86,13 +86,13 @@ namespace IrisiumApp.Enemy
 			: base(container, listener, player)
 		{
 
-			image = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetLittle);
+			image = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittle);
 			image.Frame.Width = 64;
 			image.Frame.Height = 64;
 			image.Hotspot.X = 32;
 			image.Hotspot.Y = 32;
 
-			imageDamage = new ImageChain(gameContainer.Screen, (IImageChainRenderOperation)container.ChainRender.EnemySetLittleDamage);
+			imageDamage = new ImageChain(gameContainer.Screen, container.ChainRender.EnemySetLittleDamage);
 			imageDamage.Frame.Width = 64;
 			imageDamage.Frame.Height = 64;
 			imageDamage.Hotspot.X = 32;

@@ -34,7 +34,7 @@ namespace IrisiumApp.Enemy
 				int effectCount = ((gameContainer.Option.Data.GraphicLevel >= OptionManager.GameGraphic_High) ? gameContainer.Random.Get(2, 5) : gameContainer.Random.Get(1, 3));
 				for (int i = 0; i < effectCount; i++)
 				{
-					stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, X, Y, (float)gameContainer.Random.Get(300, 1000) / 100f));
+					stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, X, Y, gameContainer.Random.Get(300, 1000) / 100f));
 				}
 				return;
 			}
@@ -42,7 +42,7 @@ namespace IrisiumApp.Enemy
 			gameContainer.Resouce.SoundExplosion.Play();
 			for (int j = 0; j < explodeCount; j++)
 			{
-				stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, X, Y, (float)gameContainer.Random.Get(300, 1000) / 100f));
+				stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, X, Y, gameContainer.Random.Get(300, 1000) / 100f));
 			}
 			IsFinish = true;
 		}
@@ -63,7 +63,7 @@ namespace IrisiumApp.Enemy
 					// 4..6 range.
 					for (int i = 0; i < gameContainer.Random.Get(4, 6); i++)
 					{
-						stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, X, Y, (float)gameContainer.Random.Get(300, 1000) / 100f));
+						stageListener.CreateEffect(new BreakMiniExplodeEffect(gameContainer, X, Y, gameContainer.Random.Get(300, 1000) / 100f));
 					}
 					gameContainer.Resouce.SoundExplosion.Play();
 				}

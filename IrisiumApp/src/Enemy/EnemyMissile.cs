@@ -186,7 +186,7 @@ namespace IrisiumApp.Enemy
 					// Adds a sideways angle offset. It is zero outside startRenge and shrinks as
 					// renge nears zero, which makes the missile weave. Its size is at most about
 					// sin(1) times 1.3, roughly 1.09 rad.
-					target_speed_y = (float)Math.Sin((float)(renge) / (float)startRenge) * (float)Math.Sin((float)evasionCounter / 20.0f) * 1.30f;
+					target_speed_y = (float)Math.Sin((float)(renge) / startRenge) * (float)Math.Sin(evasionCounter / 20.0f) * 1.30f;
 				}
 				else
 				{
@@ -246,7 +246,7 @@ namespace IrisiumApp.Enemy
 			//Startで呼ばれることも考え、Startでは呼び出さない。
 			float x = player.X - X;
 			float y = player.Y - Y;
-			startRenge = (float)Math.Sqrt(x * x + y * y);
+			startRenge = Math.Sqrt(x * x + y * y);
 
 			// The aim point starts straight ahead along the current angle, at the distance the
 			// player is now; UpdateTargetPosition then pulls it toward the player.
@@ -268,7 +268,7 @@ namespace IrisiumApp.Enemy
 			{
 				// Explode stays at about 0.65 scale with random flicker; FadeOut below shrinks it
 				// and lowers alpha with statusCounter.Ratio.
-				exploreScale = (float)gameContainer.Random.Get(0, 3) / 100.0f;
+				exploreScale = gameContainer.Random.Get(0, 3) / 100.0f;
 				exploreImage.Color.Alpha = gameContainer.Random.Get(200, 255);
 				exploreImage.Scale.X = 0.65f + exploreScale;
 				exploreImage.Scale.Y = 0.65f + exploreScale;
@@ -276,7 +276,7 @@ namespace IrisiumApp.Enemy
 			}
 			else if (status == Status.FadeOut)
 			{
-				exploreScale = (float)gameContainer.Random.Get(0, 5) / 100.0f;
+				exploreScale = gameContainer.Random.Get(0, 5) / 100.0f;
 				exploreImage.Color.Alpha = (int)(statusCounter.Ratio * 200) + gameContainer.Random.Get(0, 50);
 				exploreImage.Scale.X = 0.65f * statusCounter.Ratio + exploreScale;
 				exploreImage.Scale.Y = 0.65f * statusCounter.Ratio + exploreScale;
@@ -309,13 +309,13 @@ namespace IrisiumApp.Enemy
 				evasionCounter += gameContainer.Random.Get(0, 5);
 				// Speed gains between 0 and 2.2 per frame along a cosine pulse and stops
 				// increasing once it reaches 25. In Lost the gain is up to 2.6.
-				if (speed < 25) speed += (float)Math.Cos((float)evasionCounter / 4.0f) * 1.10f + 1.10f;
+				if (speed < 25) speed += (float)Math.Cos(evasionCounter / 4.0f) * 1.10f + 1.10f;
 				UpdateTargetPosition();
 				UpdatePosition(frame);
 			}
 			else if (status == Status.Lost)
 			{
-				if (speed < 25)	speed += (float)Math.Cos((float)evasionCounter / 4.0f)  * 1.3f + 1.3f;
+				if (speed < 25)	speed += (float)Math.Cos(evasionCounter / 4.0f)  * 1.3f + 1.3f;
 				UpdatePosition(frame);
 			}
 			else if(status == Status.Explode)
@@ -382,7 +382,7 @@ namespace IrisiumApp.Enemy
 
 			if (status == Status.Fire || status == Status.Lost)
 			{
-				float toneScale = (float)gameContainer.Random.Get(100, 200) / 100.0f;
+				float toneScale = gameContainer.Random.Get(100, 200) / 100.0f;
 				fireImage.Scale.X = toneScale;
 				fireImage.Scale.Y = toneScale;
 				fireImage.Color.Alpha = gameContainer.Random.Get(180, 250);

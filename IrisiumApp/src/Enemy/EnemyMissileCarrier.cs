@@ -311,7 +311,7 @@ namespace IrisiumApp.Enemy
 					// The launch distance to the player becomes the range that scales evasion. The
 					// first target lies that far along the current heading, not at the player, so
 					// the missile curves in.
-					startRenge = (float)Math.Sqrt(x * x + y * y);
+					startRenge = Math.Sqrt(x * x + y * y);
 					targetX = (float)Math.Cos(Rotate) * startRenge + X;
 					targetY = (float)Math.Sin(Rotate) * startRenge + Y;
 				}

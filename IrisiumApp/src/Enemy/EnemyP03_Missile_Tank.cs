@@ -177,7 +177,7 @@ namespace IrisiumApp.Enemy
 			{
 				#region Active
 				case Status.Active:
-					X += (float)moveX;
+					X += moveX;
 
 					if (gameContainer.Random.Get(0, 5) == 0)
 						differenceLevelY = gameContainer.Random.Get(-3, 3);

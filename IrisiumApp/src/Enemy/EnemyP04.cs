@@ -316,7 +316,7 @@ namespace IrisiumApp.Enemy
 				{
 					case Status.Active:
 						// 指定速度で移動
-						this.X += (float)this.moveX;
+						this.X += this.moveX;
 						this.Y += this.moveY;
 
 						// 上下移動を少しずつ弱める

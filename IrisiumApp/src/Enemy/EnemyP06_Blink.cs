@@ -62,7 +62,7 @@ namespace IrisiumApp.Enemy
 			// frames.
 			if (blinkFrame == 0) return;
 			blinkFrame--;
-			image.Color.Alpha = (int)((float)blinkFrame / (float)blinkFrameMax * 255);
+			image.Color.Alpha = (int)(blinkFrame / (float)blinkFrameMax * 255);
 		}
 
 		public void Draw(int frame)

@@ -315,7 +315,7 @@ namespace IrisiumApp.Enemy
 					float x = player.X - X;
 					float y = player.Y - Y;
 
-					startRenge = (float)Math.Sqrt(x * x + y * y);
+					startRenge = Math.Sqrt(x * x + y * y);
 
 					targetX = (float)Math.Cos(Rotate) * startRenge + X;
 					targetY = (float)Math.Sin(Rotate) * startRenge + Y;
@@ -336,7 +336,7 @@ namespace IrisiumApp.Enemy
 					float x = player.X - X;
 					float y = player.Y - Y;
 
-					startRenge = (float)Math.Sqrt(x * x + y * y);
+					startRenge = Math.Sqrt(x * x + y * y);
 
 					targetX = (float)Math.Cos(Rotate) * startRenge + X;
 					targetY = (float)Math.Sin(Rotate) * startRenge + Y;

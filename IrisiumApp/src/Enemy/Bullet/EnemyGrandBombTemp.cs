@@ -57,7 +57,7 @@ namespace IrisiumApp.Enemy.Bullet
 
             // The rotate field starts at zero, so this leaves it at pi, which nothing in movement
             // reads.
-            rotate += (float)Math.PI;
+            rotate += Math.PI;
             speed = 0;
             X = x;
             Y = y;

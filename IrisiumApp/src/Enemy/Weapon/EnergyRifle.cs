@@ -153,7 +153,7 @@ namespace IrisiumApp.Enemy.Weapon {
 			this.stage = stage;
 
 			// 中心からの帯域を求めます。
-			this.renge = (float)Irisium.Math.Sqrt(weaponX * weaponX + weaponY * weaponY);
+			this.renge = Irisium.Math.Sqrt(weaponX * weaponX + weaponY * weaponY);
 
 			// 難易度が高ければ、
 			if (container.Option.Data.GameLevel == OptionManager.GameLevel_Hard) {
@@ -332,7 +332,7 @@ namespace IrisiumApp.Enemy.Weapon {
 					chargeRatio = 1f;
 				}
 				else if (i == (chargeCount / ChargeFrame)) {
-					chargeRatio = ((float)(chargeCount % ChargeFrame) / 10f);
+					chargeRatio = ((chargeCount % ChargeFrame) / 10f);
 				}
 				else if (i > (chargeCount / ChargeFrame)) {
 					chargeRatio = 0f;

@@ -70,10 +70,10 @@ namespace IrisiumApp.Enemy.Weapon {
 			this.stage = stage;
 
 			// 中心からの帯域を求めます。
-			this.renge = (float)Irisium.Math.Sqrt(weaponX * weaponX + weaponY * weaponY);
+			this.renge = Irisium.Math.Sqrt(weaponX * weaponX + weaponY * weaponY);
 
 			// 中心からの角度を求めます。
-			this.angle = (float)Irisium.Math.Atan2(weaponY, weaponX);
+			this.angle = Irisium.Math.Atan2(weaponY, weaponX);
 
 
 			// リソースの生成を行います。

@@ -145,8 +145,8 @@ namespace IrisiumApp.Player.Bullet
             this.image.Color.TopRight.Alpha = (int)(this.AliveCounter.Ratio * 255);
             // The left vertices are always transparent, so each bullet fades into a streak toward
             // its tail.
-            this.image.Color.TopLeft.Alpha = (int)(0);
-            this.image.Color.BottomLeft.Alpha = (int)(0);
+            this.image.Color.TopLeft.Alpha = 0;
+            this.image.Color.BottomLeft.Alpha = 0;
             this.image.Draw(this.X, this.Y);
         }
 

@@ -98,7 +98,7 @@ namespace IrisiumApp.Player.Bullet{
             //回転によるブレを防ぐためにあらかじめ目標位置を計算
             float RengeX = targetEnemy.X - X;
             float RengeY = targetEnemy.Y - Y;
-            startRenge = (float)Irisium.Math.Sqrt(RengeX * RengeX + RengeY * RengeY);
+            startRenge = Irisium.Math.Sqrt(RengeX * RengeX + RengeY * RengeY);
             
             // The aim point starts along the launch angle at the target's distance, so the rocket
             // first flies straight out and then curves in as the aim point moves.
@@ -165,7 +165,7 @@ namespace IrisiumApp.Player.Bullet{
                 // the start and goes toward 0 near the aim point, times a sine of the random
                 // phase.
                 if(renge < startRenge){
-                    evasionRotate = ((float)Irisium.Math.Sin(((float)renge / (float)startRenge)) * (float)Irisium.Math.Sin(evasionCounter / 15f));
+                    evasionRotate = ((float)Irisium.Math.Sin(((float)renge / startRenge)) * (float)Irisium.Math.Sin(evasionCounter / 15f));
                 }
                 else{
                     evasionRotate = 0;

@@ -72,13 +72,13 @@ namespace IrisiumApp.Scene.Text
 			
 			for( int i=0; i<numberCount; i++ ) {
 				// The first place takes value/100000 whole, so 1234567 puts index 12 there.
-				int tmp = (int)(value/pd);
+				int tmp = value/pd;
 				if( tmp!=0 ) { btmp = true; }
 				// Leading zeros become blank cell 10, except in the last place, so 0 still shows
 				// one digit. For example, 305 gives 10,10,10,3,0,5.
 				if( tmp==0 && btmp==false && i<numberCount-1 ) { tmp = 10; }
 				numbers[i].SetNumber(tmp);
-				value = value - ((int)(value/pd))*pd;
+				value = value - (value/pd)*pd;
 				pd = pd / 10;
 			}
 		}

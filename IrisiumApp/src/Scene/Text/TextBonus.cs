@@ -149,13 +149,13 @@ namespace IrisiumApp.Scene.Text
 			for( int i=0; i<4; i++ ) {	
 				// Values of 10000 or more put value/1000 whole in the first place, so 12345 gives
 				// index 12 there.
-				int tmp = (int)(value/pd);
+				int tmp = value/pd;
 				if( tmp!=0 ) { btmp = true; }
 				// Leading zeros become blank cell 10, except in the last place. For example, 45
 				// gives blank, blank, 4, 5, and 0 still shows one digit.
 				if( tmp==0 && btmp==false && i<3 ) { tmp = 10; }
 				numbers[i+1].Draw(x + (nx * (i+2)), y, tmp, alpha);
-				value = value - ((int)(value/pd))*pd;
+				value = value - (value/pd)*pd;
 				pd = pd / 10;
 			}
 		}

@@ -142,14 +142,14 @@ namespace IrisiumApp.Scene.Text
 
 			// １００の位からの表示
 			for( int i=0; i<3; i++ ) {	
-				int tmp = (int)(value/pd);
+				int tmp = value/pd;
 				if( tmp!=0 ) { btmp = true; }
 				// i<3 always holds here, so even the ones place can turn blank, and 0 draws as
 				// three blank cells.
 				if( tmp==0 && btmp==false && i<3 ) { tmp = 10; }
 				// Cells are placed 16 apart, matching the 16-wide digit frame.
 				numbers[i].Draw(x + (nx * i), y, tmp, alpha);
-				value = value - ((int)(value/pd))*pd;
+				value = value - (value/pd)*pd;
 				pd = pd / 10;
 			}
 		}

@@ -362,7 +362,7 @@ namespace IrisiumApp.Stage.Area
 				{
 					// Spawn X is 800 plus container.EnemyReviseX, so all right-edge spawns shift
 					// together with that offset.
-					stage.CreateEnemy(new EnemyM01(container, 800f + container.EnemyReviseX, 140f, (IStageListener)stage, player));
+					stage.CreateEnemy(new EnemyM01(container, 800f + container.EnemyReviseX, 140f, stage, player));
 					return Stage.MissionProcessResult.Finish;
 				}
 			}
@@ -373,7 +373,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			{
 				{
-					stage.CreateEnemy(new EnemyM01(container, 800f + container.EnemyReviseX, 340f, (IStageListener)stage, player));
+					stage.CreateEnemy(new EnemyM01(container, 800f + container.EnemyReviseX, 340f, stage, player));
 					return Stage.MissionProcessResult.Finish;
 				}
 			}
@@ -384,8 +384,8 @@ namespace IrisiumApp.Stage.Area
 		{
 			{
 				{
-					stage.CreateEnemy(new EnemyM01(container, 800f + container.EnemyReviseX, 140f, (IStageListener)stage, player));
-					stage.CreateEnemy(new EnemyM01(container, 800f + container.EnemyReviseX, 340f, (IStageListener)stage, player));
+					stage.CreateEnemy(new EnemyM01(container, 800f + container.EnemyReviseX, 140f, stage, player));
+					stage.CreateEnemy(new EnemyM01(container, 800f + container.EnemyReviseX, 340f, stage, player));
 					return Stage.MissionProcessResult.Finish;
 				}
 			}
@@ -560,16 +560,16 @@ namespace IrisiumApp.Stage.Area
 					// pairs start farther right at X 1000 and 1200, so they arrive behind the
 					// leader in a wedge.
 					if(missionFrameCounter == 30)
-					stage.CreateEnemy(new EnemyE01(container, 800f + container.EnemyReviseX, 240f, (IStageListener)stage, player));
+					stage.CreateEnemy(new EnemyE01(container, 800f + container.EnemyReviseX, 240f, stage, player));
 					if(missionFrameCounter == 60)
 					{
-						stage.CreateEnemy(new EnemyE01(container, 1000f + container.EnemyReviseX, 160f, (IStageListener)stage, player));
-						stage.CreateEnemy(new EnemyE01(container, 1000f + container.EnemyReviseX, 320f, (IStageListener)stage, player));
+						stage.CreateEnemy(new EnemyE01(container, 1000f + container.EnemyReviseX, 160f, stage, player));
+						stage.CreateEnemy(new EnemyE01(container, 1000f + container.EnemyReviseX, 320f, stage, player));
 					}
 					if(missionFrameCounter == 90)
 					{
-						stage.CreateEnemy(new EnemyE01(container, 1200f + container.EnemyReviseX, 80f, (IStageListener)stage, player));
-						stage.CreateEnemy(new EnemyE01(container, 1200f + container.EnemyReviseX, 400f, (IStageListener)stage, player));
+						stage.CreateEnemy(new EnemyE01(container, 1200f + container.EnemyReviseX, 80f, stage, player));
+						stage.CreateEnemy(new EnemyE01(container, 1200f + container.EnemyReviseX, 400f, stage, player));
 					}
 					// The finish check uses >=, so the frame-90 pair is created before the step
 					// ends.
@@ -592,7 +592,7 @@ namespace IrisiumApp.Stage.Area
 					// each spawn one, for four enemies, not count.
 					if(missionFrameCounter % 30 == 0)
 					{
-						stage.CreateEnemy(new EnemyE01(container, 800f + container.EnemyReviseX, posY, (IStageListener)stage, player));
+						stage.CreateEnemy(new EnemyE01(container, 800f + container.EnemyReviseX, posY, stage, player));
 					}
 					if(missionFrameCounter >= 30 * count)
 					return Stage.MissionProcessResult.Finish;
@@ -613,7 +613,7 @@ namespace IrisiumApp.Stage.Area
 					// frames 0, 30, 60 and 90.
 					if(missionFrameCounter % 30 == 0)
 					{
-						stage.CreateEnemy(new EnemyE01(container, 800f + container.EnemyReviseX, posY, (IStageListener)stage, player));
+						stage.CreateEnemy(new EnemyE01(container, 800f + container.EnemyReviseX, posY, stage, player));
 					}
 					if(missionFrameCounter >= 30 * count)
 					return Stage.MissionProcessResult.Finish;
@@ -628,7 +628,7 @@ namespace IrisiumApp.Stage.Area
 		{
 			{
 				{
-					stage.CreateEnemy(new EnemyP01(container, 800f + container.EnemyReviseX, 240f, (IStageListener)stage, player));
+					stage.CreateEnemy(new EnemyP01(container, 800f + container.EnemyReviseX, 240f, stage, player));
 					return Stage.MissionProcessResult.Finish;
 				}
 			}
@@ -639,8 +639,8 @@ namespace IrisiumApp.Stage.Area
 		{
 			{
 				{
-					stage.CreateEnemy(new EnemyP01(container, 800f + container.EnemyReviseX, 140f, (IStageListener)stage, player));
-					stage.CreateEnemy(new EnemyP01(container, 800f + container.EnemyReviseX, 340f, (IStageListener)stage, player));
+					stage.CreateEnemy(new EnemyP01(container, 800f + container.EnemyReviseX, 140f, stage, player));
+					stage.CreateEnemy(new EnemyP01(container, 800f + container.EnemyReviseX, 340f, stage, player));
 					return Stage.MissionProcessResult.Finish;
 				}
 			}

@@ -64,14 +64,14 @@ namespace IrisiumApp.Stage.View
 						this.GetType().Name + "_frontImage_" + x.ToString());
 				this.frontImages[x].DrawArea.X = 0f;
 				// Each tile shows a 128-pixel-tall band of the texture at DrawArea.Y x*128.
-				this.frontImages[x].DrawArea.Y = (float)(x * 128);
+				this.frontImages[x].DrawArea.Y = x * 128;
 				this.backImages[x] =
 					new Image(
 						this.container.Screen,
 						this.container.Resouce.StageLiftBack,
 						this.GetType().Name + "_frontImage_" + x.ToString());
 				this.backImages[x].DrawArea.X = 0f;
-				this.backImages[x].DrawArea.Y = (float)(x * 128);
+				this.backImages[x].DrawArea.Y = x * 128;
 			}
 			this.standImage =
 				new Image(
@@ -114,7 +114,7 @@ namespace IrisiumApp.Stage.View
 				case Status.StandUp :
 					// The step shrinks as Ratio falls, so the platform rises fast then slows; it
 					// snaps to LiftUpStandY and returns to Wait.
-					this.standY -= (float)(10 * (1f - statusCounter.Ratio));
+					this.standY -= 10 * (1f - statusCounter.Ratio);
 					if(this.standY < LiftUpStandY)
 					{
 						this.standY = LiftUpStandY;

@@ -48,7 +48,7 @@ namespace IrisiumApp.Stage.View
 			this.image =
 				new Image(
 					this.container.Screen,
-					(ImageResource)container.Resouce.StageMoon,
+					container.Resouce.StageMoon,
 					this.GetType().Name + "_image");
 			this.image.Hotspot.Center();
 			this.image.Scale.X = 0.7f;
@@ -57,7 +57,7 @@ namespace IrisiumApp.Stage.View
 			this.imageLight =
 				new Image(
 					this.container.Screen,
-					(ImageResource)container.Resouce.StageMoonLight,
+					container.Resouce.StageMoonLight,
 					this.GetType().Name + "_imageLight");
 			this.imageLight.Hotspot.Center();
 			this.imageLight.Scale.X = 1f;
