@@ -134,8 +134,8 @@ namespace IrisiumApp.Container
             MusicVolumeLevel = 3;
             SoudVolumeLevel = 3;
             VibrateEnable = 1;
-            GameLevel = 0;
-            GraphicLevel = 2;
+            GameLevel = OptionManager.GameLevel_Normal;
+            GraphicLevel = OptionManager.GameGraphic_High;
         }
 
         public void Write(BinaryWriter writer)

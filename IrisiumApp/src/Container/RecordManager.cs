@@ -34,7 +34,7 @@ namespace IrisiumApp.Container
             get
             {
                 // Any GameLevel other than 1 uses the Normal records.
-                if (option.Data.GameLevel == 1)
+                if (option.Data.GameLevel == OptionManager.GameLevel_Hard)
                     return stageRecordHard;
                 else
                     return stageRecordNormal;

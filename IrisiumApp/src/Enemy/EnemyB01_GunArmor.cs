@@ -89,8 +89,7 @@ namespace IrisiumApp.Enemy
 			image.IsReverseX = body.IsReverseX;
 			X = x;
 			Y = y;
-			// Compared with the literal 1, whereas the turret uses OptionManager.GameLevel_Hard.
-			if (gameContainer.Option.Data.GameLevel == 1)
+			if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard)
 			{
 				hp = (hpMax = 350f);
 			}

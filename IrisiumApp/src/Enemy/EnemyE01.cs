@@ -252,7 +252,7 @@ namespace IrisiumApp.Enemy
 
 
 			int chargeValue = 0;
-			if (gameContainer.Option.Data.GameLevel == 1) chargeValue = gameContainer.Random.Get(20, 50);
+			if (gameContainer.Option.Data.GameLevel == OptionManager.GameLevel_Hard) chargeValue = gameContainer.Random.Get(20, 50);
 			else chargeValue = gameContainer.Random.Get(50, 100);
 			// The gun only charges in Back, on frames divisible by a random interval that is
 			// rolled each update.

@@ -360,7 +360,7 @@ namespace IrisiumApp.Enemy
 				}
 				else
 				{
-					if(480 < Y)
+					if(gameContainer.WindowHeight < Y)
 					{
 						Destroyed();
 					}

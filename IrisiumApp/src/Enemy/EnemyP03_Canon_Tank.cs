@@ -251,7 +251,7 @@ namespace IrisiumApp.Enemy
 			{
 				// Removal is checked only in Out, so a tank that spawns off-screen to the right
 				// (past 850) is not dropped before it has driven in.
-				if (Y < -50 || Y > gameContainer.WindowHeight + 50 || X < -10 || X > 850)
+				if (Y < -50 || Y > gameContainer.WindowHeight + 50 || X < -10 || X > gameContainer.WindowWidth)
 				{
 					IsFinish = true;
 				}

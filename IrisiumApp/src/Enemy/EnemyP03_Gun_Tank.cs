@@ -234,7 +234,7 @@ namespace IrisiumApp.Enemy
 			{
 				// Removal is checked only in Out, so a tank that spawns beyond X 850 is kept until
 				// it has entered.
-				if (Y < -50 || Y > gameContainer.WindowHeight + 50 || X < -10 || X > 850)
+				if (Y < -50 || Y > gameContainer.WindowHeight + 50 || X < -10 || X > gameContainer.WindowWidth)
 				{
 					IsFinish = true;
 				}

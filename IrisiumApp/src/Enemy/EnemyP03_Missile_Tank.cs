@@ -218,7 +218,7 @@ namespace IrisiumApp.Enemy
 
 			if(status == Status.Out)
 			{
-				if (Y < -50 || Y > gameContainer.WindowHeight + 50 || X < -10 || X > 850)
+				if (Y < -50 || Y > gameContainer.WindowHeight + 50 || X < -10 || X > gameContainer.WindowWidth)
 				{
 					IsFinish = true;
 				}

@@ -302,7 +302,7 @@ namespace IrisiumApp.Enemy
 			{
 				// The removal check runs only in Out; an Active tank that leaves the screen is not
 				// removed here.
-				if (this.Y < -50.0f || this.Y > this.gameContainer.WindowHeight + 50.0f || this.X < -10.0f || this.X > 850.0f)
+				if (this.Y < -50.0f || this.Y > this.gameContainer.WindowHeight + 50.0f || this.X < -10.0f || this.X > this.gameContainer.WindowWidth)
 				{
 					this.IsFinish = true;
 				}

@@ -394,7 +394,7 @@ namespace IrisiumApp.Enemy
 			// 画面外に出たら消滅
 			if (this.status == Status.Out)
 			{
-				if (this.Y < -50.0f || this.Y > this.gameContainer.WindowHeight + 50.0f || this.X < -10.0f || this.X > 850.0f)
+				if (this.Y < -50.0f || this.Y > this.gameContainer.WindowHeight + 50.0f || this.X < -10.0f || this.X > this.gameContainer.WindowWidth)
 				{
 					this.IsFinish = true;
 				}

@@ -317,7 +317,7 @@ namespace IrisiumApp.Player
 
 
 			// This sum assumes exactly four weapons at indices 0 to 3.
-			TotalAmmo = Weapons[0].BulletCount + Weapons[1].BulletCount + Weapons[2].BulletCount + Weapons[3].BulletCount;
+			TotalAmmo = Weapons[WEAPON_ID_MACHINEGUN].BulletCount + Weapons[WEAPON_ID_SHOTGUN].BulletCount + Weapons[WEAPON_ID_RIFLE].BulletCount + Weapons[WEAPON_ID_ROCKET_LUNCHER].BulletCount;
 
 			// In BrownDown the scroll speed is tied to statusCounter: 100 times its ratio, which
 			// falls toward 0 over the 300 frames set in SetState.
@@ -494,9 +494,9 @@ namespace IrisiumApp.Player
 			// Draw order is back to front. Carried rifle, rocket launcher and shotgun go behind
 			// the body, and the machine gun and right arm go in front. The shield is drawn last,
 			// on top.
-			Weapons[2].DraweCarry(drawX, drawY, state, environment, berserkerRatio);
-			Weapons[3].DraweCarry(drawX, drawY, state, environment, berserkerRatio);
-			Weapons[1].DraweCarry(drawX, drawY, state, environment, berserkerRatio);
+			Weapons[WEAPON_ID_RIFLE].DraweCarry(drawX, drawY, state, environment, berserkerRatio);
+			Weapons[WEAPON_ID_ROCKET_LUNCHER].DraweCarry(drawX, drawY, state, environment, berserkerRatio);
+			Weapons[WEAPON_ID_SHOTGUN].DraweCarry(drawX, drawY, state, environment, berserkerRatio);
 
 			leftArm.Draw(state, ppointX + drawX, ppointY + drawY, environment, berserkerRatio);
 			vernier.Draw(frame, drawX, drawY, state);
@@ -523,7 +523,7 @@ namespace IrisiumApp.Player
 						break;
 				}
 			}
-			Weapons[0].DraweCarry(drawX, drawY, state, environment, berserkerRatio);
+			Weapons[WEAPON_ID_MACHINEGUN].DraweCarry(drawX, drawY, state, environment, berserkerRatio);
 			currentWeapon.DrawEquip(ppointX + drawX, ppointY + drawY, state, environment, berserkerRatio);
 			rightArm.Draw(state, ppointX + drawX, ppointY + drawY, environment, berserkerRatio);
 			shiled.Draw(frame, drawX, drawY, berserkerRatio);

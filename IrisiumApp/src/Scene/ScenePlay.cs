@@ -500,7 +500,7 @@ namespace IrisiumApp.Scene
                     // After clearing the last area (6) the pause request leaves for the menu;
                     // earlier areas pause as usual.
                     case Status.After:
-                        if (currentAreaId == 6) Exit(SceneResult.ChangeToMenu);
+                        if (currentAreaId == GameContainer.AreaCount) Exit(SceneResult.ChangeToMenu);
                         else 
                             PauseStart();
                         break;
@@ -598,7 +598,7 @@ namespace IrisiumApp.Scene
                     break;
 
                 case Status.After:
-                    if (currentAreaId < 6) PauseStart();
+                    if (currentAreaId < GameContainer.AreaCount) PauseStart();
                     break;
 
                 default:

@@ -231,7 +231,7 @@ namespace IrisiumApp.Player.ui
 		{
 			if (status == Status.Disable) return;
 
-			imageLastHpBar.Scale.X = lastHpDraw/ 1000;
+			imageLastHpBar.Scale.X = lastHpDraw/ Shield.HpMax;
 			imageLastHpBar.Color.Red = 250;
 			// frame/2%2 flips every two frames between 0 and 200 green, so the trailing bar blinks
 			// red and yellow.
@@ -240,7 +240,7 @@ namespace IrisiumApp.Player.ui
 			imageLastHpBar.Draw (5 + damageShockX, 13 +damageShockY+baseY);
 
 
-			imageHpBar.Scale.X = hpDraw/ 1000;
+			imageHpBar.Scale.X = hpDraw/ Shield.HpMax;
 			imageHpBar.Draw (5 + damageShockX, 13 +damageShockY+baseY);
 
 			imagePanel.Draw (2 + damageShockX, 5 +damageShockY+baseY);
@@ -270,9 +270,9 @@ namespace IrisiumApp.Player.ui
 		/// </summary>
 		public void HpRecover()
 		{
-			hpPlayer = 1000;
-			hpDraw = 1000;
-			lastHpDraw = 1000;
+			hpPlayer = Shield.HpMax;
+			hpDraw = Shield.HpMax;
+			lastHpDraw = Shield.HpMax;
 		}
 
 		public bool PauseButtonCheck(Irisium.IPointStatus point)

@@ -112,7 +112,7 @@ namespace IrisiumApp.Stage.View
 			
 			// Starts at BottomY, off the bottom of the screen, so the wall is hidden until
 			// ChangeToUp.
-			this.Y = 800;
+			this.Y = BottomY;
 		}
 		
 		public void Update(int frame, StageEnvironment environment)

@@ -139,7 +139,7 @@ namespace IrisiumApp.Stage.View
 					
 				case Status.ToOverRight :
 					this.x += Environment.SpeedX * 1f * this.depth;
-					if(this.x > 850f)
+					if(this.x > this.container.WindowWidth)
 						ResetPosition();
 					break;
 					

@@ -28,10 +28,10 @@ namespace IrisiumApp.Player.Weapon.Button
             // Buttons are stacked 90 units apart going up from y=450: 450, 360, 270, 180. List
             // order matches Weapons[0..3] and the gamepad Up/Down index stepping relies on it.
             int x = 90;
-            this.buttons.Add(new ButtonMacinegun(this.container, player.Weapons[0], player, 450));
-            this.buttons.Add(new ButtonShotgun(this.container, player.Weapons[1], player, 450 - x));
-            this.buttons.Add(new ButtonRifle(this.container, player.Weapons[2], player, 450 - x * 2));
-            this.buttons.Add(new ButtonRocket(this.container, player.Weapons[3], player, 450 - x * 3));
+            this.buttons.Add(new ButtonMacinegun(this.container, player.Weapons[Player.WEAPON_ID_MACHINEGUN], player, 450));
+            this.buttons.Add(new ButtonShotgun(this.container, player.Weapons[Player.WEAPON_ID_SHOTGUN], player, 450 - x));
+            this.buttons.Add(new ButtonRifle(this.container, player.Weapons[Player.WEAPON_ID_RIFLE], player, 450 - x * 2));
+            this.buttons.Add(new ButtonRocket(this.container, player.Weapons[Player.WEAPON_ID_ROCKET_LUNCHER], player, 450 - x * 3));
 
             // Start with the first button selected so lastSelectedButton is never null when Update
             // or ChangeWeaponForSelectedButton runs.
