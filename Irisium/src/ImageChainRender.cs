@@ -16,7 +16,7 @@ namespace Irisium
 		/// High-water mark of quads queued between clears. It is never reset, so Report shows peak
 		/// use rather than the current frame.
 		/// </summary>
-		private int chainTryCount;
+		private int peakChainCount;
 		
 		private float[] positions;
 		private float[] texcoords;
@@ -74,7 +74,7 @@ namespace Irisium
 				this.bufferIndexs[i * 6 + 5 ] = (ushort) (i * 4 + 3);
 			}
 			chainIndex = 0;
-			chainTryCount = 0;
+			peakChainCount = 0;
 		}
 		
 		public void Unload ()
@@ -306,16 +306,16 @@ namespace Irisium
 			chainIndex++;
 			
 			// Records the peak quad count for Report.
-			if (chainIndex >= chainTryCount) {
-				chainTryCount = chainIndex;
+			if (chainIndex >= peakChainCount) {
+				peakChainCount = chainIndex;
 			}
 		}
 
 		public void Report()
 		{
 			// Percentage of capacity reached. Example: a peak of 50 with ChainMax 200 reports 25%.
-			float reachRatio = this.chainTryCount / (float)this.ChainMax * 100.0f;
-			screen.Log.Information(this.Name + "::" + this.Type, this.chainTryCount + " / " + this.ChainMax + " " + reachRatio + "%");
+			float reachRatio = this.peakChainCount / (float)this.ChainMax * 100.0f;
+			screen.Log.Information(this.Name + "::" + this.Type, this.peakChainCount + " / " + this.ChainMax + " " + reachRatio + "%");
 		}
 	}
 }

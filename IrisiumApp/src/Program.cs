@@ -161,10 +161,9 @@ namespace IrisiumApp
 
             if (isShotCheck)
             {
-                // keepHP holds the smallest distance found so far, not HP. Starting at 1000 is
-                // harmless, because the < 100 test already limits it.
-                float keepHP = 1000f;
-                Enemy.Enemy mostEnemy = null;
+                // Starting at 1000 is harmless, because the < 100 test already limits it.
+                float nearestDistance = 1000f;
+                Enemy.Enemy nearestEnemy = null;
                 foreach (Enemy.Enemy e in enemys)
                 {
                     float ePosX = cursorX - e.X;
@@ -173,18 +172,18 @@ namespace IrisiumApp
                     // The distance is computed before this filter, so dead or unlockable enemies
                     // still cost a square root.
                     if (!e.IsAlive || !e.IsCanMissileLock) continue;
-                    if (targetDist < 100f && keepHP > targetDist)
+                    if (targetDist < 100f && nearestDistance > targetDist)
                     {
-                        keepHP = targetDist;
-                        mostEnemy = e;
+                        nearestDistance = targetDist;
+                        nearestEnemy = e;
                     }
                 }
-                if (mostEnemy != null)
+                if (nearestEnemy != null)
                 {
                     // Moves 10% of the remaining gap each frame. A target 50 px away is 45 px away
                     // after one frame, so the cursor eases in rather than jumping.
-                    cursorX += (mostEnemy.X - cursorX) * 0.1f;
-                    cursorY += (mostEnemy.Y - cursorY) * 0.1f;
+                    cursorX += (nearestEnemy.X - cursorX) * 0.1f;
+                    cursorY += (nearestEnemy.Y - cursorY) * 0.1f;
                 }
             }
         }
@@ -249,9 +248,9 @@ namespace IrisiumApp
             this.container = container;
 
             // The bar graphic is 512 px wide with a 24 px left cap. This centres the 488 px fill
-            // area and shifts it 20 px right. With a 960 px window, gx = (960 - 488) / 2 + 20 =
+            // area and shifts it 20 px right. With a 960 px window, barX = (960 - 488) / 2 + 20 =
             // 256.
-            float gx = (this.container.WindowWidth - (512 - 24)) / 2f + 20;
+            float barX = (this.container.WindowWidth - (512 - 24)) / 2f + 20;
 
             imageBack = new Image(this.container.Screen, this.container.Resouce.LoadProgressBar);
             imageBack.Frame.Width = 512;
@@ -260,7 +259,7 @@ namespace IrisiumApp
             // The hotspot sits at the end of the left cap, vertically centred in the 64 px frame.
             // Scale changes in Y therefore squash toward the bar's midline.
             imageBack.Hotspot.Set(24, 32);
-            imageBack.DrawArea.X = gx;
+            imageBack.DrawArea.X = barX;
             imageBack.Scale.X = 1f;
             imageBack.DrawArea.Y = 440;
             imageBack.BlendMode = BlendMode.Add;
@@ -272,7 +271,7 @@ namespace IrisiumApp
             // background.
             imageValue.Frame.Index = 1;
             imageValue.Hotspot.Set(24, 32);
-            imageValue.DrawArea.X = gx;
+            imageValue.DrawArea.X = barX;
             imageValue.DrawArea.Y = 440;
             imageValue.Scale.X = 1f;
             imageValue.BlendMode = BlendMode.Add;

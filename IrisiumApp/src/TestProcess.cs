@@ -115,12 +115,12 @@ namespace IrisiumApp
             //normal
             for (int x = 0; x < TestMax; x++)
             {
-                Image chain = images[x];
-                chain.Frame.Index = x % 4;
-                chain.Rotate = x * Irisium.Math.PI + frameCount;
-                chain.DrawArea.X = 50 + 40 * (x % 20);
-                chain.DrawArea.Y = 50 + 20 * (x / 20);
-                chain.Draw();
+                Image image = images[x];
+                image.Frame.Index = x % 4;
+                image.Rotate = x * Irisium.Math.PI + frameCount;
+                image.DrawArea.X = 50 + 40 * (x % 20);
+                image.DrawArea.Y = 50 + 20 * (x / 20);
+                image.Draw();
             }
             timer.Stop();
             if (frameCount % 30 == 0)

@@ -56,11 +56,11 @@ namespace IrisiumApp.Effect
 			this.speed = speed;
 			// The offset from x, y is random within ±renge on each axis; rotate stores the
 			// direction of that offset from the origin.
-			float checkx = this.container.Random.Get(renge * -1, renge);
-			float checky = this.container.Random.Get(renge * -1, renge);
-            this.image.DrawArea.X = x + checkx;
-            this.image.DrawArea.Y = y + checky;
-			this.rotate = Irisium.Math.Atan2 (checky, checkx);
+			float offsetX = this.container.Random.Get(renge * -1, renge);
+			float offsetY = this.container.Random.Get(renge * -1, renge);
+            this.image.DrawArea.X = x + offsetX;
+            this.image.DrawArea.Y = y + offsetY;
+			this.rotate = Irisium.Math.Atan2 (offsetY, offsetX);
 		}
 
 		public void Update (int frame, IrisiumApp.Stage.StageEnvironment environment) {

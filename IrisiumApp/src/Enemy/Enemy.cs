@@ -526,7 +526,7 @@ namespace IrisiumApp.Enemy
 			if (CollisionCheckRifle(x, y))
 			{
 				//そのまま貫通するかと思ったら威力が残っていれば貫通する
-				int damage = (int)(bulletHp - hp);
+				int remainingBulletHp = (int)(bulletHp - hp);
 
 				//爆発
 				Damage(bulletHp);
@@ -567,7 +567,7 @@ namespace IrisiumApp.Enemy
 					gameContainer.Resouce.SoundHitbulletAmmor.Play();
 				}
 
-				return damage;
+				return remainingBulletHp;
 			}
 			else
 			{

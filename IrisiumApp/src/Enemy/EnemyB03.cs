@@ -286,29 +286,29 @@ namespace IrisiumApp.Enemy
 				}
 				break;
 			case Status.FireGun:
-				bool flg = false;
+				bool anyGunFired = false;
 				for (int i = 0; i < 2; i++)
 				{
 					EnemyB03_Gun gun = guns[i];
 					if (gun.IsAlive && gameContainer.Random.Get(0, 40) == 0)
 					{
 						gun.Fire();
-						flg = true;
+						anyGunFired = true;
 					}
 				}
 				// The gun phase also ends on the first frame in which neither gun fires, so it
 				// usually lasts only a few frames despite the 90..120 budget.
-				if (statusCounter.IsFinish || !flg)
+				if (statusCounter.IsFinish || !anyGunFired)
 				{
 					status = Status.Wait;
 					statusCounter.Start(gameContainer.Random.Get(10, 30));
 				}
 				break;
 			case Status.FireMissile:
-				bool flg2 = false;
+				bool keepMissilePhase = false;
 				// A launcher is tried only every 10th frame, and the first one whose Fire returns
-				// true wins. On other frames flg2 is forced true so that the idle frames do not
-				// end the phase.
+				// true wins. On other frames keepMissilePhase is forced true so that the idle
+				// frames do not end the phase.
 				if (frame % 10 == 0)
 				{
 					for (int i = 0; i < 3; i++)
@@ -316,12 +316,12 @@ namespace IrisiumApp.Enemy
 						EnemyB03_MissileLuncher luncher = missileLuncher[i];
 						if (luncher.Fire())
 						{
-							flg2 = true;
+							keepMissilePhase = true;
 							break;
 						}
 					}
-				}else flg2 = true;
-				if (statusCounter.IsFinish || !flg2)
+				}else keepMissilePhase = true;
+				if (statusCounter.IsFinish || !keepMissilePhase)
 				{
 					status = Status.Wait;
 					statusCounter.Start(gameContainer.Random.Get(10, 30));

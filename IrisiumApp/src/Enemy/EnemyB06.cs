@@ -827,11 +827,11 @@ namespace IrisiumApp.Enemy
 
                                 // Angle is PI plus up to ±1 rad, so balls spawn on the left side
                                 // of the core within 50 pixels.
-                                float range = (float)Math.PI * -1 + gameContainer.Random.Get(-100, 100) / 100.0f;
+                                float angle = (float)Math.PI * -1 + gameContainer.Random.Get(-100, 100) / 100.0f;
                                 float renge = gameContainer.Random.Get(0, 50 );
 
-                                float x = (float)Math.Cos(range) * renge + X;
-                                float y = (float)Math.Sin(range) * renge + Y;
+                                float x = (float)Math.Cos(angle) * renge + X;
+                                float y = (float)Math.Sin(angle) * renge + Y;
 
                                 EnemyDarkBall db = new EnemyDarkBall(gameContainer, x, y, stageListener, player);
                                 stageListener.CreateEnemy(db);

@@ -136,11 +136,11 @@ namespace IrisiumApp.Enemy
 			}
 			else
 			{
-				float addX = player.X - X;
-				float addY = player.Y - Y;
+				float toPlayerX = player.X - X;
+				float toPlayerY = player.Y - Y;
 				// Atan2 gives the angle toward the player; subtracting PI turns it half a turn, so
 				// the sprite faces the player from the opposite side of its artwork.
-				this.Rotate = (float)Math.Atan2(addY, addX) - (float)Math.PI;
+				this.Rotate = (float)Math.Atan2(toPlayerY, toPlayerX) - (float)Math.PI;
 			}
 
 			energyRifle.Update(frame);

@@ -180,17 +180,17 @@ namespace IrisiumApp.Enemy
 				float renge = (float)Math.Sqrt(x * x + y * y);
 
 				//ターゲットに近づくに連れ、動きをゆっくりにする。
-				float target_speed_y = 0; //ターゲットとの距離に応じた減速。
+				float evasionAngle = 0; //ターゲットとの距離に応じた減速。
 				if (renge < startRenge)
 				{
 					// Adds a sideways angle offset. It is zero outside startRenge and shrinks as
 					// renge nears zero, which makes the missile weave. Its size is at most about
 					// sin(1) times 1.3, roughly 1.09 rad.
-					target_speed_y = (float)Math.Sin((float)(renge) / startRenge) * (float)Math.Sin(evasionCounter / 20.0f) * 1.30f;
+					evasionAngle = (float)Math.Sin((float)(renge) / startRenge) * (float)Math.Sin(evasionCounter / 20.0f) * 1.30f;
 				}
 				else
 				{
-					target_speed_y = 0;
+					evasionAngle = 0;
 				}
 
 				float x1 = X;
@@ -205,8 +205,8 @@ namespace IrisiumApp.Enemy
 					status = Status.Lost;
 				}
 
-				X = (float)Math.Cos(add_rotate + target_speed_y) * calc_speed + X;
-				Y = (float)Math.Sin(add_rotate + target_speed_y) * calc_speed + Y;
+				X = (float)Math.Cos(add_rotate + evasionAngle) * calc_speed + X;
+				Y = (float)Math.Sin(add_rotate + evasionAngle) * calc_speed + Y;
 
 				float x2 = targetX - x1;
 				float y2 = targetY - y1;

@@ -235,15 +235,15 @@ namespace IrisiumApp.Enemy
 			// 搭乗させる戦車を設置
 			for (index = 0; index < CarrierEnemyCount; index++)
 			{
-				ICarrierBasedEnemy baseEnemy = carrierEnemys[index];
+				ICarrierBasedEnemy carriedEnemy = carrierEnemys[index];
 
-				if (baseEnemy != null)
+				if (carriedEnemy != null)
 				{
 					// ある程度、到着したらり搭乗させる
 					if (X < castPointX && castCounter.IsFinish)
 					{
 						// 切り離して、そして
-						baseEnemy.CastOff();
+						carriedEnemy.CastOff();
 
 						// 空に
 						carrierEnemys[index] = null;
@@ -258,7 +258,7 @@ namespace IrisiumApp.Enemy
 					else
 					{
 						// まだまだ。
-						baseEnemy.UpdatePosition(X - 33 + (index * 10), Y + 10, (float)Math.PI / -2);
+						carriedEnemy.UpdatePosition(X - 33 + (index * 10), Y + 10, (float)Math.PI / -2);
 					}
 				}
 			}
@@ -286,13 +286,13 @@ namespace IrisiumApp.Enemy
 			// 搭乗している戦車を解体する
 			for (int index = 0; index < CarrierEnemyCount; index++)
 			{
-				ICarrierBasedEnemy baseEnemy = carrierEnemys[index];
+				ICarrierBasedEnemy carriedEnemy = carrierEnemys[index];
 
-				if (baseEnemy != null)
+				if (carriedEnemy != null)
 				{
 					// Carriers still attached are destroyed along with the base and cleared, so
 					// later Updates skip them.
-					baseEnemy.DestroyForBaseBreaked();
+					carriedEnemy.DestroyForBaseBreaked();
 					carrierEnemys[index] = null;
 				}
 			}

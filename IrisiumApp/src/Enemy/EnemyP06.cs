@@ -384,15 +384,14 @@ namespace IrisiumApp.Enemy
 				if (X + dx > 300 && X + dx < 800 && Y + dy > 0 && Y + dy < 380)
 				{
 					// 残影起動
-					float moveValueX = distance / BlinkCount;
-					float moveValueY = dx / BlinkCount;
-					float moveValueY2 = dy / BlinkCount;
+					float stepX = dx / BlinkCount;
+					float stepY = dy / BlinkCount;
 					
 					// Afterimage i sits i steps along the jump and lives 2 * (i + 1) frames, so
 					// the ones nearer the start vanish first.
 					for (int i = 0; i < BlinkCount; i++)
 					{
-						blinks[i].Start(2 * (i + 1), X + moveValueY * i, Y + moveValueY2 * i);
+						blinks[i].Start(2 * (i + 1), X + stepX * i, Y + stepY * i);
 					}
 
 					X += dx;

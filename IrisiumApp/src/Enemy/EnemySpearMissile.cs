@@ -194,8 +194,8 @@ namespace IrisiumApp.Enemy
 
 				// 蛇行分を追加
 				
-				float moveX = this.X;
-				float moveY = this.Y;
+				float prevX = this.X;
+				float prevY = this.Y;
 				// 移動
 
 				float speed = this.speed / 2;
@@ -212,8 +212,8 @@ namespace IrisiumApp.Enemy
 
 				// Heading faces from the position before this step to the target, so the sprite
 				// points at the target rather than along the weave.
-				float moveDisX = targetX - moveX;
-				float moveDisY = targetY - moveY;
+				float moveDisX = targetX - prevX;
+				float moveDisY = targetY - prevY;
 
 				// 角度
 				Rotate = (float)Math.Atan2(moveDisY, moveDisX);

@@ -149,11 +149,11 @@ namespace IrisiumApp.Enemy
 
                 // The local offset is turned by the pod's rotation about its centre, which makes
                 // the missiles stay on the rack as it turns.
-                float bulX = (float)Math.Cos(Rotate + rotate) * distance + X;
-                float bulY = (float)Math.Sin(Rotate + rotate) * distance + Y;
+                float rackX = (float)Math.Cos(Rotate + rotate) * distance + X;
+                float rackY = (float)Math.Sin(Rotate + rotate) * distance + Y;
 
                 // Rack missiles use last frame's Rotate, because the aim is refreshed only below.
-                nowMissile.SetPosition(bulX, bulY, Rotate + (float)Math.PI);
+                nowMissile.SetPosition(rackX, rackY, Rotate + (float)Math.PI);
             }
 
             if (IsAlive)

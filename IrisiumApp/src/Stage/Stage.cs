@@ -517,14 +517,14 @@ namespace IrisiumApp.Stage {
 			// Backwards because finished effects are removed during the pass.
 			for( int counter = effects.Count - 1; counter >= 0; counter-- ){ 
 
-				Effect.Effect enemy = effects[ counter ];
+				Effect.Effect effect = effects[ counter ];
 
-				enemy.Update( frame , View.Environment );
+				effect.Update( frame , View.Environment );
 
-				if( enemy.IsActive == false ){
+				if( effect.IsActive == false ){
 
-					enemy.Unload();
-					effects.Remove( enemy );
+					effect.Unload();
+					effects.Remove( effect );
 
 				}
 

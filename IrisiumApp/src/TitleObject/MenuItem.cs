@@ -152,17 +152,17 @@ namespace IrisiumApp.TitleObject
                     this.image.Draw( this.x , this.y );
                     break;
                 case Status.Active:
-                    int a = 255;
-                    int b = 255;
+                    int topAlpha = 255;
+                    int bottomAlpha = 255;
 
                     // About one update in 21 per edge, the top or bottom alpha drops to 200-240,
                     // giving an uneven flicker.
-                    if( this.container.Random.Get( 0 , 20 ) == 0 ) a = this.container.Random.Get( 200 , 240 );
-                    if( this.container.Random.Get( 0 , 20 ) == 0 ) b = this.container.Random.Get( 200 , 240 );
-                    this.image.Color.TopLeft.Alpha     = a;
-                    this.image.Color.TopRight.Alpha    = a;
-                    this.image.Color.BottomLeft.Alpha  = b;
-                    this.image.Color.BottomRight.Alpha = b;
+                    if( this.container.Random.Get( 0 , 20 ) == 0 ) topAlpha = this.container.Random.Get( 200 , 240 );
+                    if( this.container.Random.Get( 0 , 20 ) == 0 ) bottomAlpha = this.container.Random.Get( 200 , 240 );
+                    this.image.Color.TopLeft.Alpha     = topAlpha;
+                    this.image.Color.TopRight.Alpha    = topAlpha;
+                    this.image.Color.BottomLeft.Alpha  = bottomAlpha;
+                    this.image.Color.BottomRight.Alpha = bottomAlpha;
 
                     this.image.Scale.X = 1.0f;
 

@@ -107,7 +107,7 @@ namespace IrisiumApp.Player.Weapon
 		private int shockCount;
 		
 		
-		private float lastMoveRenge;
+		private float lastMoveRatio;
 		
 		private HudStatus hudStatus;
 		
@@ -488,12 +488,12 @@ namespace IrisiumApp.Player.Weapon
 			
 			// The zoom sound plays when sway rises again from below 0.1, which is heard as the
 			// sight losing its steadiness.
-			if(Math.Abs(lastMoveRenge) < 0.1 && moveRatio > 0.1f)
+			if(Math.Abs(lastMoveRatio) < 0.1 && moveRatio > 0.1f)
 			{
 				container.Resouce.SoundZoom.Play();
 			}
 			
-			lastMoveRenge = moveRatio;
+			lastMoveRatio = moveRatio;
 		}
 		
 		private void ZoomStart(float x, float y)

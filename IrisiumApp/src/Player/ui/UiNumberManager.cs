@@ -18,7 +18,7 @@ namespace IrisiumApp.Player.ui{
                 int setNumber = value;
                 
                 
-                bool isPaddingZero = false;
+                bool leadingDigitFound = false;
                 
                 // Divisor of the leftmost digit, e.g. 1000 for four cells; values with more digits
                 // than cells overflow the first cell.
@@ -31,12 +31,12 @@ namespace IrisiumApp.Player.ui{
                         
                         setNumber -= numbers[i].Number * (int)DivNum;
                         
-                        isPaddingZero = true;
+                        leadingDigitFound = true;
                     }
                     else{
                         // A blank is used only before the first non-zero digit; zeros after it are
                         // drawn.
-                        if(!isPaddingZero && i != lineCount - 1){
+                        if(!leadingDigitFound && i != lineCount - 1){
                             numbers[i].Number = 10;
                         }
                         else{

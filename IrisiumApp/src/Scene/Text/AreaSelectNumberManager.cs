@@ -62,9 +62,9 @@ namespace IrisiumApp.Scene.Text
 		// 番号の設定
 		void SetNumber( int value )
 		{	
-			bool btmp = false;
-			// pd starts at the highest place: 10^(6-1) = 100000.
-			int pd = (int)Irisium.Math.Pow(10,numberCount-1);
+			bool leadingDigitFound = false;
+			// placeValue starts at the highest place: 10^(6-1) = 100000.
+			int placeValue = (int)Irisium.Math.Pow(10,numberCount-1);
 			
 			// Negative values show as zero.
 			if( value < 0 )
@@ -72,14 +72,14 @@ namespace IrisiumApp.Scene.Text
 			
 			for( int i=0; i<numberCount; i++ ) {
 				// The first place takes value/100000 whole, so 1234567 puts index 12 there.
-				int tmp = value/pd;
-				if( tmp!=0 ) { btmp = true; }
+				int digit = value/placeValue;
+				if( digit!=0 ) { leadingDigitFound = true; }
 				// Leading zeros become blank cell 10, except in the last place, so 0 still shows
 				// one digit. For example, 305 gives 10,10,10,3,0,5.
-				if( tmp==0 && btmp==false && i<numberCount-1 ) { tmp = 10; }
-				numbers[i].SetNumber(tmp);
-				value = value - (value/pd)*pd;
-				pd = pd / 10;
+				if( digit==0 && leadingDigitFound==false && i<numberCount-1 ) { digit = 10; }
+				numbers[i].SetNumber(digit);
+				value = value - (value/placeValue)*placeValue;
+				placeValue = placeValue / 10;
 			}
 		}
 

@@ -114,7 +114,7 @@ namespace IrisiumApp.Scene.Text
 					
 			// 透明度の計算
 			int alpha = 255;
-			float nx = 16;
+			float charWidth = 16;
 			
 			switch(status)
 			{
@@ -132,7 +132,7 @@ namespace IrisiumApp.Scene.Text
 			}
 			
 			//==== ここからは値の表示 ====//
-			bool btmp = false;
+			bool leadingDigitFound = false;
 			
 			// Negative values show as zero.
 			if( value < 0 )
@@ -141,22 +141,22 @@ namespace IrisiumApp.Scene.Text
 			// 最初に記号を表示
 			numbers[0].Draw(x, y,13, alpha);
 			
-			// Cell 13 is drawn first at x. Digits start at x+32, leaving one cell gap, and pd 1000
+			// Cell 13 is drawn first at x. Digits start at x+32, leaving one cell gap, and placeValue 1000
 			// gives four places.
-			int pd = 1000;
+			int placeValue = 1000;
 
 			// １０００の位からの表示
 			for( int i=0; i<4; i++ ) {	
 				// Values of 10000 or more put value/1000 whole in the first place, so 12345 gives
 				// index 12 there.
-				int tmp = value/pd;
-				if( tmp!=0 ) { btmp = true; }
+				int digit = value/placeValue;
+				if( digit!=0 ) { leadingDigitFound = true; }
 				// Leading zeros become blank cell 10, except in the last place. For example, 45
 				// gives blank, blank, 4, 5, and 0 still shows one digit.
-				if( tmp==0 && btmp==false && i<3 ) { tmp = 10; }
-				numbers[i+1].Draw(x + (nx * (i+2)), y, tmp, alpha);
-				value = value - (value/pd)*pd;
-				pd = pd / 10;
+				if( digit==0 && leadingDigitFound==false && i<3 ) { digit = 10; }
+				numbers[i+1].Draw(x + (charWidth * (i+2)), y, digit, alpha);
+				value = value - (value/placeValue)*placeValue;
+				placeValue = placeValue / 10;
 			}
 		}
 		#endregion

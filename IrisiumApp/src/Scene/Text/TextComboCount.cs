@@ -114,7 +114,7 @@ namespace IrisiumApp.Scene.Text
 					
 			// 透明度の計算
 			int alpha = 255;
-			float nx = 16;
+			float charWidth = 16;
 			
 			switch(status)
 			{
@@ -132,25 +132,25 @@ namespace IrisiumApp.Scene.Text
 			}
 			
 			//==== ここからは値の表示 ====//
-			bool btmp = false;
+			bool leadingDigitFound = false;
 			
 			// Values are capped at 999 to fit three places. Values below zero are not clamped.
 			if( value > 999 )
 				value = 999;
 			
-			int pd = 100;
+			int placeValue = 100;
 
 			// １００の位からの表示
 			for( int i=0; i<3; i++ ) {	
-				int tmp = value/pd;
-				if( tmp!=0 ) { btmp = true; }
+				int digit = value/placeValue;
+				if( digit!=0 ) { leadingDigitFound = true; }
 				// i<3 always holds here, so even the ones place can turn blank, and 0 draws as
 				// three blank cells.
-				if( tmp==0 && btmp==false && i<3 ) { tmp = 10; }
+				if( digit==0 && leadingDigitFound==false && i<3 ) { digit = 10; }
 				// Cells are placed 16 apart, matching the 16-wide digit frame.
-				numbers[i].Draw(x + (nx * i), y, tmp, alpha);
-				value = value - (value/pd)*pd;
-				pd = pd / 10;
+				numbers[i].Draw(x + (charWidth * i), y, digit, alpha);
+				value = value - (value/placeValue)*placeValue;
+				placeValue = placeValue / 10;
 			}
 		}
 		#endregion

@@ -216,21 +216,22 @@ namespace IrisiumApp.Stage.Area
 		/// </summary>
 		public int GetRankIndex(int score)
 		{
-			// n is the gap to the next lower threshold. After the first step it stays at 2000.
-			int n = 4000;
-			int g = 22000;
-			int sc = 7;
-			// The loop has no exit other than a return. Every pass lowers g by at least 2000, so
-			// ordinary scores, including 0, reach a return.
+			// The gap to the next lower threshold. After the first step it stays at 2000.
+			int gap = 4000;
+			int threshold = 22000;
+			int rank = 7;
+			// The loop has no exit other than a return. Every pass lowers the threshold by at least
+			// 2000, so ordinary scores, including 0, reach a return.
 			while (true) {
-				if (g <= score) return sc;
-				// Rank bottoms out at 1. Further passes only lower g until the score meets it.
-				if (sc > 1) sc--;
-				g -= n;
-				n = n / 2;
+				if (threshold <= score) return rank;
+				// Rank bottoms out at 1. Further passes only lower the threshold until the score
+				// meets it.
+				if (rank > 1) rank--;
+				threshold -= gap;
+				gap = gap / 2;
 				// Keeps the gap from shrinking below 2000. Without this floor, 4000 would halve to
 				// 1000 and 500, and the lower thresholds would crowd together.
-				if (n < 2000) n = 2000;
+				if (gap < 2000) gap = 2000;
 			}				
 		}
 		

@@ -221,13 +221,13 @@ namespace IrisiumApp.Stage.Area
 		/// </summary>
 		public int GetRankIndex( int score )
 		{
-			int nowRageScore	= 4000;
-			int scoreIndex		= 35000;
+			int step		= 4000;
+			int threshold	= 35000;
 			int result = 7;
 	
 			while ( true )
 			{
-				if ( scoreIndex <= score )
+				if ( threshold <= score )
 				{
 					return result;
 				}
@@ -236,14 +236,14 @@ namespace IrisiumApp.Stage.Area
 				// or a negative value.
 				if ( 1 < result ) result--;
 				
-				scoreIndex -= nowRageScore;
+				threshold -= step;
 				
 				// The halving runs after the subtraction, so the first gap is the full 4000 and
 				// the later gaps are clamped to 2000. For example, 4000/2 = 2000 and 2000/2 =
 				// 1000, which is raised back to 2000.
-				nowRageScore /= 2;
+				step /= 2;
 				
-				if ( nowRageScore < 2000 ) nowRageScore = 2000;
+				if ( step < 2000 ) step = 2000;
 			}
 		}
 

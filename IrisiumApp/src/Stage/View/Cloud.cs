@@ -117,8 +117,8 @@ namespace IrisiumApp.Stage.View
 
             // Right edge of the scaled image; once it passes x = 0 the cloud reappears on the
             // right, keeping the overshoot.
-            float width = this.X + this.Width;
-            if(width < 0) this.X = this.container.WindowWidth + width;
+            float rightEdge = this.X + this.Width;
+            if(rightEdge < 0) this.X = this.container.WindowWidth + rightEdge;
         }
 
         public void Draw(int frame, StageEnvironment environment)

@@ -88,9 +88,9 @@ namespace IrisiumApp.Stage.View
                 case Status.ToLift:
                     // Step grows with Ratio from 1 to 21 px; lastRengeForLift counts down from
                     // 1000 and the crystal stops once it is used up.
-                    float colorA = statusCounter.Ratio * 20 + 1;
-                    this.lastRengeForLift -= colorA;
-                    this.X -= (colorA * 0.7f);
+                    float step = statusCounter.Ratio * 20 + 1;
+                    this.lastRengeForLift -= step;
+                    this.X -= (step * 0.7f);
                     if (this.lastRengeForLift <= 0)
                     {
                         this.status = Status.Stop;

@@ -102,8 +102,8 @@ namespace IrisiumApp.Stage.View
                 case Status.ToLift:
                     // Only counts down the lift distance; unlike the back row it does not move X
                     // here.
-                    float colorA = statusCounter.Ratio * 20 + 1;
-                    this.lastRengeForLift -= colorA;
+                    float step = statusCounter.Ratio * 20 + 1;
+                    this.lastRengeForLift -= step;
                     if (this.lastRengeForLift <= 0)
                     {
                         this.status = Status.Stop;

@@ -212,12 +212,12 @@ namespace IrisiumApp.Stage.View
 		
 		public void Unload()
 		{
-			foreach(Meteorite mitaia in this.frontMeteorites)
-				mitaia.Unload();
-			foreach(Meteorite mitaia in this.back1Meteorites)
-				mitaia.Unload();
-			foreach(Meteorite mitaia in this.back2Meteorites)
-				mitaia.Unload();
+			foreach(Meteorite meteorite in this.frontMeteorites)
+				meteorite.Unload();
+			foreach(Meteorite meteorite in this.back1Meteorites)
+				meteorite.Unload();
+			foreach(Meteorite meteorite in this.back2Meteorites)
+				meteorite.Unload();
 		}
 		
 		private void SetStatus(Status status)
@@ -230,30 +230,30 @@ namespace IrisiumApp.Stage.View
 					// Positions are reset before status changes, so a restart puts every meteorite
 					// back off the right edge.
 					this.Initalize();
-					foreach(Meteorite mitaia in this.frontMeteorites)
-						mitaia.SetStatus(Meteorite.Status.ToLeft);
-					foreach(Meteorite mitaia in this.back1Meteorites)
-						mitaia.SetStatus(Meteorite.Status.ToLeft);
-					foreach(Meteorite mitaia in this.back2Meteorites)
-						mitaia.SetStatus(Meteorite.Status.ToLeft);
+					foreach(Meteorite meteorite in this.frontMeteorites)
+						meteorite.SetStatus(Meteorite.Status.ToLeft);
+					foreach(Meteorite meteorite in this.back1Meteorites)
+						meteorite.SetStatus(Meteorite.Status.ToLeft);
+					foreach(Meteorite meteorite in this.back2Meteorites)
+						meteorite.SetStatus(Meteorite.Status.ToLeft);
 					break;
 					
 				case Status.ToOverRight :
-					foreach(Meteorite mitaia in this.frontMeteorites)
-						mitaia.SetStatus(Meteorite.Status.ToOverRight);
-					foreach(Meteorite mitaia in this.back1Meteorites)
-						mitaia.SetStatus(Meteorite.Status.ToOverRight);
-					foreach(Meteorite mitaia in this.back2Meteorites)
-						mitaia.SetStatus(Meteorite.Status.ToOverRight);
+					foreach(Meteorite meteorite in this.frontMeteorites)
+						meteorite.SetStatus(Meteorite.Status.ToOverRight);
+					foreach(Meteorite meteorite in this.back1Meteorites)
+						meteorite.SetStatus(Meteorite.Status.ToOverRight);
+					foreach(Meteorite meteorite in this.back2Meteorites)
+						meteorite.SetStatus(Meteorite.Status.ToOverRight);
 					break;
 					
 				case Status.ToUp :
-					foreach(Meteorite mitaia in this.frontMeteorites)
-						mitaia.SetStatus(Meteorite.Status.ToUp);
-					foreach(Meteorite mitaia in this.back1Meteorites)
-						mitaia.SetStatus(Meteorite.Status.ToUp);
-					foreach(Meteorite mitaia in this.back2Meteorites)
-						mitaia.SetStatus(Meteorite.Status.ToUp);
+					foreach(Meteorite meteorite in this.frontMeteorites)
+						meteorite.SetStatus(Meteorite.Status.ToUp);
+					foreach(Meteorite meteorite in this.back1Meteorites)
+						meteorite.SetStatus(Meteorite.Status.ToUp);
+					foreach(Meteorite meteorite in this.back2Meteorites)
+						meteorite.SetStatus(Meteorite.Status.ToUp);
 					break;
 			}
 			 
@@ -267,13 +267,13 @@ namespace IrisiumApp.Stage.View
 			// Near meteorites freeze below the normal graphics level but are still drawn.
 			if(container.Option.Data.GraphicLevel >= OptionManager.GameGraphic_Normal)
 			{
-				foreach(Meteorite mitaia in this.frontMeteorites)
-					mitaia.Update(frame, environment);
+				foreach(Meteorite meteorite in this.frontMeteorites)
+					meteorite.Update(frame, environment);
 			}
-			foreach(Meteorite mitaia in this.back1Meteorites)
-				mitaia.Update(frame, environment);
-			foreach(Meteorite mitaia in this.back2Meteorites)
-				mitaia.Update(frame, environment);
+			foreach(Meteorite meteorite in this.back1Meteorites)
+				meteorite.Update(frame, environment);
+			foreach(Meteorite meteorite in this.back2Meteorites)
+				meteorite.Update(frame, environment);
 		}
 		
 		
@@ -283,22 +283,22 @@ namespace IrisiumApp.Stage.View
 				return;
 			
 			// Drawn far to near so nearer layers overlap farther ones.
-			foreach(Meteorite mitaia in this.back2Meteorites)
-				mitaia.Draw(frame, environment);
-			foreach(Meteorite mitaia in this.back1Meteorites)
-				mitaia.Draw(frame, environment);
-			foreach(Meteorite mitaia in this.frontMeteorites)
-				mitaia.Draw(frame, environment);
+			foreach(Meteorite meteorite in this.back2Meteorites)
+				meteorite.Draw(frame, environment);
+			foreach(Meteorite meteorite in this.back1Meteorites)
+				meteorite.Draw(frame, environment);
+			foreach(Meteorite meteorite in this.frontMeteorites)
+				meteorite.Draw(frame, environment);
 		}
 
 		private void Initalize()
 		{
-			foreach(Meteorite mitaia in this.frontMeteorites)
-				mitaia.Initalize();
-			foreach(Meteorite mitaia in this.back1Meteorites)
-				mitaia.Initalize();
-			foreach(Meteorite mitaia in this.back2Meteorites)
-				mitaia.Initalize();
+			foreach(Meteorite meteorite in this.frontMeteorites)
+				meteorite.Initalize();
+			foreach(Meteorite meteorite in this.back1Meteorites)
+				meteorite.Initalize();
+			foreach(Meteorite meteorite in this.back2Meteorites)
+				meteorite.Initalize();
 		}
 		
 		public void Start()
