@@ -248,8 +248,8 @@ namespace IrisiumApp
             this.container = container;
 
             // The bar graphic is 512 px wide with a 24 px left cap. This centres the 488 px fill
-            // area and shifts it 20 px right. With a 960 px window, barX = (960 - 488) / 2 + 20 =
-            // 256.
+            // area and shifts it 20 px right. With the 850 px window, barX = (850 - 488) / 2 + 20 =
+            // 201.
             float barX = (this.container.WindowWidth - (512 - 24)) / 2f + 20;
 
             imageBack = new Image(this.container.Screen, this.container.Resouce.LoadProgressBar);
@@ -336,7 +336,7 @@ namespace IrisiumApp
                 case Status.Disable:
                     break;
                 case Status.In:
-                    // The value is 1 - Ratio, so scale and alpha go from 1 toward 0 as the counter
+                    // The value is 1 - Ratio, so scale and alpha go from 0 toward 1 as the counter
                     // runs.
                     imageValue.Scale.Y = 1f - statusCounter.Ratio;
                     imageBack.Scale.Y = 1f - statusCounter.Ratio;

@@ -94,7 +94,7 @@ namespace IrisiumApp.Stage.View
                     break;
                 case State.ToSkyFormSea :
                     // Eases from sea height to sky height over 180 frames; sin of (1 - Ratio)·π/2
-                    // runs from 1 down to 0 as the counter runs, and the horizontal speed uses the
+                    // runs from 0 up to 1 as the counter runs, and the horizontal speed uses the
                     // same factor.
                     this.Y = this.onTheSeaY + (this.onTheSkyY - this.onTheSeaY) * (float)Irisium.Math.Sin((1 - stateCounter.Ratio) * Irisium.Math.PI / 2);
                     this.X -= environment.SpeedX * (float)Irisium.Math.Sin((1 - stateCounter.Ratio) * Irisium.Math.PI / 2) * this.disp;

@@ -92,9 +92,8 @@ namespace IrisiumApp.Player.Weapon.Button
             int alpha = 255;
             switch (this.status)
             {
-                // Shrinks from scale 4.75 down to 0.75 while fading alpha from 155 to 0. The spin
-                // slows from cos(0)+0.1 = 1.1 to cos(π/2)+0.1 = 0.1, which matches the Active
-                // speed so the handover doesn't jump.
+                // Ratio falls from 1 to 0: shrinks from scale 4.75 down to 0.75 while alpha rises
+                // from 0 to 155, and the spin goes from cos(π/2)+0.1 = 0.1 to cos(0)+0.1 = 1.1.
                 case Status.In:
                     alpha = (int)(155f * (1f - this.statusCounter.Ratio));
                     scale = this.statusCounter.Ratio * 4f + 0.75f;
