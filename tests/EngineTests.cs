@@ -130,6 +130,24 @@ namespace Irisium.Tests
 			window.ConvertScreenPointToImagePoint(touch, point);
 			Assert.Equal(5f, point.DragX, 3);
 			Assert.Equal(10f, point.DragY, 3);
+
+			// Turned a quarter and stretched on X only: the image's (10, 5) from the hotspot is
+			// drawn 5 px left of and 20 px below DrawArea, and a drag straight up on the screen
+			// is a drag along the image's X.
+			window.Hotspot.Set(30, 40);
+			window.Rotate = (float)System.Math.PI / 2;
+			window.Scale.Set(2, 1);
+			window.DrawArea.X = 100;
+			window.DrawArea.Y = 100;
+			touch.Update(PointControlStatus.Down, 95, 130);
+			touch.Refresh();
+			touch.Update(PointControlStatus.Down, 95, 120);
+			touch.Refresh();
+			window.ConvertScreenPointToImagePoint(touch, point);
+			Assert.Equal(40f, point.X, 3);
+			Assert.Equal(45f, point.Y, 3);
+			Assert.Equal(5f, point.DragX, 3);
+			Assert.Equal(0f, point.DragY, 3);
 		}
 
 		[Fact]

@@ -301,26 +301,26 @@ public class Image : ICollisionObject , IIrisiumControlObject
 	{
 		// Maps a touch point back through translation, scale and rotation into the image's own
 		// coordinates, hotspot included.
-		float vx = (this.DrawArea.X - source.X) * (1.0f / this.Scale.X);
-		float vy = (this.DrawArea.Y - source.Y) * (1.0f / this.Scale.Y);
+		float vx = this.DrawArea.X - source.X;
+		float vy = this.DrawArea.Y - source.Y;
 		float r  = Irisium.Math.Sqrt(vx * vx + vy * vy);
-		float q  = Irisium.Math.Atan2(vy , vx) + this.Rotate;
+		float q  = Irisium.Math.Atan2(vy , vx) - this.Rotate;
 		
 		float hr = Irisium.Math.Sqrt(this.Hotspot.X * this.Hotspot.X + this.Hotspot.Y * this.Hotspot.Y);
 		float hq = Irisium.Math.Atan2(this.Hotspot.Y , this.Hotspot.X);
 		
-		point.X = Irisium.Math.Cos(hq) * hr - Irisium.Math.Cos(q) * r;
-		point.Y = Irisium.Math.Sin(hq) * hr - Irisium.Math.Sin(q) * r;
+		point.X = Irisium.Math.Cos(hq) * hr - Irisium.Math.Cos(q) * r * (1.0f / this.Scale.X);
+		point.Y = Irisium.Math.Sin(hq) * hr - Irisium.Math.Sin(q) * r * (1.0f / this.Scale.Y);
 		
 		// Drag and flick deltas are scaled by the inverse scale and rotation only; they carry no
 		// translation.
-		float coffx = Irisium.Math.Cos(this.Rotate) * (1.0f / this.Scale.X);
-		float coffy = Irisium.Math.Cos(this.Rotate) * (1.0f / this.Scale.Y);
+		float coffx = 1.0f / this.Scale.X;
+		float coffy = 1.0f / this.Scale.Y;
 		
-		point.DragX = Irisium.Math.Cos(this.Rotate) * source.DragX * coffx;
-		point.DragY = Irisium.Math.Cos(this.Rotate) * source.DragY * coffy;
-		point.FlickX = Irisium.Math.Cos(this.Rotate) * source.FlickX * coffx;
-		point.FlickY = Irisium.Math.Cos(this.Rotate) * source.FlickY * coffy;
+		point.DragX = (Irisium.Math.Cos(this.Rotate) * source.DragX + Irisium.Math.Sin(this.Rotate) * source.DragY) * coffx;
+		point.DragY = (Irisium.Math.Cos(this.Rotate) * source.DragY - Irisium.Math.Sin(this.Rotate) * source.DragX) * coffy;
+		point.FlickX = (Irisium.Math.Cos(this.Rotate) * source.FlickX + Irisium.Math.Sin(this.Rotate) * source.FlickY) * coffx;
+		point.FlickY = (Irisium.Math.Cos(this.Rotate) * source.FlickY - Irisium.Math.Sin(this.Rotate) * source.FlickX) * coffy;
 		
 		point.Status = source.Status;
 	}
